@@ -1,0 +1,9 @@
+namespace NORRARIO
+{
+    /// <summary>
+    /// Declares no members, so it carries no state or behaviour.
+    /// </summary>
+    internal static class RasterValue
+    {
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Windows.Forms;
+
+namespace NORRARIO
+{
+    /// <summary>
+    /// Describes a raster grid: extent, cell size, row and column counts and its source.
+    /// </summary>
+    public struct Raster
+    {
+        public string Path;
+        public double Xmin;
+        public double Xmax;
+        public double Ymin;
+        public double Ymax;
+        public double CellSizeX;
+        public double CellSizeY;
+        /// <summary>
+        /// Row count of the grid, paired with Cols.
+        /// </summary>
+        public int Raws;
+        public int Cols;
+        public bool Checked;
+        public string Coord;
+        public string Datum;
+        public int Bands;
+        public string Unit;
+        public double ScaleX;
+        public double ScaleY;
+        public string Table;
+        public string TableCol;
+        public string User;
+        public string Password;
+        public string Protected;
+    }
+
+    internal enum ErrorType
+    {
+        DivBy0,
+        NotAvailabl,
+        NULLvalue,
+        Reference,
+        NotValu,
+        NoValid,
+    }
+
+    public enum ToolBoxResult
+    {
+        OK,
+        Defaults,
+        Text,
+        Help,
+        Cancel
+    }
+
+    public struct VARIABLE
+    {
+        public int ID;
+        public string NAME;
+        public bool HASUNIT;
+        public string TYPE;
+        public bool ISNULL;
+        public bool ISH2PLOBJECT;
+        public bool ISNUMERIC;
+        /// <summary>
+        /// Kept internal so only this library sets the type key.
+        /// </summary>
+        internal byte TypeKey;
+    }
+
+    /// <summary>
+    /// Conversion record for one unit; Group keeps units of the same kind together, and IsInverse
+    /// marks units applied as a reciprocal.
+    /// </summary>
+    public struct UnitInfo
+    {
+        public byte Index;
+        public string Abbr;
+        public byte Group;
+        public double Factor;
+        public double Constant;
+        public bool IsInverse;
+    }
+}

@@ -1,0 +1,9 @@
+namespace RenvoFen.Units
+{
+    /// <summary>
+    /// Holds no members yet.
+    /// </summary>
+    class KinematicViscosity
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using NORRARIOInterpreter;
+
+namespace RenvoFen.Units {
+    /// <summary>
+    /// Holds nothing, and creating an instance has no effect.
+    /// </summary>
+    class Length {
+        public Length() {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace RenvoFen.Units
+{
+    /// <summary>
+    /// Internal type with no members besides its parameterless constructor.
+    /// </summary>
+    class Magnetic
+    {
+        public Magnetic()
+        {
+
+        }
+    }
+}

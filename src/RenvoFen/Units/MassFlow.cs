@@ -1,0 +1,11 @@
+using NORRARIOInterpreter;
+
+namespace RenvoFen.Units {
+    /// <summary>
+    /// Holds no state or behaviour, and building one does nothing.
+    /// </summary>
+    class MassFlow {
+        public MassFlow() {
+        }
+    }
+} 

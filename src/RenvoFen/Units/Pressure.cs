@@ -1,0 +1,11 @@
+using NORRARIOInterpreter;
+
+namespace RenvoFen.Units {
+    /// <summary>
+    /// No state or members, and the constructor has no effect.
+    /// </summary>
+    class Pressure {
+        public Pressure() {
+        }
+    }
+}

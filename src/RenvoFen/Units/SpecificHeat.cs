@@ -1,0 +1,16 @@
+using RenvoFen.Units;
+
+namespace RenvoFen.Units
+{
+    /// <summary>
+    /// Internal type with no members besides its parameterless constructor.
+    /// </summary>
+    class SpecificHeat
+    {
+        public SpecificHeat()
+        {
+
+        }
+
+    }
+}

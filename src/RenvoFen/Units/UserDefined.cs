@@ -1,0 +1,11 @@
+using NORRARIOInterpreter;
+
+namespace RenvoFen.Units {
+    /// <summary>
+    /// Has no state or members, and constructing it does nothing.
+    /// </summary>
+    class UserDefined {
+        public UserDefined() {
+        }
+    }
+}
