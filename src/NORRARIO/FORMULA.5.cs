@@ -1115,7 +1115,7 @@ namespace NORRARIO
         public static double? GCD(params int[] numbers)
         {
             //return  non negative double
-            if (MIN(numbers) < 0.0) 
+            if (numbers.Length == 0 || numbers.Min() < 0)
                 return null;
             // The delegate is declared null first so the lambda can call itself through the
             // variable.

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using H2CORE;
-using H2CORE.DATA;
 
 namespace NORRARIO
 {

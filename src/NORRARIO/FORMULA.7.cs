@@ -26,7 +26,7 @@ namespace NORRARIO
             //param checking
             if (numbers == null)
             {
-                return null;//no data in
+                return new SERIS();//no data in
             }
             else
             {
@@ -103,7 +103,7 @@ namespace NORRARIO
             }
             else
             {
-                return null;
+                return new SERIS();
             }
         }
 
@@ -117,7 +117,7 @@ namespace NORRARIO
             if (numbers == null || numbers.Length == 0)
             {
                 // An empty array gives null rather than an empty series.
-                return null;
+                return new SERIS();
             }
 
             for (int i = 0; i < arr_len; i++)
@@ -142,7 +142,7 @@ namespace NORRARIO
             //param checking
             if (numbers == null)
             {
-                return null;//no data in
+                return new SERIS();//no data in
             }
             else
             {
@@ -209,7 +209,7 @@ namespace NORRARIO
             }
             else
             {
-                return null;
+                return new SERIS();
             }
         }
 
@@ -223,7 +223,7 @@ namespace NORRARIO
             if (numbers == null || numbers.Length == 0)
             {
                 // An empty array gives null rather than an empty series.
-                return null;
+                return new SERIS();
             }
 
             for (int i = 0; i < arr_len; i++)
@@ -248,7 +248,7 @@ namespace NORRARIO
             //param checking
             if (numbers == null)
             {
-                return null;//no data in
+                return new SERIS();//no data in
             }
             else
             {
@@ -323,7 +323,7 @@ namespace NORRARIO
             if (numbers.Length == 0)
             {
                 // An empty argument list gives null rather than the empty product 1.
-                return null;
+                return new SERIS();
             }
 
             for (int i = 0; i < arr_len; i++)
@@ -362,7 +362,7 @@ namespace NORRARIO
             }
             else
             {
-                return null;
+                return new SERIS();
             }
         }
         #endregion
@@ -382,7 +382,7 @@ namespace NORRARIO
             }
             else
             {
-                return null;
+                return new SERIS();
             }
         }
 
@@ -396,7 +396,7 @@ namespace NORRARIO
             if (numbers == null || numbers.Length == 0)
             {
                 // An empty array gives null rather than an empty series.
-                return null;
+                return new SERIS();
             }
 
             for (int i = 0; i < arr_len; i++)
@@ -421,7 +421,7 @@ namespace NORRARIO
             //param checking
             if (numbers == null)
             {
-                return null;//no data in
+                return new SERIS();//no data in
             }
             else
             {
@@ -477,7 +477,7 @@ namespace NORRARIO
             }
             else
             {
-                return null;
+                return new SERIS();
             }
         }
 
@@ -491,7 +491,7 @@ namespace NORRARIO
             if (numbers == null || numbers.Length == 0)
             {
                 // An empty array gives null rather than an empty series.
-                return null;
+                return new SERIS();
             }
 
             for (int i = 0; i < arr_len; i++)
@@ -515,7 +515,7 @@ namespace NORRARIO
             //param checking
             if (numbers == null)
             {
-                return null;//no data in
+                return new SERIS();//no data in
             }
             else
             {
@@ -571,7 +571,7 @@ namespace NORRARIO
             }
             else
             {
-                return null;
+                return new SERIS();
             }
         }
 
@@ -585,7 +585,7 @@ namespace NORRARIO
             if (numbers == null || numbers.Length == 0)
             {
                 // An empty array gives null rather than an empty series.
-                return null;
+                return new SERIS();
             }
 
             for (int i = 0; i < arr_len; i++)
@@ -610,7 +610,7 @@ namespace NORRARIO
             //param checking
             if (numbers == null)
             {
-                return null;//no data in
+                return new SERIS();//no data in
             }
             else
             {
@@ -667,7 +667,7 @@ namespace NORRARIO
             }
             else
             {
-                return null;
+                return new SERIS();
             }
         }
 
@@ -681,7 +681,7 @@ namespace NORRARIO
             if (numbers == null || numbers.Length == 0)
             {
                 // An empty array gives null rather than an empty series.
-                return null;
+                return new SERIS();
             }
 
             for (int i = 0; i < arr_len; i++)
@@ -706,7 +706,7 @@ namespace NORRARIO
             //param checking
             if (numbers == null)
             {
-                return null;//no data in
+                return new SERIS();//no data in
             }
             else
             {
@@ -764,7 +764,7 @@ namespace NORRARIO
             }
             else
             {
-                return null;
+                return new SERIS();
             }
         }
 
@@ -778,7 +778,7 @@ namespace NORRARIO
             if (numbers == null || numbers.Length == 0)
             {
                 // An empty array gives null rather than an empty series.
-                return null;
+                return new SERIS();
             }
 
             for (int i = 0; i < arr_len; i++)
@@ -804,7 +804,7 @@ namespace NORRARIO
             //param checking
             if (numbers == null)
             {
-                return null;//no data in
+                return new SERIS();//no data in
             }
             else
             {
@@ -913,7 +913,7 @@ namespace NORRARIO
             if (array_x.Length != array_y.Length)
             {
                 // A length mismatch gives null instead of throwing.
-                return null;
+                return new SERIS();
             }
 
             for (int i = 0; i < array_x.Length; i++)
@@ -947,7 +947,7 @@ namespace NORRARIO
             Double? sum_value = 0.0;
             if (array_x.Length != array_y.Length)
             {
-                return null;
+                return new SERIS();
             }
 
             for (int i = 0; i < array_x.Length; i++)
@@ -985,7 +985,7 @@ namespace NORRARIO
         {
             if (array_x.Length != array_y.Length)
             {
-                return null;
+                return new SERIS();
             }
 
             Double? sum_value = 0.0;
@@ -1015,7 +1015,7 @@ namespace NORRARIO
             }
             else
             {
-                return null;
+                return new SERIS();
             }
         }
 
@@ -1029,7 +1029,7 @@ namespace NORRARIO
             if (numbers == null || numbers.Length == 0)
             {
                 // An empty array gives null rather than an empty series.
-                return null;
+                return new SERIS();
             }
 
             for (int i = 0; i < arr_len; i++)
@@ -1055,7 +1055,7 @@ namespace NORRARIO
             //param checking
             if (numbers == null)
             {
-                return null;//no data in
+                return new SERIS();//no data in
             }
             else
             {
@@ -1112,7 +1112,7 @@ namespace NORRARIO
             }
             else
             {
-                return null;
+                return new SERIS();
             }
         }
         #endregion

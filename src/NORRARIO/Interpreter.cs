@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using NORRARIO;
-using M_R_Raster;
-using WetSpass_Mersey;
 using System.Diagnostics;
 using Microsoft.Scripting.Hosting;
 using Microsoft.Scripting;

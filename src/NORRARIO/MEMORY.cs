@@ -122,5 +122,9 @@ namespace NORRARIO {
             }
             return null;
         }
+
+        internal static void throwErro(string message, string why, string where) {
+            ERROR.ThrowError(message, why, where);
+        }
     }
 }

@@ -1,6 +1,5 @@
 using NORRARIO.Units;
 using System.Collections.Generic;
-using NORRARIOInterpreter;
 using System.Windows.Forms;
 
 namespace NORRARIO
@@ -10,11 +9,11 @@ namespace NORRARIO
     /// calls keep its state.
     /// </summary>
     public class RUN {
-        internal static E.Interpreter.Interpreter Engin;
+        internal static Interpreter Engin;
         internal static FormVariables formVars;
         public RUN(string expression) {
             if (Engin == null) {
-                Engin = new E.Interpreter.Interpreter();
+                Engin = new Interpreter();
                 Engin.resetall();
             }
             List<string> varray = new List<string>();
@@ -28,14 +27,14 @@ namespace NORRARIO
         /// </summary>
         public static implicit operator RUN(string expression) {
             if (Engin == null) {
-                Engin = new E.Interpreter.Interpreter();
+                Engin = new Interpreter();
                 Engin.resetall();
             }
             return new RUN(expression);
         }
         public static string FromText(string expression) {
             if (Engin == null) {
-                Engin = new E.Interpreter.Interpreter();
+                Engin = new Interpreter();
                 Engin.resetall();
             }
 

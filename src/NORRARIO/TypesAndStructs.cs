@@ -81,4 +81,49 @@ namespace NORRARIO
         public double Constant;
         public bool IsInverse;
     }
+
+    /// <summary>
+    /// Boxes a non-numeric SERIS element (text, date or error) in obj.
+    /// </summary>
+    public class OBJECT
+    {
+        public object obj;
+    }
+
+    /// <summary>
+    /// Carries no state. It serves as the value type for CODE_VALUE.
+    /// </summary>
+    public class CODE
+    {
+    }
+
+    /// <summary>
+    /// Carries no state. It serves as the value type for TABLE_VALUE.
+    /// </summary>
+    public class TABLE
+    {
+    }
+
+    /// <summary>
+    /// Type tag of a VALUE: 0 is a plain number, 12 prints as TRUE/FALSE and 13 as text.
+    /// </summary>
+    public enum VALUEType
+    {
+        val = 0,
+        txt = 13,
+        err = 14,
+        bul = 12,
+        dat = 15,
+        tms = 16,
+        dtm = 17,
+        idx = 18
+    }
+
+    /// <summary>
+    /// Store kinds of MEMORY; a VARIABLE's TypeKey holds one of these values.
+    /// </summary>
+    public enum TYPE
+    {
+        Seris, Integer, Double, Float, Matrix, Currency, Code, Minmax, Table, Byte, Sbyte, Bool, Short, Letter, Long, Decimal, Text, Date, Time, Color
+    }
 }

@@ -1,4 +1,3 @@
-using NORRARIOInterpreter;
 
 namespace NORRARIO.Units {
     /// <summary>

@@ -1,4 +1,3 @@
-using NORRARIOInterpreter;
 
 namespace RenvoFen.Units {
     /// <summary>
