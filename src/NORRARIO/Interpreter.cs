@@ -19,6 +19,30 @@ namespace NORRARIO
 {
     public partial class Interpreter 
     {
+        /// <summary>
+        /// Type of a script value. Parse pushes identifiers as Unknown, which PrepareforApply
+        /// resolves as Variable: the two are the same.
+        /// </summary>
+        public enum TYPE
+        {
+            Unknown, Variable = Unknown, Bool, Integer, Double, Constant, String, Raster, Vector, List, ListIndex,
+            Null, Void, Error, FlowControl, GotoLine, Pause
+        }
+
+        public enum MathMode
+        {
+            Void
+        }
+
+        internal enum ProgressSatus
+        {
+            CancelbyUser,
+            Error,
+            Inprogress,
+            None,
+            Finished
+        }
+
         #region -- Defination --
         public delegate void CalcVariableDelegate(object sender, EventArgs e); 
         private Dictionary<string, bool> bools;

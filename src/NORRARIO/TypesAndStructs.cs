@@ -126,4 +126,22 @@ namespace NORRARIO
     {
         Seris, Integer, Double, Float, Matrix, Currency, Code, Minmax, Table, Byte, Sbyte, Bool, Short, Letter, Long, Decimal, Text, Date, Time, Color
     }
+
+    public enum TokenType
+    {
+        None = 0, Operator, Number, Variable, String, Bool, Constant, Unit, Any, Unary, Binary, Ternary, Directive,
+        PropertiMethod, Properites, ParantClose
+    }
+
+    /// <summary>
+    /// One token of a parsed line: its text, its kind, the column after its end and its number of
+    /// arguments.
+    /// </summary>
+    public struct TokenInfo
+    {
+        public string Token;
+        public TokenType Modality;
+        public int PosOfend;
+        public int NoOfArg;
+    }
 }
