@@ -136,7 +136,7 @@ namespace NORRARIO
                 Application.Exit();
                 return;
             }
-            string py_file_path = pythondir + "\\" + textfile + ".py";
+            string py_file_path = System.IO.Path.Combine(pythondir, textfile + ".py");
             if (!System.IO.File.Exists(py_file_path))
             {
                 MessageBox.Show("Missing '" + pythondir + "' file!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -225,7 +225,7 @@ namespace NORRARIO
 
             // The script path is built from the executing assembly's folder, not from the
             // ExecutablePath checked in loadpy.
-            this.LoadSinglegPage(pthpath + "\\" + innertext + "\\" + innertext + ".py");
+            this.LoadSinglegPage(System.IO.Path.Combine(pthpath, innertext, innertext + ".py"));
         }
 
         /// <summary>

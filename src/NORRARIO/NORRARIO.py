@@ -1,0 +1,1 @@
+print("NORRARIO is ready")
