@@ -5,6 +5,11 @@ namespace NORRARIO
 {
     public partial class Interpreter
     {
+        internal static string ConvertOperator(string operat)
+        {
+            return Token.ConvertOperator(operat);
+        }
+
         /// <summary>
         /// This is a script variable. The value is always held as text, and the flags and the unit
         /// travel alongside it as given.
@@ -278,6 +283,113 @@ namespace NORRARIO
             public static bool IsCommandIII(string operat)
             {
                 return Interpreter.Contains(operat, ternary_Directives);
+            }
+
+            public static string[] Self_Directives = new string[]
+            {
+                Abort,Break,Continue,Exit,Else,Help_,Reset,Print,Turn_on,Turn_off,Throw_Error,Pause,
+                Clock,Today,Clear,Hold,Dir,Display,Md,Cd,Delete,Input,Not,GoTo,Return,END
+            };
+
+            public static string[] Unary_Directives = new string[]
+            {
+                Abs,Sine,Cosine,Tangent,Secant,Cosecant,Cotangent,ASine,ACosine,ATangent,Ln,Log10,Exp,Sqrt,Sign,Round,IsNullMap,
+                Enhance,Slope,XSlope,YSlope,Aspect,Flowdir,Hillshade,Curvature,Shadow,Laplace,Smooth,RealArea,Case
+            };
+
+            public static string[] Binary_Directives = new string[] { Clip, Log, Root, SetNULL };
+
+            public static string[] ternary_Directives = new string[] { IF };
+
+            public static string[] Function_List = new string[]
+            {
+                ApplyBracket,Mean,Max,Min,Sum,Count,NewArray,IF,Clip,Log,Root,SetNULL,
+                Abs,Sine,Cosine,Tangent,Secant,Cosecant,Cotangent,ASine,ACosine,ATangent,Ln,Log10,Exp,Sqrt,Sign,Round,IsNullMap,
+                Enhance,Slope,XSlope,YSlope,Aspect,Flowdir,Hillshade,Curvature,Shadow,Laplace,Smooth,RealArea,Case
+            };
+
+            public static bool IsUnary(string operat)
+            {
+                return Interpreter.Contains(operat, Unary_Directives);
+            }
+
+            public static bool IsTernary(string operat)
+            {
+                return Interpreter.Contains(operat, ternary_Directives);
+            }
+
+            /// <summary>
+            /// The function kind of a name, tried in the same order as GetTokenType; None when the
+            /// name is no function.
+            /// </summary>
+            public static TokenType functiontype(string op)
+            {
+                if (IsAny(op)) return TokenType.Any;
+                if (IsBinary(op)) return TokenType.Binary;
+                if (IsTernary(op)) return TokenType.Ternary;
+                if (IsUnary(op)) return TokenType.Unary;
+                return TokenType.None;
+            }
+
+            /// <summary>
+            /// A "+" or "-" is a sign when the token before it is "(", ",", a directive or an
+            /// operator that still waits for its right operand (not ")" and not the postfix "!",
+            /// "++" and "--").
+            /// </summary>
+            public static bool UnarySign(string previoustoken)
+            {
+                if (previoustoken == Left_Prant || previoustoken == Separator || IsDirective(previoustoken))
+                    return true;
+                if (previoustoken.Length == 0 || previoustoken == Right_Prant || previoustoken == Factorial || previoustoken == PlusPlus || previoustoken == MinusMinus)
+                    return false;
+                foreach (char c in previoustoken)
+                    if (c == ' ' || !IsOperator(c))
+                        return false;
+                return true;
+            }
+
+            /// <summary>
+            /// How many operands a directive takes from the stack, never more than the stack holds.
+            /// </summary>
+            public static int getArgNo(string directive, int stackcount)
+            {
+                switch (directive)
+                {
+                    case Print: case GoTo: case Return: case Not: case Turn_on: case Turn_off: case Throw_Error:
+                    case Display: case Md: case Cd: case Delete: case Input:
+                        return Math.Min(1, stackcount);
+                    default:
+                        return 0;
+                }
+            }
+
+            /// <summary>
+            /// Spelling variants become the one form the evaluator knows; anything else, the compound
+            /// assignments included, keeps its text.
+            /// </summary>
+            public static string ConvertOperator(string operat)
+            {
+                switch (operat)
+                {
+                    case NotEqual1: case NotEqual2: return NotEqual;
+                    case AND: case "&&": return And;
+                    case OR: case "||": return Or;
+                    default: return operat;
+                }
+            }
+
+            public static bool IsRightAssociative(string operat)
+            {
+                string[] RightAssociative = new string[]
+                {
+                    UnaryMinus,UnaryPlus,Power,Store,Assign,PlusStore,SubtractStore,PowerStore,MultiplyStore,DivideStore,PercentStore,OrStore
+                };
+                return Interpreter.Contains(operat, RightAssociative);
+            }
+
+            public static bool IsUnaryOperator(string operat)
+            {
+                return operat == UnaryMinus || operat == UnaryPlus || operat == Factorial || operat == PlusPlus || operat == MinusMinus;
             }
 
 

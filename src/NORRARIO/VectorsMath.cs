@@ -177,7 +177,7 @@ namespace NORRARIO
             /// Midpoint rounding is away from zero, so 2.5 at precision 0 gives 3, not 2.
             /// Math.Round accepts a precision only from 0 to 15.
             /// </summary>
-            static double? PostProcess(double val, int Precision) { return Math.Round(val, Precision, MidpointRounding.AwayFromZero); }
+            internal static double? PostProcess(double val, int Precision) { return Math.Round(val, Precision, MidpointRounding.AwayFromZero); }
             /// <summary>
             /// Both vectors must have equal length. Logic and comparison results are 1 or 0.
             /// </summary>
