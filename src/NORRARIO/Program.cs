@@ -10,6 +10,7 @@ namespace NORRARIO
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new RunNORRARIO());
         }
     }
 }
