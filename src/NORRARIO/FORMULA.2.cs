@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 
 using static System.Math;
 
@@ -96,7 +97,7 @@ namespace NORRARIO
 			{
 				end_adjusted = end_date.AddDays(-1);
 			}
-			else if (!method && end_day == 31 && start_day > 30) // US method
+			else if (!method && end_day == 31 && start_day < 30) // US method
 			{
 				end_adjusted = end_date.AddDays(1);
 			}
@@ -502,8 +503,11 @@ namespace NORRARIO
 
 		public static object AVEDEV(object number1, object number2, object number3)
 		{
-			object result = new object();
-			return result;
+			// Mean absolute deviation of the arguments that read as numbers (ObjToDoubleA); the
+			// others are skipped. Example: (1, 2, 6) has mean 3 and gives (2 + 1 + 3) / 3 = 2.
+			double?[] values = { ObjToDoubleA(number1), ObjToDoubleA(number2), ObjToDoubleA(number3) };
+			double? mean = values.Average();
+			return values.Average(v => v < mean ? mean - v : v - mean);
 		}
 
 		

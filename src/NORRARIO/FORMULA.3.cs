@@ -88,15 +88,12 @@ namespace NORRARIO
             double actV = _array[0];
             int mcounter = 0;
             // Run-length count over the sorted copy: decimalCounter holds each distinct value and
-            // values holds its count at the same index. The inner while also advances i, so the
-            // outer i++ skips the first element of the next run. Example: {1,1,2,2,2} counts 2 for
-            // value 1 and 2 for value 2.
-            for (int i = 0; i < _array.Length; i++)
+            // values holds its count at the same index. The inner while advances i to the first
+            // element of the next run. Example: {1,1,2,2,2} counts 2 for value 1 and 3 for value 2.
+            for (int i = 0; i < _array.Length; )
             {
                 Array.Resize(ref decimalCounter, decimalCounter.Length + 1);
-                // values is sized one slot ahead of decimalCounter, so it can be longer; the scan
-                // below walks values.Length and reads decimalCounter with the same index.
-                Array.Resize(ref values, decimalCounter.Length + 1);
+                Array.Resize(ref values, decimalCounter.Length);
                 decimalCounter[mcounter] = actV;
                 while (actV.Equals(_array[i]))
                 {
@@ -721,8 +718,7 @@ namespace NORRARIO
             double sum = 0;
             int counter = 0;
             string test = "";
-            // Typed arrays go to SUM and return a plain sum. Mixed arguments go to the loop below
-            // and return sum/counter, an average.
+            // Typed arrays go to SUM and mixed arguments to the loop below; both return the sum.
             if (numbers.Length == 1 && numbers[0] is double[])
             {
                 return FORMULA.SUM((double[])numbers[0]);
@@ -761,11 +757,10 @@ namespace NORRARIO
                     }
                 }
             }
-            // With no usable values the result is "#DIV/0!". Example: ("2","true") sums 2+1 = 3
-            // over 2 values, giving 1.5.
+            // With no usable values the result is "#DIV/0!". Example: ("2","true") sums 2+1 = 3.
             if (counter > 0)
             {
-                return sum / counter;
+                return sum;
             }
             else
             {
@@ -833,9 +828,7 @@ namespace NORRARIO
         /// <returns>The standard error of the mean</returns>
         public static double STERRORMEAN(params double[] numbers)
         {
-            // Sums are accumulated in float, single precision, so results lose precision relative
-            // to the other double-based routines. Large or many values lose digits.
-            float variance = 0;
+            double variance = 0;
             double mean = 0;
             double standard = 0;
             int N = 0;
@@ -843,7 +836,7 @@ namespace NORRARIO
             {
                 double number = (double)number_elem;
                 N++;
-                variance += Convert.ToSingle(number);
+                variance += number;
             }
             if (N > 0)
             {
@@ -858,7 +851,7 @@ namespace NORRARIO
             foreach (double number_elem in numbers)
             {
                 double number = (double)number_elem;
-                variance += Convert.ToSingle(Math.Pow(number - mean, 2));
+                variance += Math.Pow(number - mean, 2);
             }
             // The sample sd uses n-1; with a single value this is 0/0, giving NaN. Example: {2,4}
             // has mean 3, squared deviations 2, sd √2, and standard error √2/√2 = 1.
@@ -874,7 +867,7 @@ namespace NORRARIO
         public static object STERRORMEAN(params object[] numbers)
         {
             double standard = 0;
-            float variance = 0;
+            double variance = 0;
             double mean = 0;
             int N = 0;
             double[] array = new double[0];
@@ -901,7 +894,7 @@ namespace NORRARIO
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out number))
                         {
-                            variance += Convert.ToSingle(number);
+                            variance += number;
                             Array.Resize(ref array, N + 1);
                             array[N] = number;
                             N++;
@@ -925,7 +918,7 @@ namespace NORRARIO
             foreach (double number_elem in array)
             {
                 double number = (double)number_elem;
-                variance += Convert.ToSingle(Math.Pow(number - mean, 2));
+                variance += Math.Pow(number - mean, 2);
             }
             standard = Math.Sqrt(variance / (N - 1));
             return standard / Math.Sqrt(N);

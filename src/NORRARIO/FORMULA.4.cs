@@ -757,19 +757,19 @@ namespace NORRARIO
             return Math.Atan2((double)y_num, (double)x_num);
         }// end ATAN2
         /// <summary>
-        /// This overload passes x_num as the first argument of Math.Atan2.
+        /// As ATAN2(double, double), y_num is the first argument of Math.Atan2.
         /// </summary>
         public static object ATAN2(object x_num, object y_num)
         {
-            return Math.Atan2(ObjToDouble(x_num), ObjToDouble(y_num));
+            return Math.Atan2(ObjToDouble(y_num), ObjToDouble(x_num));
         }// end ATAN2
         /// <summary>
-        /// When y_num is null, the result is the default SERIS.
+        /// When y_num is null, the result is the default SERIS; otherwise as ATAN2(double?[], double).
         /// </summary>
         public static SERIS ATAN2(SERIS numbers, Double? y_num)
         {
             if (numbers.Data == null || y_num == null) return default(SERIS);
-            return (SERIS)ATAN(numbers.Data);
+            return (SERIS)ATAN2(numbers.Data, (double)y_num);
 
         }// end ATAN2
 
@@ -819,8 +819,8 @@ namespace NORRARIO
             return (double?[])Data;
         }// end ATAN2
         /// <summary>
-        /// The last argument is the shared second argument for Math.Atan2. The first value that is
-        /// not null or empty gives a single double, which is returned at once.
+        /// The last argument is the shared second argument for Math.Atan2, as in ATAN2(double?[]).
+        /// Each value that is not null or empty gives one double in the returned object array.
         /// </summary>
         public static object ATAN2(params object[] numbers)
         {
@@ -828,14 +828,13 @@ namespace NORRARIO
             int count = numbers.Length - 1;
             object obj = new object();
             var Data = new object[count];
-            // A single typed array is wrapped again as one object argument. Only int and object
-            // arrays are converted to double[] first.
+            // A single typed array is converted to double?[] and goes to ATAN2(double?[]).
             if (numbers.Length == 1 && numbers[0] is double[])
-                return ATAN2(new object[] { (double[])numbers[0] });
+                return ATAN2(Array.ConvertAll<double, double?>((double[])numbers[0], delegate(double o) { return o; }));
             if (numbers.Length == 1 && numbers[0] is int[])
-                return ATAN2(new object[] { Array.ConvertAll<Int32, double>((int[])numbers[0], delegate(Int32 o) { return Convert.ToDouble(o); }) });
+                return ATAN2(Array.ConvertAll<Int32, double?>((int[])numbers[0], delegate(Int32 o) { return Convert.ToDouble(o); }));
             if (numbers.Length == 1 && numbers[0] is object[])
-                return ATAN2(new object[] { Array.ConvertAll<object, double>((object[])numbers[0], delegate(object o) { return ObjToDouble(o); }) });
+                return ATAN2(Array.ConvertAll<object, double?>((object[])numbers[0], delegate(object o) { return ObjToDouble(o); }));
 
             // The return value is null when the last argument is null.
             if (numbers[count] == null)
@@ -851,10 +850,9 @@ namespace NORRARIO
                 item = obj.ToString();
                 if (item == "") continue;
 
-                return Math.Atan2(ObjToDouble(obj), dblTmp);
+                Data[indx] = Math.Atan2(ObjToDouble(obj), dblTmp);
             }
-            // This line is reached only when every leading value is null or empty. It then returns
-            // an object array of nulls.
+            // Null or empty values leave a null slot.
             return Data;
         }// end ATAN2
         #endregion

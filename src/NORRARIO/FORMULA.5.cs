@@ -29,33 +29,26 @@ namespace NORRARIO
             // which is never equal to zero, and the rounding branch runs.
             if (num % sig != 0)
             {
-                // Truncates toward zero, then adds one step. Example: 7.3 with significance 2
-                // gives 3*2+2 = 8. For negatives the truncation already moves up, so -7.3 with 2
-                // gives -3*2+2 = -4.
-                return (int)(num / sig) * sig + sig;
+                // Rounds the quotient up, then scales back. Example: 7.3 with significance 2
+                // gives 4*2 = 8, and -7.3 with 2 gives -3*2 = -6.
+                return Math.Ceiling(num / sig) * sig;
             }
             else
-                return Convert.ToInt32(number);
+                return num;
         }
 
         /// <summary>
-        /// Rounds number up to the next multiple of significance; on the exact-multiple path the
-        /// result is a whole number, not the input.
+        /// Rounds number up to the next multiple of significance; an exact multiple, such as 2.5
+        /// with significance 0.5, is returned as it is.
         /// </summary>
         public static double CEILING(double number, double significance)
         {
-            // An exact multiple skips the step below and is returned converted to Int32, so
-            // fractional multiples such as 2.5 with significance 0.5 come back as 3 (Convert
-            // rounds half to even, giving 2), not 2.5.
             if (number % significance != 0)
             {
-                // The (int) cast truncates the quotient and throws away anything beyond the Int32
-                // range, so very large number/significance ratios do not give a multiple of
-                // significance.
-                return (int)(number / significance) * significance + significance;
+                return Math.Ceiling(number / significance) * significance;
             }
             else
-                return Convert.ToInt32(number);
+                return number;
         }
 
         /// <summary>
@@ -90,9 +83,9 @@ namespace NORRARIO
         {
             int diff = number - number_chosen;
             int count = 1;
-            int num = 1;
-            int den = 0;
-            int den1 = 1;
+            double num = 1;
+            double den = 0;
+            double den1 = 1;
             // Runs before the sign check, so COMBIN(-3,-3) returns 1, not null.
             if (number_chosen == number)
                 return 1;
@@ -104,8 +97,7 @@ namespace NORRARIO
                  // For number_chosen 0 the loop is skipped and num stays 1, so 0! is taken as 1.
                  if (number_chosen > 0)
                 {
-                    // num collects number_chosen! in Int32 arithmetic; 13! and above overflow
-                    // silently because the code is not checked.
+                    // num collects number_chosen! in double arithmetic, so 13! and above fit.
                     while (count <= number_chosen)
                     {
                         if (count == 1)
@@ -126,8 +118,6 @@ namespace NORRARIO
                 // den 0, but that case is already handled as number_chosen == number.
                 if (number > 0)
                 {
-                    // number! overflows Int32 from 13 upward, so results are only reliable for
-                    // number up to 12.
                     while (count <= number)
                     {
                         if (count == 1)
@@ -164,9 +154,8 @@ namespace NORRARIO
                     }
 
                 }
-                // Integer division; exact when the factorials fit, since the quotient is a whole
-                // binomial coefficient.
-                return den / (num * den1);
+                // Rounded, since the quotient is a whole binomial coefficient.
+                return Math.Round(den / (num * den1));
             }
         }
 

@@ -11,8 +11,8 @@ namespace NORRARIO
         /// <summary>
         /// Accepts a loose formula argument list and sends single array-like arguments (double[],
         /// double?[], SERIS, int[], object[]) to the SERIS overload of GCD. Any other list is
-        /// handled one element at a time. Null elements, and values that give no text, leave a null
-        /// slot in the result.
+        /// read one element at a time and its values go to that overload together, so 12.0 and
+        /// 18.0 give {6}.
         /// </summary>
         public static SERIS GCD(params object[] numbers)
         {
@@ -33,11 +33,11 @@ namespace NORRARIO
             // which routes the call to the SERIS-typed GCD overload.
             if (numbers.Length == 1 && numbers[0] is double[])
             {
-                return GCD((SERIS)(double?[])numbers[0]);
+                return GCD((SERIS)Array.ConvertAll<double, double?>((double[])numbers[0], o => o));
             }
             if (numbers.Length == 1 && numbers[0] is double?[])
             {
-                return GCD(new object[] { numbers[0]});
+                return GCD((SERIS)(double?[])numbers[0]);
             }
             if (numbers.Length == 1 && numbers[0] is SERIS)
             {
@@ -63,12 +63,12 @@ namespace NORRARIO
                     str_temp = double_temp.ToString();
                     if (str_temp != "")
                     {
-                        total_temp[i] = (double?)GCD((SERIS)ObjToDouble(double_temp));
+                        total_temp[i] = double_temp;
                     }
                 }
             }
 
-            return (SERIS)total_temp;
+            return GCD((SERIS)total_temp);
         }
 
         public static double? INT(double number)
@@ -201,14 +201,14 @@ namespace NORRARIO
         {
             if (numbers.Data != null)
             {
-                return LCM((SERIS)numbers.Data);
+                return new double?[] { LCM(Array.ConvertAll<double?, int>(numbers.Data, o => (int)o.GetValueOrDefault())) };
             }
             return new SERIS();
         }
 
         /// <summary>
         /// Same dispatch as GCD. A single array or SERIS goes to the SERIS overload of LCM; other
-        /// arguments are handled one at a time.
+        /// arguments go to it together.
         /// </summary>
         public static SERIS LCM(params object[] numbers)
         {
@@ -224,11 +224,11 @@ namespace NORRARIO
 
             if (numbers.Length == 1 && numbers[0] is double[])
             {
-                return LCM((SERIS)(double?[])numbers[0]);
+                return LCM((SERIS)Array.ConvertAll<double, double?>((double[])numbers[0], o => o));
             }
             if (numbers.Length == 1 && numbers[0] is double?[])
             {
-                return LCM(new object[] { numbers[0] });
+                return LCM((SERIS)(double?[])numbers[0]);
             }
             if (numbers.Length == 1 && numbers[0] is SERIS)
             {
@@ -254,12 +254,12 @@ namespace NORRARIO
                     str_temp = double_temp.ToString();
                     if (str_temp != "")
                     {
-                        total_temp[i] = (double?)LCM((SERIS)ObjToDouble(double_temp));
+                        total_temp[i] = double_temp;
                     }
                 }
             }
 
-            return (SERIS)total_temp;
+            return LCM((SERIS)total_temp);
         }
 
         /// <summary>
@@ -649,7 +649,8 @@ namespace NORRARIO
         /// <summary>
         /// Rounds away from zero to the next odd integer. The fraction is first cut off by the int
         /// cast, and the magnitude is then raised to an odd number greater than the truncated
-        /// value, with the sign put back. Examples: 2.5 gives 3, 3 gives 5, -2 gives -3, 0 gives 1.
+        /// value, with the sign put back. Examples: 2.5 gives 3, 3.2 gives 5, 3 stays 3, -2 gives
+        /// -3, 0 gives 1.
         /// </summary>
         public static double ODD(double number)
         {
@@ -665,12 +666,13 @@ namespace NORRARIO
                 return number;
             }
             // For an even magnitude, one step is enough to reach an odd value; an odd magnitude
-            // needs two steps so the result still moves away from zero, as in 1 giving 3.
+            // with a fraction needs two steps so the result still moves away from zero, as in 1.5
+            // giving 3, while a whole odd number is already odd.
             if (num_temp % 2 == 0)
             {
                 return sign_temp * (num_temp + 1);
             }
-            return sign_temp * (num_temp + 2);
+            return num_temp == Math.Abs(number) ? number : sign_temp * (num_temp + 2);
         }
 
         public static SERIS ODD(SERIS numbers)
@@ -957,18 +959,18 @@ namespace NORRARIO
             {
                 data_temp[i] = (double)random.Next(100);
             }
-            data.Data = data_temp;
+            data = data_temp;
             return data;
         }
 
         /// <summary>
-        /// The lower bound is inclusive and the upper bound exclusive, so 1 and 6 give 1 to 5.
-        /// Random.Next throws if the lower bound is greater than the upper bound.
+        /// Both bounds are inclusive, so 1 and 6 give 1 to 6. Random.Next throws if the lower
+        /// bound is greater than the upper bound.
         /// </summary>
         public static double RANDBETWEEN(double button, double top)
         {
             Random random = new Random();
-            return random.Next((int)button, (int)top);
+            return random.Next((int)button, (int)top + 1);
         }
 
         /// <summary>
@@ -978,7 +980,7 @@ namespace NORRARIO
         public static object RANDBETWEEN(object button, object top)
         {
             Random random = new Random();
-            return random.Next((int)button, (int)top);
+            return random.Next((int)button, (int)top + 1);
         }
 
         /// <summary>
@@ -1005,7 +1007,7 @@ namespace NORRARIO
             {
                 data_temp[i] = (double)random.Next((int)button, (int)top);
             }
-            data.Data = data_temp;
+            data = data_temp;
             return data;
         }
 

@@ -445,7 +445,7 @@ namespace NORRARIO
         {
             // This branch rounds half away from zero and prints with the current culture and no
             // group separators: 1234.565 with 2 decimals gives "1234.57".
-            if (!no_commas)
+            if (no_commas)
             {
                 var d = Math.Round(number, decimals, MidpointRounding.AwayFromZero);
                 return d.ToString();
@@ -480,7 +480,7 @@ namespace NORRARIO
         public static object FIXED(object number, int decimals = 2, bool no_commas = true)
         {
             var n = Convert.ToDouble(number);
-            if (!no_commas)
+            if (no_commas)
             {
                 var d = Math.Round(n, decimals, MidpointRounding.AwayFromZero);
                 return d.ToString();
@@ -602,7 +602,7 @@ namespace NORRARIO
             var startIndex = start_num > t.Length ? t.Length : start_num;
             // Near the end, the count shrinks to what remains: start 5 and count 4 on "abcdef"
             // give 6 - 5 + 1 = 2 characters, "ef".
-            var lengthIndex = t.Length > num_chars + startIndex ? num_chars : t.Length - start_num + 1;
+            var lengthIndex = t.Length >= num_chars + startIndex ? num_chars : t.Length - start_num + 1;
             lengthIndex = 0 > lengthIndex ? 0 : lengthIndex;
 
             if (start_num != 0)
@@ -818,11 +818,11 @@ namespace NORRARIO
         /// <param name="start_num"></param>
         /// <returns></returns>
         /// <remarks></remarks>
-        public static int SEARCH(string find_text, string within_text, int start = 0)
+        public static int SEARCH(string find_text, string within_text, int start = 1)
         {
-            // start is a 0-based index while the result is 1-based: SEARCH("B", "abc") gives 2,
-            // and a miss gives -1.
-            var possition = within_text.IndexOf(find_text, start, StringComparison.OrdinalIgnoreCase);
+            // start and the result are 1-based, as in FIND: SEARCH("B", "abc") gives 2, and a miss
+            // gives -1.
+            var possition = within_text.IndexOf(find_text, start - 1, StringComparison.OrdinalIgnoreCase);
             if (possition <= -1)
             {
                 return possition;
@@ -839,11 +839,11 @@ namespace NORRARIO
         /// <param name="start_num"></param>
         /// <returns></returns>
         /// <remarks></remarks>
-        public static object SEARCH(object find_text, object within_text, int start = 0)
+        public static object SEARCH(object find_text, object within_text, int start = 1)
         {
             string temp = within_text.ToString();
             string f_temp = find_text.ToString();
-            var possition = temp.IndexOf(f_temp, start, StringComparison.OrdinalIgnoreCase);
+            var possition = temp.IndexOf(f_temp, start - 1, StringComparison.OrdinalIgnoreCase);
             if (possition <= -1)
             {
                 return possition;
@@ -865,14 +865,14 @@ namespace NORRARIO
             int nIndex = 0;
             int nPos = 0;
             // -1 replaces every occurrence. Any other positive value replaces only that
-            // occurrence.
+            // occurrence; other values below 1 leave the text unchanged.
             if (instance_num == -1)
             {
                 return (text.Replace(old_text, new_text));
             }
             if (instance_num < 1)
             {
-                return (old_text);
+                return (text);
             }
 
             // IndexOf(string) without a comparison argument is culture-sensitive and
@@ -919,7 +919,7 @@ namespace NORRARIO
             }
             if (instance_num < 1)
             {
-                return (old_text);
+                return (text);
             }
 
             nPos = v_text.IndexOf(v_old_text);
