@@ -956,5 +956,70 @@ namespace NORRARIO
             // Nothing matched, so this is the empty UnitInfo created above.
             return tmp;
         }
+
+        private static UNIT catalogue;
+        /// <summary>
+        /// The one catalogue the static helpers read, loaded on first use.
+        /// </summary>
+        internal static UNIT Catalogue
+        {
+            get
+            {
+                if (catalogue == null)
+                {
+                    catalogue = new UNIT();
+                    catalogue.LoadUnits();
+                }
+                return catalogue;
+            }
+        }
+
+        /// <summary>
+        /// Abbreviations of a category in catalogue order; category 0 stands for all registered
+        /// categories. A unit code is a position in this list plus one, so 0 stays "unknown".
+        /// </summary>
+        private static List<string> Codes(byte category)
+        {
+            List<string> abbrs = new List<string>();
+            foreach (var item in Catalogue.AllUnits)
+                if (category == 0 || Catalogue.UnitCategories[category] == item.Key)
+                    abbrs.AddRange(item.Value.Keys);
+            return abbrs;
+        }
+
+        internal static string TEXT(byte category, byte code)
+        {
+            if (code == 0)
+                return "UNKOWN";
+            return Codes(category)[code - 1];
+        }
+
+        /// <summary>
+        /// Returns 0 for a text that is neither an abbreviation nor an alias of one.
+        /// </summary>
+        internal static byte GETCODE(byte category, string text)
+        {
+            List<string> abbrs = Codes(category);
+            if (!abbrs.Contains(text) && Catalogue.Unitnames.ContainsKey(text))
+                text = Catalogue.Unitnames[text];
+            return (byte)(abbrs.IndexOf(text) + 1);
+        }
+
+        /// <summary>
+        /// Converts v into unit through the base unit of their group and relabels it. A value with
+        /// no unit is only relabelled; a missing value stays missing.
+        /// </summary>
+        internal static void CONVERT(VALUE v, string unit)
+        {
+            if (v.Unit != "UNKOWN")
+            {
+                UnitInfo from = Catalogue.getUnit(v.Unit);
+                UnitInfo to = Catalogue.getUnit(unit);
+                if (from.Group != to.Group)
+                    ERROR.ThrowError(v.Unit + " to " + unit, " are not of one group", "CONVERT");
+                v.XXXX = (v.XXXX * from.Factor + from.Constant - to.Constant) / to.Factor;
+            }
+            v.Unit = unit;
+        }
     }
 }
