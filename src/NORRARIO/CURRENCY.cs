@@ -553,6 +553,7 @@ namespace NORRARIO
                 case YER_Yemen_Riyal: return 110;
                 case ZAR_South_African_Rand: return 111;
                 case ZWD_Zimbabwe_Dollar: return 112;
+                case KPW_North_Korean_Won: return 113;
                 // Zero is reserved as the "unknown" value and is never assigned to a supported
                 // code.
                 default: return 0;

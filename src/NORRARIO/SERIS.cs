@@ -221,8 +221,7 @@ namespace NORRARIO
 /// <returns>the converted variable <c> double?[] xx; SERIS ser=xx;</c></returns>
     public static implicit operator SERIS(System.Nullable<double>[] value)
     {
-      // The type string stays empty here, so DataType reports an empty string instead of SERIES,
-      // and ToString reaches its final empty return for such a value.
+      // The type string stays empty here, so DataType reports SERIES for such a value.
       return new SERIS(value);
     }
 /// <summary>
@@ -333,7 +332,7 @@ namespace NORRARIO
         SERIS other = (SERIS)obj;
         // Array Equals compares references, so two series with equal values in separate arrays are
         // not equal here.
-        if (!Data.Equals(other.Data) || !OBJECTs.obj.Equals(other.OBJECTs.obj))                  
+        if (!object.Equals(Data, other.Data) || !object.Equals(OBJECTs?.obj, other.OBJECTs?.obj))                  
           return false;
       }
       else { return false; }
@@ -467,7 +466,7 @@ namespace NORRARIO
         }
         // When both sides hold only objects, such as two dates, each is turned into text and the
         // two are concatenated. They are not added.
-        if (first.OBJECTs.obj !=null && first.Data == null && second.Data == null && second.OBJECTs.obj !=null)
+        if (first.Data == null && second.Data == null && first.OBJECTs.obj !=null && second.OBJECTs.obj !=null)
         {
           OBJECT ob = new OBJECT();
           object o = new object();
@@ -1316,8 +1315,8 @@ namespace NORRARIO
 /// Brif: Determines the current object data type; it can be used to read the datatype only.
 /// </summary>
 /// <details>Technical: If no data type is set, it is 'NULL' without data and 'SERIES' with data.</details>
-    public string DataType {get {if(_DataType == null && Data == null) return "NULL";
-      if(_DataType == null && Data != null ) return "SERIES";
+    public string DataType {get {if(string.IsNullOrEmpty(_DataType) && Data == null) return "NULL";
+      if(string.IsNullOrEmpty(_DataType) && Data != null ) return "SERIES";
       return _DataType;}}
 /// <summary>
 /// Brif:  Container for the unit of the variable saved in the object.
@@ -1359,8 +1358,10 @@ namespace NORRARIO
     {
       Description = message;
      _DataType = "ERROR";
-      // This writes into the existing OBJECTs, so it must not be null here. The type is expected
-      // to be an error code such as #DIV/0!, which ToString and ToObject expand into a message.
+      // This writes into the existing OBJECTs, made here when the series has none. The type is
+      // expected to be an error code such as #DIV/0!, which ToString and ToObject expand into a
+      // message.
+      if (OBJECTs == null) OBJECTs = new OBJECT();
       OBJECTs.obj = type;
     }
     #endregion
@@ -1394,7 +1395,7 @@ namespace NORRARIO
       if (tpDt == "TEXT" && nullobj != true) { return OBJECTs.obj.ToString(); }      
       // Series text from ToString uses a tab separator and ? for missing values, unlike ToStr,
       // which defaults to a comma.
-      if (tpDt == "SERIES" && Data != null) { return ToStr("?", '\t'); }
+      if ((tpDt == "SERIES" || tpDt == "NUMBER") && Data != null) { return ToStr("?", '\t'); }
       return "";
     } 
     #endregion
@@ -1433,6 +1434,7 @@ namespace NORRARIO
       if (tpDt == "TEXT" && nullobj != true) { return OBJECTs.obj; }       
       // This returns the live Data array, not a copy.
       if (tpDt == "SERIES" && Data != null) {return this.Data;}
+      if (tpDt == "NUMBER" && Data != null) {return this.Data[0];}
       return null;
     } 
     #endregion

@@ -155,11 +155,11 @@ namespace NORRARIO
             Unitnames.Add("m/min^2", "m/min²");
             Unitnames.Add("meter/squareminute", "m/min²");
 
-            Row.Abbr = "m/h²"; Row.Factor = 7.71604938e-07; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "m/h²"; Row.Factor = 7.71604938e-08; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
             Unitnames.Add("m/h^2", "m/h²");
             Unitnames.Add("meter/square hour", "m/h²");
 
-            Row.Abbr = "m/d²"; Row.Factor = 1.339592E-09; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "m/d²"; Row.Factor = 1.339592E-10; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
             Unitnames.Add("m/d^2", "m/d²");
             Unitnames.Add("meter/square day", "m/d²");
 
@@ -177,7 +177,7 @@ namespace NORRARIO
             Unitnames.Add("centimeter/squareminute", "cm/min²");
 
             //hour is a non-SI linkage of units: hour = hr = h
-            Row.Abbr = "cm/h²"; Row.Factor = 7.71604938E-09; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "cm/h²"; Row.Factor = 7.71604938E-10; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
             Unitnames.Add("cm/h^2", "cm/h²");
             Unitnames.Add("centimeter/square hour", "cm/h²");
 
@@ -189,22 +189,22 @@ namespace NORRARIO
             Unitnames.Add("mm/min^2", "mm/min²");
             Unitnames.Add("millimeter/squareminute", "mm/min²");
 
-            Row.Abbr = "mm/h²"; Row.Factor = 7.71604938E-10; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "mm/h²"; Row.Factor = 7.71604938E-11; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
             Unitnames.Add("mm/h^2", "mm/h²");
             Unitnames.Add("millimeter/square hour", "mm/h²");
 
-            Row.Abbr = "in/s²"; Row.Factor = 39.37007874; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
-            Row.Abbr = "in/min²"; Row.Factor = 0.010936133; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
-            Row.Abbr = "in/h²"; Row.Factor = 3.03781472E-06; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "in/s²"; Row.Factor = 0.0254; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "in/min²"; Row.Factor = 7.05555556E-06; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "in/h²"; Row.Factor = 1.95987654E-09; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
 
-            Row.Abbr = "foot/s²"; Row.Factor = 3.2808399; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
-            Row.Abbr = "foot/min²"; Row.Factor = 0.000911344; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
-            Row.Abbr = "foot/h²"; Row.Factor = 2.53151227E-07; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "foot/s²"; Row.Factor = 0.3048; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "foot/min²"; Row.Factor = 8.46666667E-05; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "foot/h²"; Row.Factor = 2.35185185E-08; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
 
-            Row.Abbr = "yd/s²"; Row.Factor = 1.0936133; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "yd/s²"; Row.Factor = 0.9144; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
 
-            Row.Abbr = "mile/s²"; Row.Factor = 0.00062137; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
-            Row.Abbr = "mile/h²"; Row.Factor = 4.7945216E-11; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "mile/s²"; Row.Factor = 1609.344; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
+            Row.Abbr = "mile/h²"; Row.Factor = 0.000124177778; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
 
             Row.Abbr = "km/s²"; Row.Factor = 1000; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);
             Row.Abbr = "km/h²"; Row.Factor = 7.7160494E-05; Row.Group = 1; Row.Constant = 0; Row.IsInverse = false; Acceleration.Add(Row.Abbr, Row);

@@ -20,6 +20,7 @@ namespace NORRARIO
             // Before all new variable always added here
             object ID = new object();
             VARIBLES.Add(this, ref ID);
+            IsNull = true;
         }
 
         /// <summary>
@@ -36,6 +37,9 @@ namespace NORRARIO
             }
             set
             {
+                // Takes the given number with its unit, then converts it into unit.
+                XXXX = value.XXXX;
+                _Unit = value._Unit;
                 UNIT.CONVERT(this, unit);
                 Unit = unit;
             }
@@ -79,7 +83,7 @@ namespace NORRARIO
         /// </summary>
         public static implicit operator bool(VALUE value)
         {
-            if (Convert.ToDouble(VARIBLES.GetVariable(value, value.valueType)) == 1.0)
+            if ((double?)(VARIBLES.GetVariable(value, value.valueType)) == 1.0)
                 return true;
             return false;
         }
@@ -103,7 +107,7 @@ namespace NORRARIO
         /// </summary>
         public static implicit operator DateTime(VALUE value)
         {
-            double? val = Convert.ToDouble(VARIBLES.GetVariable(value, (byte)NORRARIO.VALUEType.dat));
+            double? val = (double?)(VARIBLES.GetVariable(value, (byte)NORRARIO.VALUEType.dat));
             return DateTime.FromOADate(val.Value);
         }
         public static implicit operator VALUE(DateTime value)
@@ -117,7 +121,7 @@ namespace NORRARIO
         /// </summary>
         public static implicit operator TimeSpan(VALUE value)
         {
-            double? val = Convert.ToDouble(VARIBLES.GetVariable(value, (byte)NORRARIO.VALUEType.tms));
+            double? val = (double?)(VARIBLES.GetVariable(value, (byte)NORRARIO.VALUEType.tms));
             return TimeSpan.FromSeconds(val.Value);
         }
         public static implicit operator VALUE(TimeSpan value)
@@ -134,7 +138,7 @@ namespace NORRARIO
         {
             if (value.IsNull)
                 return null;
-            double? dbl = Convert.ToDouble(VARIBLES.GetVariable(value, (byte)NORRARIO.VALUEType.val));
+            double? dbl = (double?)(VARIBLES.GetVariable(value, (byte)NORRARIO.VALUEType.val));
             return dbl;
         }
         /// <summary>
@@ -224,7 +228,7 @@ namespace NORRARIO
         {
             double? singleVal = null;
             double? negResult = null;
-            negResult = Convert.ToDouble(VARIBLES.GetVariable(single, single.valueType));
+            negResult = (double?)(VARIBLES.GetVariable(single, single.valueType));
             if (negResult != null)
             {
                 double? doubleVar = negResult;
@@ -243,7 +247,7 @@ namespace NORRARIO
         {
             double? totalVal = null;
             double? first1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
             if (first1 != null)
             {
                 double? doubleVar = first1;
@@ -266,7 +270,7 @@ namespace NORRARIO
             double? second1 = null;
             // This overload reads the operand as val type and decides missingness from IsNull
             // instead of the value read.
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
+            second1 = (double?)(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
             if (second.IsNull)
             {
                 totalVal = null;
@@ -314,8 +318,8 @@ namespace NORRARIO
                 return new VALUE();
 
             // Each operand is read in its own stored type. The sum is returned untyped.
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (first1 != null && second1 != null)
             {
                 double? doubleVar = first1;
@@ -335,7 +339,7 @@ namespace NORRARIO
         {
             double? totalVal = null;
             double? first1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
             if (first1 != null)
             {
                 double? doubleVar = first1;
@@ -355,7 +359,7 @@ namespace NORRARIO
         {
             double? totalVal = null;
             double? second1 = null;
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (second1 != null)
             {
                 double? doubleVar = firstVal;
@@ -376,8 +380,8 @@ namespace NORRARIO
             double? totalVal = null;
             double? first1 = null;
             double? second1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (first1 != null && second1 != null)
             {
                 double? doubleVar = first1;
@@ -397,7 +401,7 @@ namespace NORRARIO
         {
             double? totalVal = null;
             double? first1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
             if (first1 != null)
             {
                 double? doubleVar = first1;
@@ -417,7 +421,7 @@ namespace NORRARIO
         {
             double? totalVal = null;
             double? second1 = null;
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (second1 != null)
             {
                 double? doubleVar = firstVal;
@@ -438,8 +442,8 @@ namespace NORRARIO
             double? totalVal = null;
             double? first1 = null;
             double? second1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (first1 != null && second1 != null)
             {
                 double? doubleVar = first1;
@@ -459,7 +463,7 @@ namespace NORRARIO
         {
             double? totalVal = null;
             double? first1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
             if (first1 != null)
             {
                 double? doubleVar = first1;
@@ -479,7 +483,7 @@ namespace NORRARIO
         {
             double? totalVal = null;
             double? second1 = null;
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (second1 != null)
             {
                 double? doubleVar = firstVal;
@@ -500,8 +504,8 @@ namespace NORRARIO
             double? totalVal = null;
             double? first1 = null;
             double? second1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (first1 != null && second1 != null)
             {
                 double? doubleVar = first1;
@@ -525,7 +529,7 @@ namespace NORRARIO
             // example, 2 ^ 3 gives 8.
             if (!first.IsNull)
             {
-                first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
+                first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
                 double? doubleVar = System.Math.Pow(first1.Value, secondVal);
                 totalVal = doubleVar;
             }
@@ -541,7 +545,7 @@ namespace NORRARIO
         {
             double? totalVal = null;
             double? second1 = null;
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (second1 != null)
             {
                 totalVal = System.Math.Pow(firstVal, second1.Value);
@@ -559,8 +563,8 @@ namespace NORRARIO
             double? totalVal = null;
             double? first1 = null;
             double? second1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             // Both operands are read before the IsNull checks, but the result uses them only when
             // both are present.
             if (!first.IsNull && !second.IsNull)
@@ -581,8 +585,8 @@ namespace NORRARIO
             double? totalVal = null;
             double? first1 = null;
             double? second1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             // Missingness comes from IsNull. The remainder keeps the sign of the dividend, so -7 %
             // 3 gives -1.
             if (!first.IsNull && !second.IsNull)
@@ -606,7 +610,7 @@ namespace NORRARIO
             double? totalVal = null;
             double? VALUEVal1 = null;
 
-            VALUEVal1 = Convert.ToDouble(VARIBLES.GetVariable(VALUEVal, VALUEVal.valueType));
+            VALUEVal1 = (double?)(VARIBLES.GetVariable(VALUEVal, VALUEVal.valueType));
             if (VALUEVal.IsNull)
             {
                 totalVal = null;
@@ -626,7 +630,7 @@ namespace NORRARIO
         {
             double? totalVal = null;
             double? first1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
             if (first1 != null)
             {
                 double? doubleVar = first1;
@@ -651,8 +655,8 @@ namespace NORRARIO
             double? totalVal = null;
             double? first1 = null;
             double? second1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (first1 != null && first1 >= 1 && second1 != null && second1 >= 1)
             {
                 totalVal = 1;
@@ -678,7 +682,7 @@ namespace NORRARIO
         {
             double? totalVal = null;
             double? second1 = null;
-            if (!second.IsNull) second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            if (!second.IsNull) second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (second1 != null && second1 >= 1)
             {
                 if (first == true)
@@ -710,7 +714,7 @@ namespace NORRARIO
         {
             double? totalVal = null;
             double? second1 = null;
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if ((second1 != null && second1 >= 1) || first == true)
             {
                 totalVal = 1;
@@ -737,8 +741,8 @@ namespace NORRARIO
             double? totalVal = null;
             double? first1 = null;
             double? second1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (!first.IsNull && !second.IsNull &&
                 ((first1 != null  && first1 >= 1) || (second1 != null && second1 >= 1)))
             {
@@ -766,8 +770,8 @@ namespace NORRARIO
             double? doubleVar = null;
             double? first1 = null;
             double? second1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            first1 = (double?)(VARIBLES.GetVariable(first, first.valueType));
+            second1 = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (first1 != null && second1 != null && first1.Value == second1.Value)
             {
                 doubleVar = 1;
@@ -792,7 +796,7 @@ namespace NORRARIO
         {
             double? Val = null;
             bool finalResult = true;
-            Val = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
+            Val = (double?)(VARIBLES.GetVariable(first, first.valueType));
             if (Val != null && Val.Value != second)
             {
                 return false;
@@ -805,7 +809,7 @@ namespace NORRARIO
         public static bool operator !=(VALUE first, double second)
         {
             double? Val = null;
-            Val = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
+            Val = (double?)(VARIBLES.GetVariable(first, first.valueType));
             if (Val != null && Val.Value != second)
             {
                 return true;
@@ -819,7 +823,7 @@ namespace NORRARIO
         public static bool operator !=(VALUE first, bool second)
         {
             double? Val = null;
-            Val = Convert.ToDouble(VARIBLES.GetVariable(first, first.valueType));
+            Val = (double?)(VARIBLES.GetVariable(first, first.valueType));
             if (second == true && !first.IsNull && (Val != 1 && Val < 1))
             {
                 return true;
@@ -833,7 +837,7 @@ namespace NORRARIO
         public static bool operator !=(bool checkbool, VALUE second)
         {
             double? Val = null;
-            Val = Convert.ToDouble(VARIBLES.GetVariable(second, second.valueType));
+            Val = (double?)(VARIBLES.GetVariable(second, second.valueType));
             if (checkbool == true && (Val != null && Val != 1 && Val < 1))
             {
                 return true;
@@ -854,8 +858,8 @@ namespace NORRARIO
             double? first1 = null;
             double? second1 = null;
 
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
+            first1 = (double?)(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
+            second1 = (double?)(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
             if (first1 != null && second1 != null && first1.Value != second1.Value)
             {
                 doubleVar = 1;
@@ -879,7 +883,7 @@ namespace NORRARIO
         public static bool operator ==(VALUE first, bool second)
         {
             double? Val = null;
-            Val = Convert.ToDouble(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
+            Val = (double?)(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
             if (second == true && (Val != null && Val != 1 && Val < 1))
             {
                 return false;
@@ -893,7 +897,7 @@ namespace NORRARIO
         public static bool operator ==(bool checkbool, VALUE val)
         {
             double? Val = null;
-            Val = Convert.ToDouble(VARIBLES.GetVariable(val, (byte)NORRARIO.VALUEType.val));
+            Val = (double?)(VARIBLES.GetVariable(val, (byte)NORRARIO.VALUEType.val));
             if (checkbool == true && (Val != null && Val != 1 && Val < 1))
             {
                 return false;
@@ -913,7 +917,7 @@ namespace NORRARIO
             double? doubleVar = null;
             double? first1 = null;
 
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
+            first1 = (double?)(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
 
             if (first1 != null && first1.Value > second)
             {
@@ -935,7 +939,7 @@ namespace NORRARIO
         {
             double? doubleVar = null;
             double? second1 = null;
-            second1 =  Convert.ToDouble(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
+            second1 =  (double?)(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
 
             if (second1 != null && firstVal > second1.Value)
             {
@@ -959,8 +963,8 @@ namespace NORRARIO
             double? first1 = null;
             double? second1 = null;
 
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
+            first1 = (double?)(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
+            second1 = (double?)(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
             if (first1 != null && second1 != null && first1.Value > second1.Value)
             {
                 doubleVar = 1;
@@ -982,7 +986,7 @@ namespace NORRARIO
             double? doubleVar = null;
             double? first1 = null;
 
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
+            first1 = (double?)(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
 
             if (first1 != null && first1.Value >= second)
             {
@@ -1005,7 +1009,7 @@ namespace NORRARIO
             double? doubleVar = null;
             double? second1 = null;
 
-            second1 =  Convert.ToDouble(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
+            second1 =  (double?)(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
 
             if (second1 != null && firstVal >= second1.Value)
             {
@@ -1028,8 +1032,8 @@ namespace NORRARIO
             double? doubleVar = null;
             double? first1 = null;
             double? second1 = null;
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
+            first1 = (double?)(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
+            second1 = (double?)(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
 
             if (first1 != null && second1 != null && first1.Value >= second1.Value)
             {
@@ -1053,8 +1057,8 @@ namespace NORRARIO
             double? first1 = null;
             double? second1 = null;
 
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
+            first1 = (double?)(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
+            second1 = (double?)(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
 
             if (first1 != null && second1 != null && first1.Value < second1.Value)
             {
@@ -1077,7 +1081,7 @@ namespace NORRARIO
             double? doubleVar = null;
             double? second1 = null;
 
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
+            second1 = (double?)(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
 
             if (second1 != null && firstVal < second1.Value)
             {
@@ -1100,7 +1104,7 @@ namespace NORRARIO
             double? doubleVar = null;
             double? first1 = null;
 
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
+            first1 = (double?)(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
 
             if (first1 != null && first1.Value < second)
             {
@@ -1123,7 +1127,7 @@ namespace NORRARIO
             double? doubleVar = null;
             double? first1 = null;
 
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
+            first1 = (double?)(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
 
             if (first1 != null && first1.Value <= second)
             {
@@ -1147,8 +1151,8 @@ namespace NORRARIO
             double? first1 = null;
             double? second1 = null;
 
-            first1 = Convert.ToDouble(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
+            first1 = (double?)(VARIBLES.GetVariable(first, (byte)NORRARIO.VALUEType.val));
+            second1 = (double?)(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
 
             if (first1 != null && second1 != null && first1.Value <= second1.Value)
             {
@@ -1171,7 +1175,7 @@ namespace NORRARIO
             double? doubleVar = null;
             double? second1 = null;
 
-            second1 = Convert.ToDouble(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
+            second1 = (double?)(VARIBLES.GetVariable(second, (byte)NORRARIO.VALUEType.val));
 
             if (second1 != null && firstVal <= second1.Value)
             {
@@ -1191,7 +1195,7 @@ namespace NORRARIO
         }
         /// <summary>
         /// Saves with the current type and only then switches to txt, so the store call still sees
-        /// the previous type. Unparsable text stores missing, but IsNull is left unchanged.
+        /// the previous type. Unparsable text stores missing.
         /// </summary>
         public void FromText(string text)
         {
@@ -1200,11 +1204,13 @@ namespace NORRARIO
             {
                 object ID = new object();
                 VARIBLES.SaveVariable(this, val, this.valueType, ref ID);
+                IsNull = false;
             }
             else
             {
                 object ID = new object();
                 VARIBLES.SaveVariable(this, null, this.valueType, ref ID);
+                IsNull = true;
             }
             valueType = (byte)NORRARIO.VALUEType.txt;
         }
@@ -1245,13 +1251,14 @@ namespace NORRARIO
                 // A missing value returns null without reading the store.
                 if (IsNull)
                     return null;
-                return Convert.ToDouble(VARIBLES.GetVariable(this, this.valueType));
+                return (double?)(VARIBLES.GetVariable(this, this.valueType));
             }
             set
             {
-                double? Val = Convert.ToDouble(VARIBLES.GetVariable(this, this.valueType));
+                double? Val = value;
                 object Value = new object();
-                if (IsNull || Double.IsNaN(Val.Value))
+                IsNull = Val == null || Double.IsNaN(Val.Value);
+                if (IsNull)
                 {
                     VARIBLES.SaveVariable(this, null, this.valueType, ref Value);
                 }
@@ -1311,16 +1318,15 @@ namespace NORRARIO
         public override string ToString()
         {
             // The text is always read with type code 13, whatever the value's own type is.
-            string Val = VARIBLES.GetVariable(this, (byte)13).ToString();
+            string Val = Convert.ToString(VARIBLES.GetVariable(this, (byte)13));
             byte? typ = this.VALUEType;
-            // An untyped value prints "NULL" even when a number is stored for it.
-            if (typ == null)
+            // A missing value, and an untyped one even when a number is stored for it, print "NULL".
+            if (typ == null || IsNull)
                 return "NULL";
             if (typ == (byte)NORRARIO.VALUEType.bul)
             {
-                // Only the exact lowercase text "true" prints TRUE. Any other stored text prints
-                // FALSE.
-                if (Val == "true")
+                // Only a stored 1 prints TRUE. Any other stored number prints FALSE.
+                if (Val == "1")
                 {
                     return "TRUE";
                 }

@@ -35,7 +35,7 @@ namespace NORRARIO
         public static Dictionary<VALUE, char> LETTER_VALUE = new Dictionary<VALUE, char>();
         public static Dictionary<VALUE, long> LONG_VALUE = new Dictionary<VALUE, long>();
         public static Dictionary<VALUE, decimal> DECIMAL_VALUE = new Dictionary<VALUE, decimal>();
-        public static Dictionary<VALUE, string> TEXT_VALUE = new Dictionary<VALUE, string>();
+        public static Dictionary<System.IDisposable, string> TEXT_VALUE = new Dictionary<System.IDisposable, string>();
         public static Dictionary<VALUE, DateTime> DATE_VALUE = new Dictionary<VALUE, DateTime>();
         public static Dictionary<VALUE, TimeSpan> TIME_VALUE = new Dictionary<VALUE, TimeSpan>();
         public static Dictionary<VALUE, Color> COLOR_VALUE = new Dictionary<VALUE, Color>();
@@ -78,8 +78,9 @@ namespace NORRARIO
 
 
         /// <summary>
-        /// A null VALUE stores nothing. Otherwise the double is overwritten if the key exists and
-        /// added if it does not. For example, saving 2.5 and then 3.0 leaves 3.0.
+        /// A null VALUE removes the stored double, so the number reads as missing. Otherwise the
+        /// double is overwritten if the key exists and added if it does not. For example, saving
+        /// 2.5 and then 3.0 leaves 3.0.
         /// </summary>
         internal static void SaveVariable(this VALUE number, double? VALUE, byte? _VALUEType, ref Object thisLock)
         {
@@ -90,16 +91,30 @@ namespace NORRARIO
                 else if (!DOUBLE_VALUE.ContainsKey(number) & VALUE.HasValue)
                     VARIBLES.DOUBLE_VALUE.Add(number, VALUE.Value);
             }
+            else
+                DOUBLE_VALUE.Remove(number);
         }
 
         /// <summary>
-        /// Returns the stored double boxed, or null if no double was ever saved for this number.
+        /// Keeps a text (such as a map's name) for the object; a null text stores nothing.
+        /// GetVariable gives it back for type 13.
         /// </summary>
-        internal static object GetVariable(this VALUE number, byte? _VALUEType)
+        internal static void SaveVariable(this System.IDisposable number, string TEXT, byte? _VALUEType, ref Object thisLock)
         {
+            if (TEXT != null)
+                VARIBLES.TEXT_VALUE[number] = TEXT;
+        }
 
-            if (DOUBLE_VALUE.ContainsKey(number))
-                return DOUBLE_VALUE[number];
+        /// <summary>
+        /// Returns the stored text for type 13 when there is one, else the stored double boxed, or
+        /// null if neither was ever saved for this number.
+        /// </summary>
+        internal static object GetVariable(this System.IDisposable number, byte? _VALUEType)
+        {
+            if (_VALUEType == 13 && TEXT_VALUE.ContainsKey(number))
+                return TEXT_VALUE[number];
+            if (number is VALUE && DOUBLE_VALUE.ContainsKey((VALUE)number))
+                return DOUBLE_VALUE[(VALUE)number];
             else return null;
         }
     }

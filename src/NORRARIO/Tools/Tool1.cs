@@ -227,7 +227,7 @@ namespace NORRARIO.Tools
             // 
             this.checkBox1.AutoSize = true;
             this.checkBox1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.checkBox1.Location = new System.Drawing.Point(7, 388);
+            this.checkBox1.Location = new System.Drawing.Point(7, 82);
             this.checkBox1.Name = "checkBox1";
             this.checkBox1.Size = new System.Drawing.Size(183, 20);
             this.checkBox1.TabIndex = 30;
