@@ -30,6 +30,10 @@ namespace norrario
         public DataViewer()
         {
             InitializeComponent();
+            Sheet.ContextMenuStrip = chkPasteToSelCells;
+            cs = new DataGridViewColumnSelector(Sheet);
+            cs.MaxHeight = 150;
+            cs.Width = 120;
         }
         
         #region New Table Cell Options
@@ -112,12 +116,12 @@ namespace norrario
             int rowTot = clsValues.Count;
 
             // When the paste starts on the last row, which is the new-row placeholder if adding
-            // rows is allowed, rows are added first so a multi-line clipboard block has room. It
-            // adds rowTot rows, one more than the block needs.
+            // rows is allowed, rows are added first so a multi-line clipboard block has room; the
+            // placeholder itself takes no row of the block.
             if (startCell.RowIndex == (Sheet.Rows.Count - 1))
             {
                 if (rowTot > 1)
-                    for (int i = 0; i < rowTot; i++)
+                    for (int i = startCell.OwningRow.IsNewRow ? 0 : 1; i < rowTot; i++)
                         Sheet.Rows.Add();
             }
            
@@ -180,10 +184,8 @@ namespace norrario
         {
             Dictionary<int, Dictionary<int, string>> copyValues = new Dictionary<int, Dictionary<int, string>>();
 
-            // Lines are split on '\n' only, so text copied as CRLF keeps a trailing '\r' on the
-            // last field of each line. A trailing newline also yields one extra row holding a
-            // single empty string.
-            String[] lines = clipboardValue.Split('\n');
+            // Lines end in CRLF or LF; the newline after the last line adds no row.
+            String[] lines = clipboardValue.TrimEnd('\r', '\n').Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 
             for (int index = 0; index <= lines.Length - 1; index++)
             {
@@ -301,9 +303,6 @@ namespace norrario
 
         private void DataViewer_Load(object sender, EventArgs e)
         {
-            cs = new DataGridViewColumnSelector(Sheet);
-            cs.MaxHeight = 150;
-            cs.Width = 120;
         }
         private void dataGridView1_MouseDown(object sender, MouseEventArgs e)
         {
@@ -1188,12 +1187,10 @@ namespace norrario
                             else if (count == 6 && line.ToUpper().StartsWith("NODATA_VALUE"))
                             {
                                 newline = line;
-                                // NoData is updated here only while it still holds the default
-                                // -9999, but nodatavalue was already fixed as text before the
-                                // loop, so the header value read here does not change what
-                                // unmatched cells receive.
+                                // While NoData holds the default -9999, the grid's own
+                                // NODATA_value is what unmatched cells receive.
                                 if (line.Split(' ').Length > 1 && NoData == -9999)
-                                    NoData = Convert.ToDouble(line.Split(' ')[1]);
+                                    nodatavalue = (NoData = Convert.ToDouble(line.Split(' ')[1])).ToString();
                                 file.WriteLine(newline);
 
                              
@@ -1321,10 +1318,9 @@ namespace norrario
                             {
                                 newline = line;
 
-                                // As in the overload above, only the local NoData changes;
-                                // nodatavalue stays as computed at entry.
+                                // As in the overload above, the grid's NODATA_value is used.
                                 if (line.Split(' ').Length > 1 && NoData ==-9999 )
-                                    NoData= Convert.ToDouble(line.Split(' ')[1]);
+                                    nodatavalue = (NoData= Convert.ToDouble(line.Split(' ')[1])).ToString();
                                 file.WriteLine(newline);
                                 
                             }

@@ -253,7 +253,7 @@ namespace norrario
                         {
                             line = line + seperator + BaseDataViewr.Sheet.Columns[i].HeaderText;
                         }
-                        
+                        writer.WriteLine(line);
 
                         foreach (DataGridViewRow row in BaseDataViewr.Sheet.Rows)
                         {
@@ -290,6 +290,8 @@ namespace norrario
                                 writer.WriteLine(lineArr);
                             }
                         }
+                        writer.Flush();
+                        writer.Close();
                         this.Close();
                         if (popupNotifier2 == null) popupNotifier2 = new PopupNotifier();
                         popupNotifier2.TitleFont = new Font("Segoe UI", 9F, FontStyle.Bold);
@@ -297,9 +299,6 @@ namespace norrario
                         popupNotifier2.ContentText = "Data of '"+FilePath+"' has been successfully saved!";
                         popupNotifier2.ShowCloseButton = true;
                         popupNotifier2.Popup();
-
-                        writer.Flush();
-                        writer.Close();
                     
                 }
                 catch (Exception er)
@@ -311,10 +310,12 @@ namespace norrario
 
         /// <summary>
         /// The tab here is only the initial value. The separator property overwrites it with
-        /// whatever the radio buttons select. The header line is written before the rows.
+        /// whatever the radio buttons select, set from Seperator and Encodefile as Load does, since
+        /// the form is not shown. The header line is written before the rows.
         /// </summary>
         public void SaveAsTBL()
         {
+            frmExport_Load(this, EventArgs.Empty);
             char seperator = '\t';
             try
             {
@@ -451,10 +452,6 @@ namespace norrario
                         {
                             MessageBox.Show("File is Empty!!");
                         }
-                       
-                        // The header fields are also added as the first data row. The first line
-                        // therefore appears both as the column headers and as row 0.
-                        BaseDataViewr.Sheet.Rows.Add(inputLine);
 
                         // fills the table
                         while (stream1.Peek() != -1)
