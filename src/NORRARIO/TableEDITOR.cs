@@ -168,15 +168,18 @@ namespace NORRARIO
             this.saveAsMenuItem.Enabled = false;
             this.saveAsMenuItem.Index = 3;
             this.saveAsMenuItem.Text = "Save &as ...";
+            this.saveAsMenuItem.Click += new System.EventHandler(this.saveAsMenuItem_Click);
             this.saveAllMenuItem.Enabled = false;
             this.saveAllMenuItem.Index = 4;
             this.saveAllMenuItem.Text = "Save all";
+            this.saveAllMenuItem.Click += new System.EventHandler(this.saveAllMenuItem_Click);
             this.menuItem5.Index = 5;
             this.menuItem5.Text = "-";
             this.closeMenuItem.Enabled = false;
             this.closeMenuItem.Index = 6;
             this.closeMenuItem.Shortcut = System.Windows.Forms.Shortcut.CtrlW;
             this.closeMenuItem.Text = "Close";
+            this.closeMenuItem.Click += new System.EventHandler(this.closeMenuItem_Click);
             this.closeAllMenuItem.Enabled = false;
             this.closeAllMenuItem.Index = 7;
             this.closeAllMenuItem.Text = "Close a&ll";
@@ -237,7 +240,7 @@ namespace NORRARIO
             this.menuItem13.Index = 1;
             this.menuItem13.Text = "About";
             this.menuItem13.Click += new System.EventHandler(this.menuItem13_Click);
-            this.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
+            this.imageList.Images.AddStrip(new System.Drawing.Bitmap(16 * 10, 16));
             this.imageList.TransparentColor = System.Drawing.Color.White;
             this.imageList.Images.SetKeyName(0, "");
             this.imageList.Images.SetKeyName(1, "");
@@ -254,7 +257,6 @@ namespace NORRARIO
             this.Controls.Add(this.mainTab);
             this.Controls.Add(this.mainStatusBar);
             this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Menu = this.mainMenu;
             this.Name = "TableEDITOR";
             this.Text = "Table Editor";
@@ -349,13 +351,10 @@ namespace NORRARIO
         {
         }
 
-        /// <summary>
-        /// Unlike Open, this does not enable the Save and Close menu items.
-        /// </summary>
         internal void loadfile(string filename)
         {
 
-            this.OpenNewEditor(filename);
+            this.Open(filename);
         }
         private void openMenuItem_Click(object sender, EventArgs e)
         {
@@ -376,10 +375,26 @@ namespace NORRARIO
   
         }
   
+        /// <summary>
+        /// Under Mono, taking away the page that holds the focus passes the focus on through the
+        /// selected index before that index is brought up to date, so no page is selected while
+        /// pages are taken away.
+        /// </summary>
         private void closeAllMenuItem_Click(object sender, EventArgs e)
         {
-            foreach (TabPage tp in this.mainTab.TabPages)
-                mainTab.TabPages.Remove(tp);
+            mainTab.SelectedIndex = -1;
+            mainTab.TabPages.Clear();
+        }
+
+        private void closeMenuItem_Click(object sender, EventArgs e)
+        {
+            if (mainTab.TabCount > 0)
+            {
+                int i = mainTab.SelectedIndex;
+                mainTab.SelectedIndex = -1;
+                mainTab.TabPages.RemoveAt(i);
+                mainTab.SelectedIndex = Math.Min(i, mainTab.TabCount - 1);
+            }
         }
 
         private void menuItem4_Click(object sender, EventArgs e)
@@ -396,7 +411,7 @@ namespace NORRARIO
             if (mainTab.TabCount > 0)
             {
                 DataViewer de = (DataViewer)mainTab.SelectedTab.Controls[0];
-                de.ViewCols(Cursor.Position);
+                de.ViewCols(de.Sheet.PointToClient(Cursor.Position));
             }
  
         }
@@ -425,17 +440,35 @@ namespace NORRARIO
 
         }
  
-        /// <summary>
-        /// Saves to the viewer's own Tag, not the tab's Tag.
-        /// </summary>
         private void saveMenuItem_Click(object sender, EventArgs e)
         {
             if (mainTab.TabCount > 0)
             {
                 DataViewer de = (DataViewer)mainTab.SelectedTab.Controls[0];
-                de.SaveAsTBL(de.Tag.ToString());
+                de.SaveAsTBL(mainTab.SelectedTab.Tag.ToString());
             }
 
+        }
+
+        private void saveAsMenuItem_Click(object sender, EventArgs e)
+        {
+            if (mainTab.TabCount > 0)
+            {
+                SaveFileDialog dialog = new SaveFileDialog();
+                dialog.Filter = "Table files (*.tbl)|*.tbl|All files (*.*)|*.*";
+                if (DialogResult.OK == dialog.ShowDialog(this))
+                {
+                    mainTab.SelectedTab.Tag = dialog.FileName;
+                    this.HandleTabTitle(mainTab.SelectedTab, false);
+                    this.saveMenuItem_Click(sender, e);
+                }
+            }
+        }
+
+        private void saveAllMenuItem_Click(object sender, EventArgs e)
+        {
+            foreach (TabPage tp in this.mainTab.TabPages)
+                ((DataViewer)tp.Controls[0]).SaveAsTBL(tp.Tag.ToString());
         }
 
         private void menuFindReplace_Click(object sender, EventArgs e)
