@@ -279,6 +279,12 @@ namespace Editortoolbox
         {
             if( disposing )
             {
+                // The parse thread is ended first, so it posts nothing to a destroyed handle.
+                stopParsing=true;
+                if (parsingThread!=null)
+                {
+                    parsingThread.Join();
+                }
                 if(components != null)
                 {
                     components.Dispose();
@@ -318,7 +324,7 @@ namespace Editortoolbox
             // 
             // menuImages
             // 
-            this.menuImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("menuImages.ImageStream")));
+            this.menuImages.Images.AddStrip(new System.Drawing.Bitmap(16 * 4, 16));
             this.menuImages.TransparentColor = System.Drawing.Color.Transparent;
             this.menuImages.Images.SetKeyName(0, "");
             this.menuImages.Images.SetKeyName(1, "");
@@ -550,9 +556,9 @@ namespace Editortoolbox
                         break;
                     }
                 }
-                // The boundary character found above is whitespace, so the selection starts one
-                // past it. Without this step a space would be selected with the word.
-                if(Char.IsWhiteSpace(txt[firstCol])
+                // The boundary character found above is not part of the word, so the selection
+                // starts one past it. Without this step a space or mark would be selected with it.
+                if(!Char.IsLetterOrDigit(txt[firstCol])
                     && (firstCol + 1) < txt.Length)
                     firstCol++;
 
@@ -591,11 +597,10 @@ namespace Editortoolbox
         {
             if (e.Delta >0)
             {
-                // A wheel-up only scrolls when more than 10 lines are above the view. Within the
-                // first 10 it does nothing instead of clamping to 0.
-                if (startLine>10)
+                // A wheel-up scrolls 10 lines, stopping at the first line.
+                if (startLine>0)
                 {
-                    startLine -= 10;
+                    startLine=Math.Max(0,startLine-10);
                     Invalidate();
                     mx(this,new EventArgs());
                 }
@@ -1258,14 +1263,30 @@ namespace Editortoolbox
             }
             catch (Exception boom)
             {
-               MessageBox.Show(boom.StackTrace);
+               OnUiThread(delegate { MessageBox.Show(boom.StackTrace); });
             }
 
             // Repaints only when the background pass finished. An interrupted pass leaves the old
             // display until its replacement completes.
             if (parsingCompleted)
             {
-                Invalidate();
+                OnUiThread(Invalidate);
+            }
+        }
+
+
+        /// <summary>
+        /// Runs action here on the UI thread; from the parse thread it is posted to the UI thread.
+        /// </summary>
+        private void OnUiThread(MethodInvoker action)
+        {
+            if (!InvokeRequired)
+            {
+                action();
+            }
+            else if (IsHandleCreated)
+            {
+                BeginInvoke(action);
             }
         }
 
@@ -2532,7 +2553,7 @@ namespace Editortoolbox
                             LoadLines();
                             caret.Line--;
                             caret.Column=oldLength;
-                            selection.Clear(StartLine,caret.Column);
+                            selection.Clear(caret.Line,caret.Column);
                         }
                     }
                     else
@@ -3421,8 +3442,9 @@ namespace Editortoolbox
                 int noOfReplaces=Count(text,oldText);
                 if (noOfReplaces>0)
                 {
-                    // Replacing via Text resets the caret to the top and rebuilds everything.
-                    Text=text.Replace(oldText,newText);
+                    // Replacing via Text resets the caret to the top and rebuilds everything. The
+                    // text is joined without the getter's final "\n", which would add a line.
+                    Text=String.Join("\n",lines).Replace(oldText,newText);
                 }
                 return noOfReplaces;
             }

@@ -248,6 +248,7 @@ namespace Editortoolbox {
 
             // add event handlers
             editBox.OnPositionChanged += new EventHandler(this.editBox_OnPositionChanged);
+            editBox.TextModified += new EventHandler(this.editBox_OnTextChanged);
             editBox.OnScroll += new EventHandler(this.editBox_OnScroll);
             editBox.OnLineSizeChanged += new EventHandler(this.editBox_OnLineSizeChanged);
 
@@ -957,9 +958,8 @@ namespace Editortoolbox {
         /// <param name="document">XML XmlDocument that describes highlight.</param>
         public void SetHighlightStyle(XmlDocument document) {
             try {
-                // The root must be the first child; a document that opens with an XML declaration
-                // has that declaration as its first child and is rejected here.
-                if (document.FirstChild.Name!="highlightDefinition")
+                // The root element must be <highlightDefinition>; an XML declaration may precede it.
+                if (document.DocumentElement.Name!="highlightDefinition")
                     throw new Exception("Syntax document is not in a correct format.");
 
                 this.editBox.Separators=HighlightStyles.ReadSeparators(document);
@@ -1012,10 +1012,9 @@ namespace Editortoolbox {
         public string FindLastWord() {
             string txtbuff=editBox.Lines[editBox.CaretLine];
             string finalstring="";
-            // i starts at the caret, or at the last character when the caret is at or past the end
-            // of the line. A line of 0 or 1 characters gives i below 2, so an empty string is
-            // returned.
-            int i = txtbuff.Length > editBox.CaretColumn ?  editBox.CaretColumn : txtbuff.Length - 1;
+            // i starts at the caret, or at the end of the line when the caret is at or past it. A
+            // line of 0 or 1 characters gives i below 2, so an empty string is returned.
+            int i = txtbuff.Length > editBox.CaretColumn ?  editBox.CaretColumn : txtbuff.Length;
 
             if (i > 1 ) {
                 string notOk=""; char temp= (char)0;

@@ -30,7 +30,7 @@ namespace Editortoolbox
 		{
 			this.ResolveEncoding (filePath);
 			
-			StreamReader sr = new StreamReader (filePath);
+			StreamReader sr = new StreamReader (filePath, this.encoding);
 
 			lines.Clear ();
 			string tmp = string.Empty;
@@ -43,7 +43,7 @@ namespace Editortoolbox
 		
 		/// <summary>
 		/// Checks up to three leading bytes. Under two bytes means UTF-8. FF FE means little-endian
-		/// UTF-16, FE FF big-endian, and EF BB BF UTF-8. Anything else is ASCII.
+		/// UTF-16, FE FF big-endian, and EF BB BF UTF-8. Anything else is UTF-8 without a BOM.
 		/// </summary>
 		private void ResolveEncoding(string filePath)
 		{
@@ -74,7 +74,7 @@ namespace Editortoolbox
 				return;
 			}
 
-			this.encoding = Encoding.ASCII;
+			this.encoding = new UTF8Encoding (false);
 		}
 
 		public Encoding GetEncoding()
