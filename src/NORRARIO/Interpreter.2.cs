@@ -309,7 +309,7 @@ namespace NORRARIO
                             operators = "";
                         }
                         finalTokens.Add(MakeToken(nxtchr.ToString(), TokenType.Operator, CurLine, i));
-                        nxt = i;
+                        nxt = i + 1;
                         nxtchar = ' ';
                         // Skips spaces after ')' to find the next real character.
                         while (nxt < inputexpress.Length && inputexpress[nxt] == ' ' && inputexpress.Length >= (nxt + 1))
@@ -388,6 +388,11 @@ namespace NORRARIO
                             ExpressTokens.Clear();
                             ExpressTokens = getTokens(inputexpress, chargroup, CurLine, i - 1);
                             chargroup = "";
+                        }
+                        // A pending operator (a trailing "++") is flushed too.
+                        if (operators.Length >= 1)
+                        {
+                            finalTokens.Add(MakeToken(operators, TokenType.Operator, CurLine,NoonSpace_pos));
                         }
                         if (ExpressTokens.Count < 1)
                         {
@@ -498,17 +503,18 @@ namespace NORRARIO
                     #region "String Included in quote'"
                     #region "Escape Char"
                     // Inside a double-quoted string, the matching '"' closes it and emits the
-                    // collected text as one String token, which may be empty.
+                    // collected text as one String token, which may be empty. An escaped quote
+                    // of either kind stays in the text.
                     if (nxtchr == '\"')
                     {
-                        if (chr == '\"' && stringchar == ' ')
+                        if (chr == '\"' && stringchar == ' ' && !strgroup.EndsWith("\\"))
                         {
                             NoonSpace_pos = i;
                             finalTokens.Add(MakeToken(strgroup, TokenType.String, CurLine,NoonSpace_pos));
                             chr = ' ';
                             Isinaqute = false;
                         }
-                        else if (chr != '\"' && stringchar == '\'')
+                        else
                         {
                             if (strgroup.EndsWith("\\"))
                             {
@@ -522,14 +528,14 @@ namespace NORRARIO
                     }
                     else if (nxtchr == '\'')
                     {
-                        if (stringchar == '\'')
+                        if (stringchar == '\'' && !strgroup.EndsWith("\\"))
                         {
                             NoonSpace_pos = i;
                             finalTokens.Add(MakeToken(strgroup, TokenType.String, CurLine,NoonSpace_pos));
                             stringchar = ' ';
                             Isinaqute = false;
                         }
-                        else if (chr == '\"' && stringchar != '\'')
+                        else
                         {
                             if (strgroup.EndsWith("\\"))
                             {

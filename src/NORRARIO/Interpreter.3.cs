@@ -531,9 +531,12 @@ namespace NORRARIO
                                 TokenInfo pop = operatorStack.Pop();
                                 // The counter popped here is the one pushed when the function
                                 // token was seen. That pairing depends on every function push
-                                // being matched by this pop.
-                                pop.NoOfArg = NoOfArgument(tok_.Token, tok_.Modality, arg_count.Pop(), CurrentLine, tok_.PosOfend);
-                                addArg_count.Pop();
+                                // being matched by this pop. A directive pushes no counter.
+                                if (tok_.Modality != TokenType.Directive)
+                                {
+                                    pop.NoOfArg = NoOfArgument(tok_.Token, tok_.Modality, arg_count.Pop(), CurrentLine, tok_.PosOfend);
+                                    addArg_count.Pop();
+                                }
                                 Output.Add(pop);
                             }
                         }
@@ -826,6 +829,9 @@ namespace NORRARIO
                 iop = (iop + "\n" + i + ": " + item.value + " " + item.type + "    Unit: " + item.Unit);
             }
             VAR Final = operands.Peek();
+            // A line that ends on a bare variable gives the variable's value.
+            if (Final.type == TYPE.Unknown)
+                Final = GetVariable(Final.value, CurLine, 0);
             operands.Clear();
             return Final;
         }
@@ -922,7 +928,7 @@ namespace NORRARIO
                         FromFn = workingdir + FromFn + ".tmp";
                         shouldBeDeleted = true;
                     }
-                    string path = Path.GetDirectoryName(FromFn) + "\\" + varname + ".asc";
+                    string path = Path.Combine(Path.GetDirectoryName(FromFn), varname + ".asc");
                     SaveVariable(leftside.value, path, TYPE.Raster, CurLine, CurCol);
                     // The paths are compared lower-cased and fully resolved. This avoids copying a
                     // file onto itself when only the letter case of the name differs.
@@ -962,7 +968,7 @@ namespace NORRARIO
                     _UnitInfo.Abbr = rightside.value;
                     // '=>' defines or replaces a unit abbreviation under the left-hand name. The
                     // name must not already be a variable.
-                    units[leftside.value] = _UnitInfo;
+                    units[leftside.value.ToLower()] = _UnitInfo;
                     leftside.value = rightside.value;
                     leftside.type = TYPE.String;
                     leftside.Unit = rightside.value;
@@ -1012,19 +1018,15 @@ namespace NORRARIO
             if (inputOperand.type == TYPE.Unknown)
             {
                 inputOperand = GetVariable(inputOperand.value, CurLine, CurCol);
-                // Vectors and rasters keep their name instead of their contents. The handlers
-                // below look them up by that name.
-                if (inputOperand.type == TYPE.Vector | inputOperand.type == TYPE.Raster)
+                // Rasters keep their name instead of their contents. The map handlers below look
+                // them up by that name.
+                if (inputOperand.type == TYPE.Raster)
                 {
                     inputOperand.value = inputOperand123;
                 }
                 else if (inputOperand.type == TYPE.String)
                 {
                     returnvalue.value = inputOperand2;
-                }
-                else
-                {
-                    inputOperand123 = inputOperand.value;
                 }
             }
             returnvalue.type = inputOperand.type;

@@ -43,12 +43,12 @@ applyResult = new VAR();
 string str = leftSide.value;
 string str1 = rightSide.value;
 string str2 = leftSide.value;
-// For a variable operand, scalars take their stored value as text, while vectors and rasters keep
-// their variable name, because map and vector code looks the data up by name.
+// For a variable operand, scalars and vectors take their stored value as text, while rasters keep
+// their variable name, because map code looks the data up by name.
 if (leftSide.type == TYPE.Variable)
 {
 leftSide = GetVariable(leftSide.value, CurLine, CurCol, false);
-if (leftSide.type == TYPE.Vector || leftSide.type == TYPE.Raster)
+if (leftSide.type == TYPE.Raster)
 {
 leftSide.value = str;
 }
@@ -60,7 +60,7 @@ str = leftSide.value;
 if (rightSide.type == TYPE.Variable)
 {
 rightSide = GetVariable(rightSide.value, CurLine, CurCol,false);
-if (rightSide.type == TYPE.Vector || rightSide.type == TYPE.Raster)
+if (rightSide.type == TYPE.Raster)
 {
 rightSide.value = str1;
 }
@@ -130,7 +130,7 @@ string str1 = middleSide.value;
             if (leftSide.type == TYPE.Variable)
             {
                 leftSide = GetVariable(leftSide.value, CurLine, CurCol, false);
-                if (leftSide.type == TYPE.Vector || leftSide.type == TYPE.Raster)
+                if (leftSide.type == TYPE.Raster)
                 {
                     leftSide.value = str;
                 }
@@ -142,7 +142,7 @@ string str1 = middleSide.value;
             if (middleSide.type == TYPE.Variable)
 {
 middleSide = GetVariable(middleSide.value, CurLine, CurCol, false);
-            if (middleSide.type == TYPE.Vector || middleSide.type == TYPE.Raster)
+            if (middleSide.type == TYPE.Raster)
             {
                 middleSide.value = str1;
             }
@@ -154,7 +154,7 @@ middleSide = GetVariable(middleSide.value, CurLine, CurCol, false);
             if (rightSide.type == TYPE.Variable)
 {
                 rightSide = GetVariable(rightSide.value, CurLine, CurCol, false);
-                if (rightSide.type == TYPE.Vector || rightSide.type == TYPE.Raster)
+                if (rightSide.type == TYPE.Raster)
             {
                 rightSide.value = str2;
                 }
@@ -266,7 +266,7 @@ public void RenameResultMap(string tempmap,int CurLine, int CurCol)
 
 string tempresult=""; 
 // Temporary maps live in workingdir as "<name>.tmp", and the final map becomes
-// "<ResultMapName>.asc". workingdir is expected to end in a backslash, which resetall ensures.
+// "<ResultMapName>.asc". workingdir is expected to end in a separator, which resetall ensures.
 tempresult = Path.GetFullPath(workingdir + tempmap + ".tmp");
 
 string newresult = Path.GetFullPath(workingdir + ResultMapName+".asc");
@@ -1009,12 +1009,12 @@ rasters.Clear();
 doubles.Clear();
 bools.Clear();
 integers.Clear();       
-// The working directory is reset to the executable's folder with a trailing backslash, because
+// The working directory is reset to the executable's folder with a trailing separator, because
 // paths elsewhere are built by plain concatenation.
 workingdir=System.IO.Path.GetDirectoryName(Application.ExecutablePath);
-if (!workingdir.EndsWith("\\"))
+if (!workingdir.EndsWith(Path.DirectorySeparatorChar.ToString()))
            {
-           workingdir=workingdir+"\\";
+           workingdir=workingdir+Path.DirectorySeparatorChar;
            }
 ResultMapName="ResultMap";           
 // Constants such as PRECISION are reloaded after integers is cleared, since map and numeric code

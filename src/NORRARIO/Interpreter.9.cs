@@ -437,7 +437,7 @@ namespace NORRARIO
 
                         case SubtractStore: 
 
-                        case PercentStore: case MultiplyStore: case PowerStore: case PlusStore: return 1;
+                        case PercentStore: case MultiplyStore: case PowerStore: case PlusStore: case DivideStore: return 1;
 
                         // "(" gets 2, just above assignment, so an open parenthesis on the stack
                         // stops other operators from being popped past it.

@@ -58,7 +58,8 @@ namespace NORRARIO
                             v.type = TYPE.Void;
                             break;
                         case "PRINT":
-                            v.value = anyarguments[0].value; v.type = TYPE.String;
+                            // A variable prints its value.
+                            v.value = anyarguments[0].type == TYPE.Unknown ? interpreter.GetVariable(anyarguments[0].value, CurLine, CurCol).value : anyarguments[0].value; v.type = TYPE.String;
 
                             break;
                         case "RESET":

@@ -214,12 +214,12 @@ namespace NORRARIO
                 for (int j = 0; j < anyarguments1.Count; j++)
                 {
                     VAR vv = new VAR(); vv = anyarguments1[j];
-                    // String arguments are variable names. Raster and vector results keep the name
-                    // rather than the stored value, and constants are treated as doubles.
-                    if (vv.type == TYPE.String)
+                    // Unknown arguments are variable names. Raster results keep the name rather
+                    // than the stored value, and constants are treated as doubles.
+                    if (vv.type == TYPE.Unknown)
                     {
                         vv = GetVariable((anyarguments1[j].value), CurLine, CurCol);
-                        if (vv.type == TYPE.Raster || vv.type == TYPE.Vector)
+                        if (vv.type == TYPE.Raster)
                         {
                             vv.value = anyarguments1[j].value;
                         }

@@ -103,15 +103,6 @@ namespace NORRARIO
             constants.Add("EULER", 0.5772156649015329);
             constants.Add("E", Math.E);
 
-            rasters.Add("a", @"G:\_test\a.asc");
-            rasters.Add("aa", @"G:\_test\aa.asc");
-            rasters.Add("map1", @"G:\_test\m1.asc");
-            rasters.Add("map2", @"G:\_test\m2.asc");
-            rasters.Add("map3", @"G:\_test\m3.asc");
-            rasters.Add("map4", @"G:\_test\m4.asc");
-            rasters.Add("map5", @"G:\_test\m5.asc");
-            rasters.Add("map6", @"G:\_World dem\SRTM_500m_ASCII\srtm_500m.asc");
-            workingdir = @"G:\_test\";
             strings.Add("str1", "jan");
             strings.Add("str2", "peeters");
             integers.Add("testintegers", -256);
@@ -332,10 +323,8 @@ namespace NORRARIO
             {
                 ThrowError("can not define variable [" + name + "]!", "Define Variable", CurLine, CurCol, "");
             }
-            else
+            else if (UpdatVarValues != null)
             {
-                // Unlike SaveVariable, this raises the event without a null check, so defining a
-                // variable with no subscriber throws.
                 UpdatVarValues(this, new EventArgs()); //update value list
             }
         }
@@ -629,8 +618,8 @@ namespace NORRARIO
         }
         public bool IsVarDefined(string name, TYPE TYPE)
         {
-            // A null subscriber makes this throw before any lookup happens.
-            UpdatVarValues(this, new EventArgs());
+            if (UpdatVarValues != null)
+                UpdatVarValues(this, new EventArgs());
             switch (TYPE)
             {
                 case TYPE.Unknown:
@@ -709,10 +698,10 @@ namespace NORRARIO
             workingdir = System.IO.Path.GetDirectoryName(
                 System.Windows.Forms.Application.ExecutablePath);
             
-            // workingdir must end with a  "\". 
-            if (!workingdir.EndsWith("\\"))
+            // workingdir must end with a path separator.
+            if (!workingdir.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                workingdir += "\\";
+                workingdir += Path.DirectorySeparatorChar;
             }
             ResultMapName = "ResultMap";
             // Tables must exist before anything else touches the dictionaries. Every accessor
@@ -726,10 +715,10 @@ namespace NORRARIO
 
         public VAR Eval(string inputexpress, ref List<string> TempVariables, int CurrentLine = 0)
         {
-            // Blank or one-character lines are not expressions; they come back as FlowControl with
-            // an empty value so callers can skip them.
+            // Blank lines are not expressions; they come back as FlowControl with an empty value so
+            // callers can skip them.
             string temp = inputexpress.Trim();
-            if(temp.Length < 2 || string.IsNullOrEmpty(temp))
+            if(string.IsNullOrEmpty(temp))
             {
                 // something wrong with the input express.
                 return new VAR() { type = TYPE.FlowControl, value = "" };
