@@ -290,9 +290,7 @@ namespace NORRARIO
             LegendBorderDashStyle.SelectedIndex = LegendBorderDashStyle.Items.
                 IndexOf("Solid");
             LegendBackColor.SelectedIndex = 0;
-            // These indices are looked up in LegendBorderColor's list, not the list being set. The
-            // two lists differ by "Black", so the same name falls at a different position in each.
-            LegendChartForeColor.SelectedIndex = LegendBorderColor.Items.
+            LegendChartForeColor.SelectedIndex = LegendChartForeColor.Items.
                 IndexOf("Green");
             LegendBorderColor.SelectedIndex = LegendBorderColor.Items.
                 IndexOf("Gray");
@@ -672,7 +670,7 @@ namespace NORRARIO
             // 
             // imageList2D
             // 
-            this.imageList2D.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList2D.ImageStream")));
+            this.imageList2D.Images.AddStrip(new System.Drawing.Bitmap(16 * 43, 16));
             this.imageList2D.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList2D.Images.SetKeyName(0, "2DArea.png");
             this.imageList2D.Images.SetKeyName(1, "2DBar.png");
@@ -864,7 +862,7 @@ namespace NORRARIO
             // 
             // imageGroups
             // 
-            this.imageGroups.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageGroups.ImageStream")));
+            this.imageGroups.Images.AddStrip(new System.Drawing.Bitmap(16 * 7, 16));
             this.imageGroups.TransparentColor = System.Drawing.Color.Transparent;
             this.imageGroups.Images.SetKeyName(0, "Area.png");
             this.imageGroups.Images.SetKeyName(1, "Bar.png");
@@ -1860,6 +1858,7 @@ namespace NORRARIO
             this.Lenged_cb_Reversed.TabIndex = 22;
             this.Lenged_cb_Reversed.Text = "&Reversed:";
             this.Lenged_cb_Reversed.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.Lenged_cb_Reversed.CheckedChanged += new System.EventHandler(this.LegendPosChange);
             // 
             // label20
             // 
@@ -1988,6 +1987,7 @@ namespace NORRARIO
             this.LegendStrikeoutCheck.TabIndex = 19;
             this.LegendStrikeoutCheck.Text = "&Strikeout:";
             this.LegendStrikeoutCheck.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.LegendStrikeoutCheck.CheckedChanged += new System.EventHandler(this.FontLegenChange);
             // 
             // LegendUnderlineCheck
             // 
@@ -2697,9 +2697,9 @@ namespace NORRARIO
                 {
                     CHART.Series[1].Legend = "Second";
                     (CHART.Legends)[0].IsDockedInsideChartArea = true;
-                    (CHART.Legends)[0].DockedToChartArea = "Default";
+                    (CHART.Legends)[0].DockedToChartArea = (CHART.ChartAreas)[0].Name;
                     seconLegend.IsDockedInsideChartArea = true;
-                    seconLegend.DockedToChartArea = "Chart Area 2";
+                    seconLegend.DockedToChartArea = (CHART.ChartAreas)[0].Name;
                 }
             }
             else
@@ -2708,9 +2708,7 @@ namespace NORRARIO
                 CHART.Legends.Remove(seconLegend);
                 if (CHART.Series.Count > 1)
                 {
-                    // The second series is looked up by name, so a chart with two or more series
-                    // must contain a series named "Series 2".
-                    CHART.Series["Series 2"].Legend = "Default";
+                    CHART.Series[1].Legend = (CHART.Legends)[0].Name;
                     (CHART.Legends)[0].IsDockedInsideChartArea = false;
                     (CHART.Legends)[0].DockedToChartArea = "";
                 }

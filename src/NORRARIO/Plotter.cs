@@ -362,8 +362,9 @@ namespace NORRARIO
             else
             {
                 // Leaving every border zone cancels any resize in progress, so a fast drag that
-                // overshoots the border stops resizing.
+                // overshoots the border stops resizing, and the chart's own mouse handling resumes.
                 this.ResizingBorders = false;
+                this.LetResizBorders = false;
                 this.Cursor = Cursors.Default;
             }
         }
@@ -717,7 +718,7 @@ namespace NORRARIO
                         buf2 = "    <Cell><Data ss:Type=\"Number\">";
                         if (!row.IsNull(j))
                         {
-                            buf2 += row[j].ToString();
+                            buf2 += Convert.ToString(row[j], System.Globalization.CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -868,7 +869,36 @@ namespace NORRARIO
 
         private void MenuPlotfromFile_Click(object sender, EventArgs e)
         {
+            OpenFileDialog openFileDialog1 = new OpenFileDialog();
+            openFileDialog1.Filter = "Text files (*.txt;*.csv;*.dat)|*.txt;*.csv;*.dat|All files (*.*)|*.*";
+            if (openFileDialog1.ShowDialog() != DialogResult.OK) return;
 
+            // The file's columns replace the chart's data: the first is X, every other one a line
+            // series. Lines that are not all numbers (a header, say) are skipped.
+            CHART.Series.Clear();
+            foreach (string line in File.ReadAllLines(openFileDialog1.FileName))
+            {
+                string[] cells = line.Split(new char[] { '\t', ';', ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                double[] values = new double[cells.Length];
+                bool numeric = cells.Length > 1;
+                for (int j = 0; j < cells.Length && numeric; j++)
+                    numeric = double.TryParse(cells[j], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out values[j]);
+                if (!numeric) continue;
+
+                for (int j = 1; j < values.Length; j++)
+                {
+                    if (CHART.Series.Count < j)
+                    {
+                        Series series = new Series();
+                        series.Name = "Series" + j;
+                        series.ChartType = SeriesChartType.Line;
+                        series.ChartArea = CHART.ChartAreas[0].Name;
+                        series.Legend = CHART.Legends[0].Name;
+                        CHART.Series.Add(series);
+                    }
+                    CHART.Series[j - 1].Points.AddXY(values[0], values[j]);
+                }
+            }
         }
 
         /// <summary>
