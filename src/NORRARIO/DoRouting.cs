@@ -442,7 +442,8 @@ namespace NORRARIO
                     // Cal2CellExpr.
                     while (curCellDir != 0) //0 represent outlet point
                     {
-                        if ((!LinInfo1.StartOfLineIndex.ContainsKey(row1)) || (curCellDir == novalues))
+                        // Lines 1 to 6 are the header, so a walk off the top row ends here.
+                        if ((!LinInfo1.StartOfLineIndex.ContainsKey(row1)) || (row1 <= 6) || (curCellDir == novalues))
                         {
                             row1 = lineNo;
                             break;
@@ -465,7 +466,7 @@ namespace NORRARIO
                         curCellDir = Convert2Dbl(curline, novalues);
 
                         byte[] buffer2 = new byte[LinInfo2.LenghtOfByts[row1]];
-                        reader2.ReadArray<byte>(LinInfo2.StartOfLineIndex[row1] + 1, buffer2, 0, LinInfo2.LenghtOfByts[row1]);
+                        reader2.ReadArray<byte>(LinInfo2.StartOfLineIndex[row1], buffer2, 0, LinInfo2.LenghtOfByts[row1]);
                         curval = System.Text.Encoding.UTF8.GetString(buffer2, 0, LinInfo2.LenghtOfByts[row1]).Split(new char[] { ' ' })[col1];
                         prevvalup = curvalup;
                         curvalup = Convert2Dbl(curval, novalues);
@@ -546,11 +547,11 @@ namespace NORRARIO
 
 
         /// <summary>
-        /// The first step (curCellDir of -1) seeds the result: "+" and "*" with the current value,
-        /// "-" with 0 and "/" with 1. Later steps: "+" adds the value; "-" adds previous minus
-        /// current (previous 10 and current 7 adds 3); "/" multiplies by current/previous and skips
-        /// the step when previous is 0; "*" multiplies. Any other operator leaves the result
-        /// unchanged.
+        /// The first step (curCellDir of -1) seeds the result before any cell is read: "+" with the
+        /// current value (still 0), "-" with 0, "*" and "/" with 1. Later steps: "+" adds the
+        /// value; "-" adds previous minus current (previous 10 and current 7 adds 3); "/" multiplies
+        /// by current/previous and skips the step when previous is 0; "*" multiplies. Any other
+        /// operator leaves the result unchanged.
         /// </summary>
         private double Cal2CellExpr(ref double curCellDir, ref int curRow, ref int curCol, ref string RoutOperator,
             ref double curValue, ref double PervValue, ref double Finalresult)
@@ -567,7 +568,7 @@ namespace NORRARIO
                 }
                 else if (RoutOperator == "*")
                 {
-                    Finalresult = curValue;
+                    Finalresult = 1;
                 }
                 else if (RoutOperator == "/")
                 {
@@ -629,17 +630,17 @@ namespace NORRARIO
                 try
                 {
                     Byte byte_value = reader.ReadByte(xxx);
-                    // A CR closes a line. Its start is the last non-break byte minus (length - 1).
-                    // For example, "ab\r\n" at offset 0 ends at index 1 with length 2, giving
-                    // start 0.
-                    if (byte_value == 13)
+                    // A CR, or an LF that follows no CR, closes a line. Its start is the last
+                    // non-break byte minus (length - 1). For example, "ab\r\n" or "ab\n" at offset 0
+                    // ends at index 1 with length 2, giving start 0.
+                    if ((byte_value == 13) || ((byte_value == 10) && ((xxx == 0) || (reader.ReadByte(xxx - 1) != 13))))
                     {
                         Byte[] curbytes = B1.ToArray();
                         countoflines = countoflines + 1;
                         LinIndexbag.LenghtOfByts.Add(countoflines, curbytes.Length);
                         LinIndexbag.StartOfLineIndex.Add(countoflines, (FirstCharOfByte - (curbytes.Length - 1)));
                     }
-                    else if (byte_value == 10)
+                    if (byte_value == 10)
                     {
                         // An LF clears the pending bytes only when more than one byte has been
                         // collected, so a single-byte line's byte is carried into the next line.
@@ -649,7 +650,7 @@ namespace NORRARIO
                             B1.Clear();
                         }
                     }
-                    else
+                    else if (byte_value != 13)
                     {
                         B1.Add(byte_value);
                         //As long as any character is there it will read
