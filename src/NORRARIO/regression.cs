@@ -574,6 +574,7 @@ namespace NORRARIO
                 string output = "";
                 double etemp = 0;
                 double etemp2 = 0;
+                double ri_mean = Ri.Average();
                 for (int i = 0; i < xRegularColNo; i++)
                 {
                     // The three power terms are summed and subtracted from PPi to give the
@@ -581,8 +582,9 @@ namespace NORRARIO
                     double LogCmod = a1 * Math.Pow(X[i, 0], b1) + a2 * Math.Pow(X[i, 1], b2) + a3 * Math.Pow(X[i, 2], c1);
 
                     LogCmod = PPi[i] - LogCmod;
-                    // etemp sums the residuals and etemp2 sums their squares.
-                    etemp = etemp + Ri[i] - LogCmod;
+                    // etemp sums the squared deviations of Ri from its mean and etemp2 the squared
+                    // residuals.
+                    etemp = etemp + Math.Pow((Ri[i] - ri_mean), 2);
                     etemp2 = etemp2 + Math.Pow((Ri[i] - LogCmod), 2);
                     // Row layout: 1-based step, Rie, calibrated value, Ri.
                     output = ((i + 1) + ("" + ('\t'))
@@ -591,15 +593,22 @@ namespace NORRARIO
                     resultWriter.WriteLine(output);
                 }
 
-                // 1 - (Σr)²/Σr². Example: residuals 1 and -1 give 1 - 0/2 = 1. When every residual
-                // is zero, 0/0 gives NaN.
-                double o_mean = 1 - Math.Pow(etemp, 2) / etemp2;
+                // Nash–Sutcliffe: 1 - Σ(Ri - calibrated)²/Σ(Ri - mean Ri)². Example: observed 1 and
+                // 3 calibrated as 2 and 2 give 1 - 2/2 = 0. A perfect fit gives 1.
+                double o_mean = 1 - etemp2 / etemp;
                 resultWriter.WriteLine("\n");
                 resultWriter.WriteLine("\n");
                 resultWriter.WriteLine("Nash–Sutcliffe model efficiency coefficient:" + Math.Round(o_mean, roundto));
             }
-            // Opens the report with the program the shell associates with its file type.
-            Process.Start(resultFile);
+            // Opens the report with the program the shell associates with its file type. With no
+            // such program the report stays unopened and the coefficients are still returned.
+            try
+            {
+                Process.Start(resultFile);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+            }
             // Order is a1, b1, a2, b2, a3, c1. c1 is the value labelled b3 in the report.
             return Math.Round(a1, roundto) + "," + Math.Round(b1, roundto) + "," + Math.Round(a2, roundto) + "," + Math.Round(b2, roundto) + "," + Math.Round(a3, roundto) + "," + Math.Round(c1, roundto);
         }

@@ -1,0 +1,81 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using NORRARIO;
+using Xunit;
+
+public class RoutingTests
+{
+    static readonly Assembly App = typeof(frmProgress).Assembly;
+    readonly string dir = Path.Combine(Path.GetTempPath(), "NORRARIO.RoutingTests");
+
+    public RoutingTests() { Directory.CreateDirectory(dir); }
+
+    string Grid(string name, params string[] rows)
+    {
+        string path = Path.Combine(dir, name);
+        File.WriteAllText(path, "ncols 3\nnrows 3\nxllcorner 0\nyllcorner 0\ncellsize 1\nNODATA_value -9999\n" + string.Join("\n", rows) + "\n");
+        return path;
+    }
+
+    // As macro.Routing calls it; returns the data rows of the written grid.
+    string[] Route(string flow, string op, string output)
+    {
+        object ro = Activator.CreateInstance(App.GetType("NORRARIO.DoRouting"));
+        ro.GetType().GetMethod("Routing").Invoke(ro, new object[] {
+            flow, Grid("values.asc", "12 3 5", "17 2 13", "19 7 11"), Grid("acc.asc", "1 1 0", "0 6 0", "0 8 0"), output, op, -9999.0 });
+        string[] lines = File.ReadAllLines(output + ".asc");
+        Assert.Equal(9, lines.Length);
+        return lines.Skip(6).ToArray();
+    }
+
+    [Fact]
+    public void RoutesEachCellDownstreamWithSumAndProduct()
+    {
+        // Paths end at the outlet (2,1), whose own value is not folded into the result.
+        string flow = Grid("flow.asc", "2 4 16", "64 4 8", "128 0 32");
+        Assert.Equal(new[] { "14 5 10", "31 2 13", "21 0 13" }, Route(flow, "+", Path.Combine(dir, "sum")));
+        Assert.Equal(new[] { "24 6 30", "408 2 13", "38 1 22" }, Route(flow, "*", Path.Combine(dir, "product")));
+    }
+
+    [Fact]
+    public void TopRowDrainingNorthStopsAtTheMapEdge()
+    {
+        // Walks leave the map past the top row, whose value is the last read and is not folded.
+        string flow = Grid("north.asc", "64 64 64", "64 64 64", "64 64 64");
+        Assert.Equal(new[] { "0 0 0", "17 2 13", "36 9 24" }, Route(flow, "+", Path.Combine(dir, "northout")));
+    }
+
+    [Fact]
+    public void CalibrationFindsKnownCoefficientsAndWritesTheReport()
+    {
+        // Ri = PPi - a1 X0^b1 - a2 X1^b2 - a3 X2^b3, with the stage-2 relation holding exactly.
+        double a1 = 2, b1 = 0.5, a2 = 3, b2 = 0.8, a3 = 1.5, b3 = 0.3, k = 1000;
+        double[][] x = { new[] { 4.0, 2, 9 }, new[] { 9.0, 5, 3 }, new[] { 16.0, 3, 20 }, new[] { 25.0, 7, 6 }, new[] { 7.0, 11, 14 }, new[] { 30.0, 4, 2 } };
+        string est = "step\tx0\tx1\tx2\tsim\n", obs = "step\tppi\tri\trunoff\n";
+        for (int i = 0; i < x.Length; i++)
+        {
+            double runoff = a2 * Math.Pow(x[i][1], b2);
+            double s = a1 * Math.Pow(x[i][0], b1) + a3 * Math.Pow(x[i][2], b3);
+            double ppi = 2 * runoff * k * Math.Pow(x[i][0], b1) * Math.Pow(x[i][2], b3) / (s * s);
+            est += string.Join("\t", i + 1, R(x[i][0]), R(x[i][1]), R(x[i][2]), i) + "\n";
+            obs += string.Join("\t", i + 1, R(ppi), R(ppi - s - runoff), R(runoff)) + "\n";
+        }
+        File.WriteAllText(Path.Combine(dir, "est.txt"), est);
+        File.WriteAllText(Path.Combine(dir, "obs.txt"), obs);
+        string report = Path.Combine(dir, "Calibration.txt");
+
+        object result = App.GetType("NORRARIO.regression").GetMethod("ReadCalibdata").Invoke(null, new object[] {
+            Path.Combine(dir, "est.txt"), Path.Combine(dir, "obs.txt"), report, 4 });
+
+        Assert.Equal("2,0.5,3,0.8,1.5,0.3", result);
+        string[] lines = File.ReadAllLines(report);
+        Assert.Contains("b3 coefficient:\t0.3", lines);
+        // The calibrated column equals the observed one, so the Nash-Sutcliffe efficiency is 1.
+        Assert.Contains("Nash–Sutcliffe model efficiency coefficient:1", lines);
+    }
+
+    static string R(double v) => v.ToString("R", CultureInfo.InvariantCulture);
+}
