@@ -126,8 +126,10 @@ namespace norrario
             // -9999 is passed as the NoData value for routing.
             DoRouting ro = new NORRARIO.DoRouting();
             ro.Routing(FlowdirMapname, ValMapFile, FlowAccMapname, Outputrouting, Opration, -9999);
-            // Registers the routed output as a raster named after its file, e.g. "c:\maps\q.asc"
-            // becomes variable "q".
+            // Registers the file DoRouting wrote (".asc" added when missing) as a raster named after
+            // it, e.g. "c:\maps\q" becomes variable "q" on "c:\maps\q.asc".
+            if (!Outputrouting.ToLower().EndsWith(".asc"))
+                Outputrouting += ".asc";
             calc.SaveVariable(System.IO.Path.GetFileNameWithoutExtension(Outputrouting), Outputrouting,  NORRARIO.Interpreter.TYPE.Raster, 0,0);
 
         }
