@@ -591,9 +591,9 @@
                 //返回栅格单元的平方根。
                 if (raster.MapType == "ASCII")
                 {
-                    // Same square root as SQRT, but sent to the runner under the ROOT name and its
-                    // own output name.
-                    string outRasterPath = RUN.FromText("ROOT(" + raster.Name + ")");
+                    // Same square root as SQRT, but sent to the runner as ROOT(x, 2), the language's
+                    // root of degree 2, under its own output name.
+                    string outRasterPath = RUN.FromText("ROOT(" + raster.Name + ",2)");
                     if (File.Exists(outRasterPath))
                     {
                         return new RASTER("ROOT_" + raster.Name, outRasterPath);
@@ -796,9 +796,8 @@
                 //输出值=con（is_false，setNoData，raster）
                 if (raster.MapType == "ASCII")
                 {
-                    // newval is a RASTER but goes into the formula by string concatenation, so its
-                    // ToString() text is what the runner receives, not its Name.
-                    string outRasterPath = RUN.FromText("SETNULL(" + raster.Name + "," + newval + ")");
+                    // Like raster, newval goes into the formula by its Name.
+                    string outRasterPath = RUN.FromText("SETNULL(" + raster.Name + "," + newval.Name + ")");
                     if (File.Exists(outRasterPath))
                     {
                         return new RASTER("SETNULL_" + raster.Name, outRasterPath);

@@ -529,6 +529,10 @@ namespace NORRARIO
                             if (checkforarg.Pop() | tok_.Modality == TokenType.Directive)
                             {
                                 TokenInfo pop = operatorStack.Pop();
+                                // [raster] ROUND(x, digits): with a digit count ROUND runs as a
+                                // binary function.
+                                if (tok_.Token == Token.Round && arg_count.Peek() == 2)
+                                    tok_.Modality = pop.Modality = TokenType.Binary;
                                 // The counter popped here is the one pushed when the function
                                 // token was seen. That pairing depends on every function push
                                 // being matched by this pop.

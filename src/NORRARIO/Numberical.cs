@@ -72,6 +72,7 @@ namespace NORRARIO
                     case "<<": if (known) r = (double)(Convert.ToInt64(a) << Convert.ToInt32(b)); break;
                     case ">>": if (known) r = (double)(Convert.ToInt64(a) >> Convert.ToInt32(b)); break;
                     case "LOG": if (known) r = VectorsMath.PostProcess(Math.Log((double)a, (double)b), precision); break;
+                    case "ROUND": if (known) r = VectorsMath.PostProcess((double)a, Convert.ToInt32(b)); break;
                     case "ROOT": if (known) r = VectorsMath.PostProcess(Math.Pow((double)a, 1 / (double)b), precision); break;
                     // CLIP keeps the first value where the mask is 1 or more, as linecalc does.
                     case "CLIP": if (known && b >= 1) r = a; break;

@@ -132,6 +132,34 @@ namespace NORRARIO
                 this.YMax = yMax;
 
             }
+
+            /// <summary>
+            /// Reads the 6-line ESRI ASCII header: ncols, nrows, xllcorner or xllcenter, yllcorner or
+            /// yllcenter, cellsize and NODATA_value. A center is kept as the corner, with
+            /// SetCenterAsCorner set.
+            /// </summary>
+            internal void ReadHeather(string path)
+            {
+                if (ignorFlieheader)
+                    return;
+                foreach (string line in File.ReadLines(path).Take(6))
+                {
+                    string[] pair = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    double value = Convert.ToDouble(pair[1], System.Globalization.CultureInfo.InvariantCulture);
+                    switch (pair[0].ToLower())
+                    {
+                        case "ncols": Cols = (int)value; break;
+                        case "nrows": Raws = (int)value; break;
+                        case "xllcenter": SetCenterAsCorner = true; XMin = value; break;
+                        case "xllcorner": XMin = value; break;
+                        case "yllcenter": SetCenterAsCorner = true; YMin = value; break;
+                        case "yllcorner": YMin = value; break;
+                        case "cellsize": CellSizeX = CellSizeY = value; break;
+                        case "nodata_value": DefualtNoData = value; break;
+                    }
+                }
+                Extent(XMin, YMin, XMin + Cols * CellSizeX, YMin + Raws * CellSizeY);
+            }
         }
         #endregion
 
@@ -146,10 +174,14 @@ namespace NORRARIO
                 throw new System.Exception("Cannot create a raster without path, please specify the path of the raster.");
             
             // Only an existing file is read; ReadHeather fills the header before Filepath is set.
+            // The grid is registered under its name with the interpreter RUN evaluates on, since
+            // RASTERcal and FORMULA put only the name into their expressions.
             if (File.Exists(path))
             {
                 header.ReadHeather(path);
                 this.Filepath = path;
+                this.name = name;
+                RUN.Register(name, path);
             }
             else if (Directory.Exists(Path.GetPathRoot(path)))
                 throw new System.Exception("Cannot create a raster from a folder path, please specify the path of the raster.");
@@ -184,20 +216,20 @@ namespace NORRARIO
                 // A null or zero unit code is shown as "UNKOWN" instead of being looked up.
                 if (_Unit == null || _Unit == 0)
                     return "UNKOWN";
-                // The nullable codes are cast to byte; a null UnitCat here throws.
+                // The nullable codes are cast to byte.
                 return UNIT.TEXT((byte)UnitCat,(byte) _Unit);            
             }
             set 
             {
-                // The setter casts UnitCat to byte, so it throws while UnitCat is still null.
                 _Unit = UNIT.GETCODE((byte)UnitCat, value);
             }
         }
 
         /// <summary>
-        /// Used if the RASTER is good for DISPLAY
+        /// Used if the RASTER is good for DISPLAY. They start at 0 (no unit, no type), which the
+        /// operators' null results copy.
         /// </summary>
-        private byte? _Unit = null, UnitCat = null, RASTERType = null;
+        private byte? _Unit = 0, UnitCat = 0, RASTERType = 0;
 
         /// <summary>
         /// Set this value as true, if the RASTER is a NULL
@@ -347,7 +379,7 @@ namespace NORRARIO
         {
             // The text comes from the stored variable whatever RASTERType is, so this lookup runs
             // even when the result is "NULL".
-            string baseText = (VARIBLES.GetVariable((VALUE)this, (byte)13)).ToString();
+            string baseText = Convert.ToString(VARIBLES.GetVariable(this, (byte)13));
 
             switch (RASTERType)
             {
@@ -385,8 +417,7 @@ namespace NORRARIO
             if (!raster.IsNull && secondVal != null)
                 return RASTERcal.AddMapValue(raster, secondVal);
 
-            // A null raster or a null number yields a null raster. The casts throw if UnitCat or
-            // _Unit is null.
+            // A null raster or a null number yields a null raster.
             return new RASTER("RASTER" + ID, raster.RASTERType, (byte)raster.UnitCat, (byte)raster._Unit);
         }
         public static RASTER operator +(double? val, RASTER raster)
@@ -1249,7 +1280,7 @@ namespace NORRARIO
             if (!this.IsDisposed)
             {
 
-                VARIBLES.Remove((VALUE)this);
+                VARIBLES.Remove(this);
             }
             this.IsDisposed = true;
         }
@@ -1275,9 +1306,7 @@ namespace NORRARIO
             double? Same_Value = null)
         {
             
-            // UNIT.TEXT is called here with unit first and unitcat second, while the Unit getter
-            // passes the category first; keep the order in mind before changing either call.
-            this.header.Unit = UNIT.TEXT(unit, unitcat);
+            this.header.Unit = UNIT.TEXT(unitcat, unit);
             this.RASTERType = RasterType;
             this.UnitCat = unitcat;
             this._Unit = unit;
@@ -1314,7 +1343,7 @@ namespace NORRARIO
             else
             {
                 this.IsNull = true;
-                VARIBLES.SaveVariable(this, null, RASTERType, ref ex);
+                VARIBLES.SaveVariable(this, (string)null, RASTERType, ref ex);
             }
             // The shared counter is advanced only after registration, so the name built from
             // "RASTER" + ID by the caller carries the value before this increment while rasterId

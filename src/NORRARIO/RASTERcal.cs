@@ -17,11 +17,10 @@ namespace NORRARIO
                 // "==TRUE". It answers with the path of the file it wrote.
                 string res = RUN.FromText(raster.Name + "==TRUE");
 
-                // The answer here depends only on whether the engine produced an output file,
-                // never on the cell values in that file. A written file gives 1.0 and no file
-                // gives null.
+                // The answer comes from the cells of that file: 1.0 when every cell is 1, else
+                // 0.0. No file gives null.
                 if (File.Exists(res))
-                    return 1.0;
+                    return SingleRaster.AllOnes(new RASTER(Path.GetFileNameWithoutExtension(res), res));
                 else
                     return null;
             
@@ -113,7 +112,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER AddMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII"  && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 // Only the map names enter the expression, so each name must be one the engine can
                 // look up. The grids' contents are not passed here.
@@ -157,7 +156,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER MinusMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII"  && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText(first.Name + "-" + second.Name);
                 string name = "";
@@ -176,7 +175,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER MultipyMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText(first.Name + "*" + second.Name);
                 string name = "";
@@ -258,7 +257,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER DividMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText(first.Name + "/" + second.Name);
                 string name = "";
@@ -363,7 +362,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER PowerMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText(first.Name + "^" + second.Name);
                 string name = "";
@@ -384,7 +383,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER RemainderMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText(first.Name + "%" + second.Name);
                 string name = "";
@@ -486,7 +485,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER AndMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText(first.Name + "&" + second.Name);
                 string name = "";
@@ -504,7 +503,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER OrMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText(first.Name + "|" + second.Name);
                 string name = "";
@@ -515,7 +514,7 @@ namespace NORRARIO
                 }
                 return new RASTER("", "");
             }
-            return (RASTER)RasterRaster.AndMapMap(first, second);
+            return (RASTER)RasterRaster.OrMapMap(first, second);
         }
         
         /// <summary>
@@ -609,7 +608,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER EqualityMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText( first.Name + "==" + second.Name);
                 string name = "";
@@ -629,7 +628,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER InequalityMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText(first.Name + "!=" + second.Name);
                 string name = "";
@@ -665,8 +664,9 @@ namespace NORRARIO
             return (RASTER)ValueRaster.InequalityValueMap(val, raster);
         }
         /// <summary>
-        /// For text grids the expression is "map!=TRUE", and the outcome depends on the explicit
-        /// conversion from RASTER to bool. Other grid types get their answer from SingleRaster.
+        /// For text grids the expression is "map==TRUE", and the outcome is the explicit
+        /// conversion of that map to bool: true when all its cells are 1. Other grid types get
+        /// their answer from SingleRaster.
         /// </summary>
         internal static bool AreAllTrue(RASTER raster)
         {
@@ -674,7 +674,7 @@ namespace NORRARIO
             {
                 // The literal TRUE is written into the expression, so the engine must recognise
                 // that word.
-                string res = RUN.FromText(raster.Name + "!=TRUE");
+                string res = RUN.FromText(raster.Name + "==TRUE");
                 string name="";
                 if (File.Exists(res))
                 {
@@ -686,14 +686,14 @@ namespace NORRARIO
             return SingleRaster.AreAllTrue(raster);
         }
         /// <summary>
-        /// For text grids the expression is "map!=FALSE", and the bool comes from converting the
+        /// For text grids the expression is "map==FALSE", and the bool comes from converting the
         /// resulting RASTER.
         /// </summary>
         internal static bool AreAllFalse(RASTER raster)
         {
             if (raster.MapType == "ASCII")
             {
-                string res = RUN.FromText(raster.Name + "!=FALSE");
+                string res = RUN.FromText(raster.Name + "==FALSE");
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -731,7 +731,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER GreaterMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText(first.Name + ">" + second.Name);
                 string name = "";
@@ -790,7 +790,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER GreaterOrEqualMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText(first.Name + ">=" + second.Name);
                 string name = "";
@@ -851,7 +851,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER LessMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText(first.Name + "<" + second.Name);
                 string name = "";
@@ -910,7 +910,7 @@ namespace NORRARIO
         /// </summary>
         internal static RASTER LessOrEqualMapMap(RASTER first, RASTER second)
         {
-            if (first.MapType == "ASCII" && first.MapType == "ASCII")
+            if (first.MapType == "ASCII" && second.MapType == "ASCII")
             {
                 string res = RUN.FromText( first.Name + "<=" + second.Name);
                 string name = "";

@@ -32,14 +32,34 @@ namespace NORRARIO
             }
             return new RUN(expression);
         }
+        /// <summary>
+        /// A map result comes back as the path of a grid of its own (ResultMap1.asc, ResultMap2.asc,
+        /// ... in the working directory), any other result as its value.
+        /// </summary>
         public static string FromText(string expression) {
+            List<string> varray = new List<string>();
+            Engine().ResultMapName = NewResultName();
+            Interpreter.VAR result = Engin.Eval(expression, ref varray);
+            if (result.type == Interpreter.TYPE.Raster)
+                return Engin.GetVariable(result.value, 0, 0).value;
+            return result.value;
+        }
+        static int results;
+        internal static string NewResultName() {
+            return "ResultMap" + (++results);
+        }
+        /// <summary>
+        /// Registers a grid under its name, so expressions run here can use it.
+        /// </summary>
+        internal static void Register(string name, string path) {
+            Engine().SaveVariable(name, path, Interpreter.TYPE.Raster, 0, 0);
+        }
+        internal static Interpreter Engine() {
             if (Engin == null) {
                 Engin = new Interpreter();
                 Engin.resetall();
             }
-
-            List<string> varray = new List<string>();
-            return Engin.Eval(expression, ref varray).value;
+            return Engin;
         }
     }
 }

@@ -41,12 +41,13 @@ namespace NORRARIO
         public static Dictionary<VALUE, Color> COLOR_VALUE = new Dictionary<VALUE, Color>();
 
         /// <summary>
-        /// Locks on the caller's object. Adding the same key twice throws ArgumentException.
+        /// Locks on the caller's object. Adding the same key twice throws ArgumentException. A VALUE
+        /// is kept as its own entry; any other object, such as a RASTER, with no VALUE.
         /// </summary>
-        internal static void Add(this VALUE number, ref Object thisLock)
+        internal static void Add(this System.IDisposable number, ref Object thisLock)
         {
             lock (thisLock)
-                VARIBLES.Memo.Add(number, number);
+                VARIBLES.Memo.Add(number, number as VALUE);
         }
 
         /// <summary>
@@ -69,7 +70,7 @@ namespace NORRARIO
         /// <summary>
         /// Removing a number that is not registered does nothing.
         /// </summary>
-        internal static void Remove(this VALUE number)
+        internal static void Remove(this System.IDisposable number)
         {
             VARIBLES.Memo.Remove(number);
         }

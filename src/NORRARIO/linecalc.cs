@@ -605,6 +605,11 @@ namespace NORRARIO
                             ResultArray[index] = (double)cells1[index];
                     });
                     break;
+                // [raster] SETNULL(condition, map): missing where the condition cell is 1 (true),
+                // else the second map's cell, as Numberical does for numbers.
+                case ("SETNULL"):
+                    Parallel.For(st, end, index => { if (cells1[index] != 1) ResultArray[index] = cells2[index]; });
+                    break;
                     
 
 
@@ -1426,6 +1431,20 @@ namespace NORRARIO
                         if (cells1[index] != null && value1 >= 1)
                             ResultArray[index] = (double)cells1[index];
                     });
+                    break;
+                // [raster] LOG(cell, base), ROOT(cell, degree), ROUND(cell, digits) and
+                // SETNULL(condition, value), as Numberical computes them for numbers.
+                case ("LOG"):
+                    Parallel.For(st, end, index => { if (cells1[index] != null) ResultArray[index] = PostProcess(Math.Log((double)cells1[index], value1), precision); });
+                    break;
+                case ("ROOT"):
+                    Parallel.For(st, end, index => { if (cells1[index] != null) ResultArray[index] = PostProcess(Math.Pow((double)cells1[index], 1 / value1), precision); });
+                    break;
+                case ("ROUND"):
+                    Parallel.For(st, end, index => { if (cells1[index] != null) ResultArray[index] = PostProcess((double)cells1[index], (int)value1); });
+                    break;
+                case ("SETNULL"):
+                    Parallel.For(st, end, index => { if (cells1[index] != 1) ResultArray[index] = value1; });
                     break;
                     
                 // Unsupported operators show a dialog and return null. CLIP is accepted here and
