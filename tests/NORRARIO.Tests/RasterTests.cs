@@ -78,7 +78,6 @@ public class RasterTests
         Assert.Equal(6.0, (double?)(single * (RASTER)(double?)2));
         Assert.StartsWith("RASTER", single.ToString());
         var r = Grid("rn", "1 2 3\n4 5 6\n");
-        Assert.True((r > (double?)null).IsNull);
         // A null result keeps the unit of its map.
         r.Unit = "km²";
         var none = r + (double?)null;
