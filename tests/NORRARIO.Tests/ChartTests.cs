@@ -21,6 +21,8 @@ public class ChartTests : IDisposable
     public ChartTests()
     {
         Directory.CreateDirectory(dir);
+        // Mono's file dialog starts on the desktop folder and stops on a message box where it is missing.
+        Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
         Cursor.Position = new Point(5, 5);
         plotter.Show();
     }

@@ -12,7 +12,12 @@ public class TablesTests : IDisposable
 {
     readonly string dir = Path.Combine(Path.GetTempPath(), "norrario-tables-" + Guid.NewGuid().ToString("N"));
 
-    public TablesTests() { Directory.CreateDirectory(dir); }
+    public TablesTests()
+    {
+        Directory.CreateDirectory(dir);
+        // Mono's file dialog starts on the desktop folder and stops on a message box where it is missing.
+        Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+    }
     public void Dispose() { Directory.Delete(dir, true); }
 
     static T Field<T>(object o, string name)
