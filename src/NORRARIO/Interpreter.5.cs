@@ -301,6 +301,7 @@ System.ComponentModel.DoWorkEventArgs e)//
                                         // The last space-separated token of the header is read as
                                         // the map's no-data value, for example -32768.
                                         this._NoData = Convert.ToDouble(line.Split(' ')[line.Trim().Split(' ').Length - 1]);
+                                        newval = _NoData.ToString();
                                     }
                                     writer.WriteLine(newmapline);
                                 }

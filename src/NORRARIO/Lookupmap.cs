@@ -298,11 +298,9 @@ namespace NORRARIO
                                             }
 
                                             // NaN and infinite results from the table are written
-                                            // as the no-data value. This is a text replacement, so
-                                            // "-Infinity" becomes "-" followed by the no-data
-                                            // value.
+                                            // as the no-data value.
                                             linebuilder.Replace("NaN", outputmapnodatavalue.ToString());
-                                            linebuilder.Replace("Infinity", outputmapnodatavalue.ToString());
+                                            linebuilder.Replace("-Infinity", outputmapnodatavalue.ToString()).Replace("Infinity", outputmapnodatavalue.ToString());
 
                                             outline = linebuilder.ToString();
                                             linebuilder.Clear();
@@ -325,7 +323,7 @@ namespace NORRARIO
                                                 // value. Because it is taken from the untrimmed
                                                 // split, trailing spaces would land on an empty
                                                 // token.
-                                                _NoData = Convert.ToDouble(nodata_value[line.Trim().Split(' ').Length - 1]);
+                                                _NoData = outputmapnodatavalue = Convert.ToDouble(nodata_value[line.Trim().Split(' ').Length - 1]);
                                             }
 
                                             tw.WriteLine(outline);

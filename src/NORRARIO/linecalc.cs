@@ -114,7 +114,7 @@ namespace NORRARIO
                 // result can only stay the same or fall from row to row.
                 case ("MIN"):
                     c = 0;
-                    double min = 0;
+                    double min = double.MaxValue;
 
                     foreach (string str1 in tmp1)
                     {
@@ -141,7 +141,7 @@ namespace NORRARIO
                 // can only stay the same or rise from row to row.
                 case ("MAX"):
                     c = 0;
-                    double max = 0;
+                    double max = double.MinValue;
 
                     foreach (string str1 in tmp1)
                     {
@@ -230,15 +230,15 @@ namespace NORRARIO
                             ResultArray[index] = PostProcess(Math.Sign((double)cells1[index]), precision);
                     });
                     break;
-                // Writes 1 where the cell holds data and 0 where it is no-data. This operator
+                // Writes 1 where the cell is no-data and 0 where it holds data. This operator
                 // never emits novalues for a cell.
                 case ("ISNULL"):
                     Parallel.For(st, end, index =>
                     {
                         if (cells1[index] != null)
-                            ResultArray[index] = 1;
-                        else
                             ResultArray[index] = 0;
+                        else
+                            ResultArray[index] = 1;
                     });
                     break;
                 // Unary minus. The result is rounded like the other arithmetic results.
@@ -375,7 +375,7 @@ namespace NORRARIO
             // Infinity comes from division by zero, LN or LOG10 of 0, or COT, CSC and SEC where
             // the sine or cosine is 0. Replacing text rather than testing values means the check
             // covers exactly what the concatenation printed.
-            sb.Replace("Infinity", novalues.ToString());
+            sb.Replace("-Infinity", novalues.ToString()).Replace("Infinity", novalues.ToString());
             return sb.ToString();
         }
 
@@ -628,7 +628,7 @@ namespace NORRARIO
                 sb.Remove(0, 1);
 
             sb.Replace("NaN", novalues.ToString());
-            sb.Replace("Infinity", novalues.ToString());
+            sb.Replace("-Infinity", novalues.ToString()).Replace("Infinity", novalues.ToString());
 
             return sb.ToString();
         }
@@ -728,7 +728,7 @@ namespace NORRARIO
                 sb.Remove(0, 1);
 
             sb.Replace("NaN", novalues.ToString());
-            sb.Replace("Infinity", novalues.ToString());
+            sb.Replace("-Infinity", novalues.ToString()).Replace("Infinity", novalues.ToString());
             return sb.ToString();
         }
 
@@ -818,7 +818,7 @@ namespace NORRARIO
                 sb.Remove(0, 1);
 
             sb.Replace("NaN", novalues.ToString());
-            sb.Replace("Infinity", novalues.ToString());
+            sb.Replace("-Infinity", novalues.ToString()).Replace("Infinity", novalues.ToString());
             return sb.ToString();
         }
 
@@ -894,7 +894,7 @@ namespace NORRARIO
                 sb.Remove(0, 1);
 
             sb.Replace("NaN", novalues.ToString());
-            sb.Replace("Infinity", novalues.ToString());
+            sb.Replace("-Infinity", novalues.ToString()).Replace("Infinity", novalues.ToString());
             return sb.ToString();
         }
         /// <summary>
@@ -983,7 +983,7 @@ namespace NORRARIO
                 sb.Remove(0, 1);
 
             sb.Replace("NaN", novalues.ToString());
-            sb.Replace("Infinity", novalues.ToString());
+            sb.Replace("-Infinity", novalues.ToString()).Replace("Infinity", novalues.ToString());
             return sb.ToString();
         }
 
@@ -1213,7 +1213,7 @@ namespace NORRARIO
                 sb.Remove(0, 1);
 
             sb.Replace("NaN", novalues.ToString());
-            sb.Replace("Infinity", novalues.ToString());
+            sb.Replace("-Infinity", novalues.ToString()).Replace("Infinity", novalues.ToString());
             return sb.ToString();
         }
 
@@ -1446,7 +1446,7 @@ namespace NORRARIO
                 sb.Remove(0, 1);
 
             sb.Replace("NaN", novalues.ToString());
-            sb.Replace("Infinity", novalues.ToString());
+            sb.Replace("-Infinity", novalues.ToString()).Replace("Infinity", novalues.ToString());
             return sb.ToString();
         }
         /// <summary>
