@@ -76,9 +76,12 @@ if (Token.IsLogical(funcoprate))
 if (applyResult.type != TYPE.Vector && applyResult.type != TYPE.Raster)
 applyResult.type = TYPE.Bool;
 }
-// A numeric right operand is treated as Double for the later arithmetic, except for vectors.
+// A numeric right operand is treated as Double for the later arithmetic, except for vectors, and so
+// is a constant on the left.
 if ((rightSide.Isnubberic) && rightSide.type != TYPE.Vector)
 { str1 = rightSide.value; rightSide.type = TYPE.Double;}
+if (leftSide.type == TYPE.Constant)
+leftSide.type = TYPE.Double;
 if (applyResult.type == TYPE.Double || applyResult.type == TYPE.Integer || applyResult.type == TYPE.Bool)
 {
 applyResult = Numberical.Math2Result(funcoprate, str, str1, integers["PRECISION"]);
@@ -463,7 +466,7 @@ return Map3CalResult(funcoprate, operand1.value, operand2.value, operand3.value,
 else if (funcoprate == "IF" && operand1.type==TYPE.Bool && operand2.type==TYPE.Raster && operand3.type==TYPE.Raster)
 {
 if(operand1.value.ToLower()=="true" || 
-Convert.ToDouble(operand1.value)==1.0)
+operand1.value=="1")
 {
 return operand2.value;
 }
@@ -489,15 +492,14 @@ string str1;
 str = inputmap;
 str1 = GetVariable(inputmap, CurLine, CurCol, false).value;
 string tempmap = "$Temp_" + CurLine + "_" + CurCol + "$";  
-// canceledbefor is handed in and then refreshed from the new MapMath, so a cancel seen earlier
-// carries over to later map calculations.
+// canceledbefor is handed in and then refreshed from the MapMath once it has run, so a cancel seen
+// earlier carries over to later map calculations.
 MapMath mmap = new MapMath(canceledbefor);
         mmap.operation = operat;
         mmap.Workingdir = workingdir;
         mmap.Precision = integers["PRECISION"];
         mmap.CalcType= CalcType;  
         mmap.ResultMap= tempmap;
-        canceledbefor = mmap.iscanceled;
         mmap.NoData=NoData;
         // This overrides the CalcType set above, so every single-map operation runs as
         // "MapSingle".
@@ -505,6 +507,7 @@ MapMath mmap = new MapMath(canceledbefor);
         mmap.map1 = str1;
         mmap.map1shortname =str;
         mmap.StartResult();
+        canceledbefor = mmap.iscanceled;
 // Aggregations return a scalar Double, not a map. Failures are reported as an Error value instead
 // of through ThrowError.
 applyResult.value=mmap.ResultValue;
@@ -535,12 +538,12 @@ MapMath mmap = new MapMath(canceledbefor);
         mmap.Precision = integers["PRECISION"];
         mmap.CalcType= CalcType;  
         mmap.ResultMap= tempmap;
-        canceledbefor = mmap.iscanceled;
         mmap.NoData=NoData;
         mmap.CalcType="MapSingle";
         mmap.map1 = str1;
         mmap.map1shortname =str;
         mmap.StartResult();
+        canceledbefor = mmap.iscanceled;
         return tempmap;        
 }
   catch (Exception e)
@@ -563,7 +566,6 @@ mmap.Workingdir= workingdir;
 mmap.Precision= integers["PRECISION"];
 mmap.CalcType= CalcType;  
 mmap.ResultMap= tempmap;
-canceledbefor = mmap.iscanceled;
 mmap.NoData = NoData;
 string str, str1, str2, str3; 
 if (CalcType=="MapMap")
@@ -614,6 +616,7 @@ mmap.StartResult();
 // The short pause gives a pending cancel time to be seen before the result name is returned. A
 // cancel turns into an error through the catch below.
 System.Threading.Thread.Sleep(50);
+canceledbefor = mmap.iscanceled;
 if (canceledbefor)
 {
 throw new Exception("Calculation Cancel!");
@@ -642,7 +645,6 @@ mmap.Workingdir= workingdir;
 mmap.Precision= integers["PRECISION"];
 mmap.CalcType= CalcType;  
 mmap.ResultMap= tempmap;
-canceledbefor = mmap.iscanceled;
 mmap.NoData = NoData;
 string str, str1, str2, str3, str4; 
 if (CalcType=="MapMapMap")
@@ -728,6 +730,7 @@ mmap.StartResult();
 }
 
 System.Threading.Thread.Sleep(50);
+canceledbefor = mmap.iscanceled;
 if (canceledbefor)
 {
 throw new Exception("Calculation has been Cancelled!");

@@ -44,8 +44,8 @@ namespace NORRARIO {
             public int Precision;
             bool Cancel;
 
-            double azimuth;
-            double altitude;
+            double azimuth = 315;
+            double altitude = 45;
 
             /// <summary>
             ///  Constructor of class
@@ -121,12 +121,14 @@ namespace NORRARIO {
                             this.iscanceled = true;
                             break;
                         case NORRARIO.Interpreter.MapMath.ProgressSatus.Error:
-                            // Callers read goterror after the call; ResultMap is still returned,
-                            // so the returned name alone does not show success.
                             this.goterror = true;
                             System.Windows.Forms.MessageBox.Show("Exception:" + System.Environment.NewLine + frmProgress1.Result.Error.Message);
                             break;
                     }
+                }
+                // A failed job (goterror, set here or by a handler) ends the caller's line.
+                if (this.goterror) {
+                    throw new System.Exception("Error in map calculation " + this.operation + "(" + this.map1shortname + ")");
                 }
 
 
@@ -220,7 +222,7 @@ namespace NORRARIO {
                     using (System.IO.FileStream fs = System.IO.File.Open(mapfile, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                     using (System.IO.BufferedStream bs = new System.IO.BufferedStream(fs))
                     using (System.IO.StreamReader sr = new System.IO.StreamReader(bs)) {
-                        total = 0;
+                        total = this.operation == "MIN" ? double.MaxValue : this.operation == "MAX" ? double.MinValue : 0;
 
                         while (!sr.EndOfStream) {
                             string data = sr.ReadLine();
@@ -271,8 +273,8 @@ namespace NORRARIO {
                         sr.Close();
                     }
                 } catch (System.Exception ex) {
-                    System.Windows.Forms.MessageBox.Show("Error occurred while processing: "
-                        + ex.Message + ex.StackTrace);
+                    throw new System.Exception("Error occurred while processing: "
+                        + ex.Message, ex);
                 }
                 // Forced to 100 because the position-based percentage may never report exactly
                 // 100.
@@ -347,7 +349,7 @@ namespace NORRARIO {
                                     // The number is parsed with the current culture, so a decimal
                                     // separator different from the system's one throws a
                                     // FormatException, which the catch below reports.
-                                    NODATA1 = System.Convert.ToDouble(numberstring);
+                                    NoData = NODATA1 = System.Convert.ToDouble(numberstring);
                                 }
 
                             }
@@ -367,8 +369,8 @@ namespace NORRARIO {
                         sw.Close();
                     }
                 } catch (System.Exception ex) {
-                    System.Windows.Forms.MessageBox.Show("Error occurred while processing: "
-                        + ex.Message + ex.StackTrace);
+                    throw new System.Exception("Error occurred while processing: "
+                        + ex.Message, ex);
                 }
                 sender.SetProgress(100, "Progressing " + 100 + " / 100 calculation of " + this.operation + "(" + this.map1shortname + ")");
                 System.Threading.Thread.Sleep(80);
@@ -669,9 +671,8 @@ namespace NORRARIO {
             }
 
             /// <summary>
-            /// Overload with the value on the left; it computes A1 - value, A1 / value, A1 % value
-            /// and A1 ^ value exactly like the other overload, so those operators give the same
-            /// result in both.
+            /// Overload with the value on the left; it computes value - A1, value / A1, value % A1
+            /// and value ^ A1, and compares value with A1.
             /// </summary>
             private static double?[] ArrayCalc(double? inputValue, double?[] inputVector, string opration, int precision)
             {
@@ -684,7 +685,7 @@ namespace NORRARIO {
                     case "+":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 result[i] = PostProcess(myVal1 + inputValue, precision);
@@ -695,18 +696,18 @@ namespace NORRARIO {
                     case "-":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
-                                result[i] = PostProcess(myVal1 - inputValue, precision);
+                                result[i] = PostProcess(inputValue - myVal1, precision);
                             }
                             i++;
                         }
-                        break; // A1 - value
+                        break; // value - A1
                     case "*":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 result[i] = PostProcess(myVal1 * inputValue, precision);
@@ -717,31 +718,31 @@ namespace NORRARIO {
                     case "/":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 // Dividing by a zero value gives Infinity or NaN per cell, not an
                                 // exception.
-                                result[i] = PostProcess(myVal1 / inputValue, precision);
+                                result[i] = PostProcess(inputValue / myVal1, precision);
                             }
                             i++;
                         }
-                        break; // A1 / value
+                        break; // value / A1
                     case "%":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
-                                result[i] = PostProcess(myVal1 % inputValue, precision);
+                                result[i] = PostProcess(inputValue % myVal1, precision);
                             }
                             i++;
                         }
-                        break; // A1 % value
+                        break; // value % A1
                     case "==":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 if (myVal1 == inputValue)
@@ -759,7 +760,7 @@ namespace NORRARIO {
                     case "!=":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 if (myVal1 == inputValue)
@@ -777,7 +778,7 @@ namespace NORRARIO {
                     case "|": // value  OR A1
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
 
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
@@ -798,7 +799,7 @@ namespace NORRARIO {
                     case "&": // value AND A1
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
 
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
@@ -818,10 +819,10 @@ namespace NORRARIO {
                     case ">":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
-                                if (myVal1 > inputValue)
+                                if (inputValue > myVal1)
                                 {
                                     result[i] = 1.0F;
                                 }
@@ -832,14 +833,14 @@ namespace NORRARIO {
                             }
                             i++;
                         }
-                        break; // A1 > value
+                        break; // value > A1
                     case ">=":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
-                                if (myVal1 >= inputValue)
+                                if (inputValue >= myVal1)
                                 {
                                     result[i] = 1.0F;
                                 }
@@ -850,14 +851,14 @@ namespace NORRARIO {
                             }
                             i++;
                         }
-                        break; // A1 >= value
+                        break; // value >= A1
                     case "<":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
-                                if (myVal1 < inputValue)
+                                if (inputValue < myVal1)
                                 {
                                     result[i] = 1.0F;
                                 }
@@ -868,14 +869,14 @@ namespace NORRARIO {
                             }
                             i++;
                         }
-                        break; // A1 < value
+                        break; // value < A1
                     case "<=":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
-                                if (myVal1 <= inputValue)
+                                if (inputValue <= myVal1)
                                 {
                                     result[i] = 1.0F;
                                 }
@@ -886,24 +887,24 @@ namespace NORRARIO {
                             }
                             i++;
                         }
-                        break; // A1 <= value
+                        break; // value <= A1
                     case "^":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 // Unlike the other overload, the power result is not passed
                                 // through PostProcess, so it keeps full precision.
-                                result[i] = System.Math.Pow(myVal1, (double)inputValue);
+                                result[i] = System.Math.Pow((double)inputValue, myVal1);
                             }
                             i++;
                         }
-                        break; // Math.Pow[A1, value](exp A1..)
+                        break; // Math.Pow[value, A1]
                     case "MIN":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 // MIN and MAX are symmetric, so the operand order makes no
@@ -916,7 +917,7 @@ namespace NORRARIO {
                     case "MAX":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 result[i] = System.Math.Max(myVal1, (double)inputValue);

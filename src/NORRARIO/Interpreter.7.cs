@@ -78,8 +78,7 @@ namespace NORRARIO
                                 while ((TotalRows == readidx) || (!mapfilesIn.EndOfStream))
                                 {
                                     // Cancellation is raised as an exception so that it leaves
-                                    // through the catch below. The final 100% progress update and
-                                    // sender.Dispose still run afterwards.
+                                    // through the catch below.
                                     if (Cancel==true)
                                         throw new Exception();
                                     string RLine = "";
@@ -88,7 +87,7 @@ namespace NORRARIO
                                     // current row and RNLine is the row below. Each data line read
                                     // yields one output row for the row before it, and then the
                                     // window moves down by one.
-                                    if (readidx > RowNo + 1)
+                                    if (readidx > RowNo + 2)
                                     {
                                         string RNLine = mapfilesIn.ReadLine().TrimStart().TrimEnd();
                                         RLine = mapcalcwin(R1Line, R2Line, RNLine, this.operation, "MapSingleWin",
@@ -100,9 +99,9 @@ namespace NORRARIO
                                         mapfilesOut.WriteLine(RLine);
 
                                     }
-                                    else if (readidx == RowNo)
-                                    { R1Line = mapfilesIn.ReadLine().TrimStart().TrimEnd(); }
                                     else if (readidx == RowNo + 1)
+                                    { R1Line = mapfilesIn.ReadLine().TrimStart().TrimEnd(); }
+                                    else if (readidx == RowNo + 2)
                                     { 
                                         // The first row has no row above it. RXL is built as a row
                                         // of NoDataValue entries, one for each token in R1Line, so
@@ -118,7 +117,7 @@ namespace NORRARIO
                                         R2Line = RXLine; 
                                         
                                     }
-                                    else if (readidx < RowNo)
+                                    else if (readidx <= RowNo)
                                     {
                                         RLine = mapfilesIn.ReadLine().TrimStart().TrimEnd();
                                         if (RLine.Trim().Length <= 1)
@@ -173,7 +172,8 @@ namespace NORRARIO
                                     }
                                 }
                                 //for the last comparison
-                                mapfilesOut.WriteLine(R1Line, R2Line, RXL, this.operation, "MapSingleWin", Cellsz, this.operation, NoDataValue);
+                                mapfilesOut.WriteLine(mapcalcwin(R1Line, R2Line, RXL, this.operation, "MapSingleWin",
+                                                                Cellsz, NoDataValue, this.altitude, this.azimuth));
 
                                 mapfilesIn.Close();
                                 mapfilesOut.Close();
@@ -183,9 +183,9 @@ namespace NORRARIO
                 }
                 catch (Exception ex)
                 {
-                    // Any failure, including cancellation, ends up here. goterror is not set on
-                    // this path, so the caller sees no error flag for it.
-                    System.Windows.Forms.MessageBox.Show("Error occurred while processing: " + ex.Message + ex.StackTrace);
+                    // Any failure, including cancellation, ends up here and ends the job, so the
+                    // progress dialog closes with Abort (or Cancel) and StartResult reports it.
+                    throw new Exception("Error occurred while processing: " + ex.Message, ex);
                 }
                 //update progress
                 sender.SetProgress(100, "Progressing " + 100 + " / 100 calculation of " + this.operation +
@@ -329,7 +329,7 @@ namespace NORRARIO
                                                             if (RLine1.ToUpper().StartsWith("NODATA_VALUE"))
                                                             {
                                                                 string s = RLine1.ToUpper().Replace("NODATA_VALUE", "").Trim();
-                                                                this.NODATA1 = Convert.ToDouble(s);
+                                                                this.NoData = this.NODATA1 = Convert.ToDouble(s);
                                                             }
                                                             // The null or empty check keeps a short second map
                                                             // from throwing here.
@@ -363,7 +363,7 @@ namespace NORRARIO
                 }
                 catch (Exception ex)
                 {
-                    System.Windows.Forms.MessageBox.Show("Error occurred while processing: " + ex.Message + ex.StackTrace);
+                    throw new Exception("Error occurred while processing: " + ex.Message, ex);
                 }
                 //update progress
                 sender.SetProgress(100, "Progressing " + 100 + " / 100 calculation of " + this.operation +
@@ -473,7 +473,7 @@ namespace NORRARIO
                                                 if (RLine1.ToUpper().StartsWith("NODATA_VALUE"))
                                                 {
                                                     string s = RLine1.ToUpper().Replace("NODATA_VALUE", "").Trim();
-                                                    this.NODATA1 = Convert.ToDouble(s);
+                                                    this.NoData = this.NODATA1 = Convert.ToDouble(s);
                                                     // With a single file the second operand's no-data
                                                     // value must be the same as the first's.
                                                     this.NODATA2 = this.NODATA1;
@@ -499,7 +499,7 @@ namespace NORRARIO
                 }
                 catch (Exception ex)
                 {
-                    System.Windows.Forms.MessageBox.Show("Error occurred while processing: " + ex.Message + ex.StackTrace);
+                    throw new Exception("Error occurred while processing: " + ex.Message, ex);
                 }
                 //update progress
                 sender.SetProgress(100, "Progressing " + 100 + " / 100 calculation of " + this.operation +
@@ -610,7 +610,7 @@ namespace NORRARIO
                                                 if (RLine1.ToUpper().StartsWith("NODATA_VALUE"))
                                                 {
                                                     string s = RLine1.ToUpper().Replace("NODATA_VALUE", "").Trim();
-                                                    this.NODATA1 = Convert.ToDouble(s);
+                                                    this.NoData = this.NODATA1 = Convert.ToDouble(s);
                                                 }
                                             }
                                         }
@@ -634,7 +634,7 @@ namespace NORRARIO
                 }
                 catch (Exception ex)
                 {
-                    System.Windows.Forms.MessageBox.Show("Error occurred while processing: " + ex.Message + ex.StackTrace);
+                    throw new Exception("Error occurred while processing: " + ex.Message, ex);
                 }
                 //update progress
                 sender.SetProgress(100, "Progressing " + 100 + " / 100 calculation of " + this.operation +
@@ -741,7 +741,7 @@ namespace NORRARIO
                                                 if (RLine1.ToUpper().StartsWith("NODATA_VALUE"))
                                                 {
                                                     string s = RLine1.ToUpper().Replace("NODATA_VALUE", "").Trim();
-                                                    this.NODATA1 = Convert.ToDouble(s);
+                                                    this.NoData = this.NODATA1 = Convert.ToDouble(s);
                                                 }
                                             }
                                         }
@@ -765,7 +765,7 @@ namespace NORRARIO
                 }
                 catch (Exception ex)
                 {
-                    System.Windows.Forms.MessageBox.Show("Error occurred while processing: " + ex.Message + ex.StackTrace);
+                    throw new Exception("Error occurred while processing: " + ex.Message, ex);
                 }
                 //update progress
                 sender.SetProgress(100, "Progressing " + 100 + " / 100 calculation of " + this.operation +
@@ -876,7 +876,7 @@ namespace NORRARIO
                                                 if (RLine1.ToUpper().StartsWith("NODATA_VALUE"))
                                                 {
                                                     string s = RLine1.ToUpper().Replace("NODATA_VALUE", "").Trim();
-                                                    this.NODATA1 = Convert.ToDouble(s);
+                                                    this.NoData = this.NODATA1 = Convert.ToDouble(s);
                                                     // NODATA2 mirrors NODATA1, since every operand comes
                                                     // from the same file.
                                                     this.NODATA2 = this.NODATA1;
@@ -903,7 +903,7 @@ namespace NORRARIO
                 }
                 catch (Exception ex)
                 {
-                    System.Windows.Forms.MessageBox.Show("Error occurred while processing: " + ex.Message + ex.StackTrace);
+                    throw new Exception("Error occurred while processing: " + ex.Message, ex);
                 }
                 //update progress
                 sender.SetProgress(100, "Progressing " + 100 + " / 100 calculation of " + this.operation +

@@ -197,7 +197,7 @@ namespace NORRARIO
                                                             if (oneline.ToUpper().StartsWith("NODATA_VALUE"))
                                                             {
                                                                 string z1 = oneline.ToUpper().Replace("NODATA_VALUE", "").Trim();
-                                                                this.NODATA1 = Convert.ToDouble(z1);                            //Reading NODATA1
+                                                                this.NoData = this.NODATA1 = Convert.ToDouble(z1);                            //Reading NODATA1
                                                             }
                                                             //NODATA VALUE Z2
                                                             if ((!string.IsNullOrEmpty(factor)) && (factor.ToUpper().StartsWith("NODATA_VALUE")))
@@ -249,12 +249,12 @@ namespace NORRARIO
                 }//try
                 catch (Exception exc)
                 {
-                    // An exception is shown with its stack trace, and execution continues to the
-                    // final progress update. goterror is not set on this path.
-                    MessageBox.Show("Error occurred while processing: " + exc.Message + exc.StackTrace);
+                    // An exception ends the job, so the progress dialog closes with Abort and
+                    // StartResult reports it.
+                    throw new Exception("Error occurred while processing: " + exc.Message, exc);
                 }
-                // This runs whether the loop finished or threw, so the form always reaches 100
-                // before it is disposed.
+                // This runs once the loop has finished, so the form reaches 100 before it is
+                // disposed.
                 sender.SetProgress(100, "Progressing " + 100.ToString() + " / 100 calculation of " + this.operation + "(" + this.map1shortname + "," + this.map2shortname + "," + this.map3shortname + ")");
                 // The short pause leaves the 100% state on screen briefly before the form is
                 // disposed.
@@ -419,7 +419,7 @@ namespace NORRARIO
                                                             if (oneline.ToUpper().StartsWith("NODATA_VALUE"))
                                                             {
                                                                 string z1 = oneline.ToUpper().Replace("NODATA_VALUE", "").Trim();
-                                                                this.NODATA1 = Convert.ToDouble(z1);                            //Reading NODATA1
+                                                                this.NoData = this.NODATA1 = Convert.ToDouble(z1);                            //Reading NODATA1
                                                             }
                                                             //NODATA VALUE Z2
                                                             if ((!string.IsNullOrEmpty(factor)) && (factor.ToUpper().StartsWith("NODATA_VALUE")))
@@ -459,7 +459,7 @@ namespace NORRARIO
                 }//try
                 catch (Exception exc)
                 {
-                    MessageBox.Show("Error occurred while processing: " + exc.Message + exc.StackTrace);
+                    throw new Exception("Error occurred while processing: " + exc.Message, exc);
                 }
                 sender.SetProgress(100, "Progressing " + 100.ToString() + " / 100 calculation of " + this.operation + "(" + this.map1shortname + "," + this.map2shortname + "," + this.map3shortname + ")");
                 System.Threading.Thread.Sleep(80);
@@ -615,7 +615,7 @@ namespace NORRARIO
                                                             if (oneline.ToUpper().StartsWith("NODATA_VALUE"))
                                                             {
                                                                 string z1 = oneline.ToUpper().Replace("NODATA_VALUE", "").Trim();
-                                                                this.NODATA1 = Convert.ToDouble(z1);                            //Reading NODATA1
+                                                                this.NoData = this.NODATA1 = Convert.ToDouble(z1);                            //Reading NODATA1
                                                                 // Map1's value is copied as the default for the
                                                                 // second slot.
                                                                 this.NODATA2 = this.NODATA1;
@@ -654,7 +654,7 @@ namespace NORRARIO
                 }//try
                 catch (Exception exc)
                 {
-                    MessageBox.Show("Error occurred while processing: " + exc.Message + exc.StackTrace);
+                    throw new Exception("Error occurred while processing: " + exc.Message, exc);
                 }
                 sender.SetProgress(100, "Progressing " + 100.ToString() + " / 100 calculation of " + this.operation + "(" + this.map1shortname + "," + this.map2shortname + "," + this.map3shortname + ")");
                 System.Threading.Thread.Sleep(80);
@@ -825,7 +825,7 @@ namespace NORRARIO
                                                                         if (oneline.ToUpper().StartsWith("NODATA_VALUE"))
                                                                         {
                                                                             string z1 = oneline.ToUpper().Replace("NODATA_VALUE", "").Trim();
-                                                                            this.NODATA1 = Convert.ToDouble(z1);                            //Reading NODATA1
+                                                                            this.NoData = this.NODATA1 = Convert.ToDouble(z1);                            //Reading NODATA1
                                                                         }
                                                                         //NODATA VALUE Z2
                                                                         if ((!string.IsNullOrEmpty(secondline)) && (secondline.ToUpper().StartsWith("NODATA_VALUE")))
@@ -875,7 +875,7 @@ namespace NORRARIO
                 }//try
                 catch (Exception exc)
                 {
-                    MessageBox.Show("Error occurred while processing: " + exc.Message + exc.StackTrace);
+                    throw new Exception("Error occurred while processing: " + exc.Message, exc);
                 }
                 sender.SetProgress(100, "Progressing " + 100.ToString() + " / 100 calculation of " + this.operation + "(" + this.map1shortname + "," + this.map2shortname + "," + this.map3shortname + ")");
                 System.Threading.Thread.Sleep(80);
@@ -1030,7 +1030,7 @@ namespace NORRARIO
                                                             if (oneline.ToUpper().StartsWith("NODATA_VALUE"))
                                                             {
                                                                 string z1 = oneline.ToUpper().Replace("NODATA_VALUE", "").Trim();
-                                                                this.NODATA1 = Convert.ToDouble(z1);                            //Reading NODATA1
+                                                                this.NoData = this.NODATA1 = Convert.ToDouble(z1);                            //Reading NODATA1
                                                             }
                                                             //NODATA VALUE Z2
                                                             if ((!string.IsNullOrEmpty(outputline)) && (outputline.ToUpper().StartsWith("NODATA_VALUE")))
@@ -1070,7 +1070,7 @@ namespace NORRARIO
                 }//try
                 catch (Exception exc)
                 {
-                    MessageBox.Show("Error occurred while processing: " + exc.Message + exc.StackTrace);
+                    throw new Exception("Error occurred while processing: " + exc.Message, exc);
                 }
                 sender.SetProgress(100, "Progressing " + 100.ToString() + " / 100 calculation of " + this.operation + "(" + this.map1shortname + "," + this.value + ", " + this.map3shortname + ")");
                 System.Threading.Thread.Sleep(80);

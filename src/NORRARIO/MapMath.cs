@@ -180,7 +180,7 @@ namespace NORRARIO
                                                 if (line.ToUpper().StartsWith("NODATA_VALUE"))
                                                 {
                                                     string Novalue1 = line.ToUpper().Replace("NODATA_VALUE", "").Trim();
-                                                    NODATA1 = Convert.ToDouble(Novalue1);
+                                                    NoData = NODATA1 = Convert.ToDouble(Novalue1);
                                                 }
 
                                                 // The second map may be shorter or missing its
@@ -221,9 +221,9 @@ namespace NORRARIO
                 }
                 catch (Exception ex)
                 {
-                    // Any exception is shown with its stack trace and then ignored. The progress
-                    // still reaches 100 and the dialog is still disposed.
-                    MessageBox.Show("Error occurred while processing: " + ex.Message + ex.StackTrace);
+                    // Any exception ends the job, so the progress dialog closes with Abort and
+                    // StartResult reports it.
+                    throw new Exception("Error occurred while processing: " + ex.Message, ex);
                 }
 
                 sender.SetProgress(100, "Progressing " + 100 + " / 100 calculation of " + operation + "(" + map1shortname + "," + map2shortname + ", " + value + ")");
@@ -304,7 +304,8 @@ namespace NORRARIO
 
 
 
-                if (CalType == "MapMapMap")
+                // The "same map" variants pass their lines in IF order, so they compute as MapMapMap.
+                if (CalType == "MapMapMap" || CalType == "MapSameMap" || CalType == "MapMapSame1" || CalType == "MapMapSame2" || CalType == "MapSameSame")
                 {
                     return linecalc.lineMapMapMapcalc(line1, line2, line3, Precision, NODATA1, NODATA2, NODATA3, operation, NoData);
                 }
