@@ -89,7 +89,7 @@ public class MapAlgebraTests : IDisposable
         Assert.Equal(new[] { "-9999 -9999 -9999 -9999", row2, row3, "-9999 -9999 -9999 -9999" }, Rows("ResultMap").Select(r => r.Trim()));
     }
 
-    [Fact(Skip = "needs language fix: DoAny resolves variable (Unknown) arguments")]
+    [Fact]
     public void AggregatesReduceAMapToANumber()
     {
         Assert.Equal("15", Eval("SUM(a)").value);
@@ -99,7 +99,7 @@ public class MapAlgebraTests : IDisposable
         Assert.Equal("5", Eval("COUNT(a)").value);
     }
 
-    [Fact(Skip = "needs language fix: the assigned raster's path is joined with \"\\\\\"")]
+    [Fact]
     public void AssignedMapIsWrittenBesideTheInputs()
     {
         Eval("c = a + b");
