@@ -334,7 +334,7 @@ namespace NORRARIO
         /// Appends "*" to mark unsaved changes, e.g. "landuse.tbl" becomes "landuse.tbl*". A tab
         /// without a path shows "New document".
         /// </summary>
-        private void HandleTabTitle(TabPage tab, bool modified)
+        internal static void HandleTabTitle(TabPage tab, bool modified)
         {
             if (tab.Tag != null)
             {
@@ -349,6 +349,8 @@ namespace NORRARIO
 
         private void menuItem13_Click(object sender, EventArgs e)
         {
+            using (Editortoolbox.About about = new Editortoolbox.About())
+                about.ShowDialog(this);
         }
 
         internal void loadfile(string filename)
@@ -387,6 +389,11 @@ namespace NORRARIO
         }
 
         private void closeMenuItem_Click(object sender, EventArgs e)
+        {
+            CloseSelectedTab(mainTab);
+        }
+
+        internal static void CloseSelectedTab(TabControl mainTab)
         {
             if (mainTab.TabCount > 0)
             {
@@ -459,7 +466,7 @@ namespace NORRARIO
                 if (DialogResult.OK == dialog.ShowDialog(this))
                 {
                     mainTab.SelectedTab.Tag = dialog.FileName;
-                    this.HandleTabTitle(mainTab.SelectedTab, false);
+                    HandleTabTitle(mainTab.SelectedTab, false);
                     this.saveMenuItem_Click(sender, e);
                 }
             }
