@@ -1,1 +1,4 @@
+from norrario import macro
+
 print("NORRARIO is ready")
+macro.showcalculator()

@@ -334,7 +334,7 @@ namespace norrario
             string root = System.IO.Path.GetFileNameWithoutExtension(p);
             string path2 = System.IO.Path.GetDirectoryName(p);
             string scriptpath = Path.Combine(path2, root);
-            Editortoolbox.TableEditor editor = new Editortoolbox.TableEditor();
+            Editortoolbox.TableEditor editor = new Editortoolbox.TableEditor(toolbox);
             if (filename != "")
             {
                 editor.open(filename);
