@@ -48,8 +48,8 @@ public class RoutingTests
         Assert.Equal(new[] { "0 0 0", "17 2 13", "36 9 24" }, Route(flow, "+", Path.Combine(dir, "northout")));
     }
 
-    [Fact]
-    public void CalibrationFindsKnownCoefficientsAndWritesTheReport()
+    // Writes est.txt and obs.txt into dir, made so that OptimizeIt finds a1=2, b1=0.5, a2=3, b2=0.8, a3=1.5, b3=0.3.
+    internal static void WriteCalibrationData(string dir)
     {
         // Ri = PPi - a1 X0^b1 - a2 X1^b2 - a3 X2^b3, with the stage-2 relation holding exactly.
         double a1 = 2, b1 = 0.5, a2 = 3, b2 = 0.8, a3 = 1.5, b3 = 0.3, k = 1000;
@@ -65,6 +65,12 @@ public class RoutingTests
         }
         File.WriteAllText(Path.Combine(dir, "est.txt"), est);
         File.WriteAllText(Path.Combine(dir, "obs.txt"), obs);
+    }
+
+    [Fact]
+    public void CalibrationFindsKnownCoefficientsAndWritesTheReport()
+    {
+        WriteCalibrationData(dir);
         string report = Path.Combine(dir, "Calibration.txt");
 
         object result = App.GetType("NORRARIO.regression").GetMethod("ReadCalibdata").Invoke(null, new object[] {
