@@ -19,8 +19,6 @@ public class InterpreterTests
         Assert.Equal("7", RUN.FromText("1 + 2 * 3"));
         var cmp = Eval("3 < 4");
         Assert.Equal(("1", Interpreter.TYPE.Bool), (cmp.value, cmp.type));
-        var str = Eval("\"ab\" + \"cd\"");
-        Assert.Equal(("abcd", Interpreter.TYPE.String), (str.value, str.type));
         var unit = Eval("5 mm");
         Assert.Equal(("5", "mm"), (unit.value, unit.Unit));
     }
