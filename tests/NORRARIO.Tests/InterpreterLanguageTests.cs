@@ -124,7 +124,7 @@ public class InterpreterLanguageTests
     {
         var calc = NewCalc();
         Assert.Equal(Path.GetDirectoryName(Application.ExecutablePath) + Path.DirectorySeparatorChar, calc.workingdir);
-        string dir = Path.Combine(Path.GetTempPath(), "InterpreterLanguageTests");
+        string dir = Path.Combine(Path.GetTempPath(), "InterpreterLanguageTests." + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         string source = Path.Combine(dir, "src.asc");
         File.WriteAllText(source, "ncols 1\nnrows 1\nxllcorner 0\nyllcorner 0\ncellsize 1\nNODATA_value -9999\n5\n");

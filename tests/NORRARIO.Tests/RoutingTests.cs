@@ -9,7 +9,7 @@ using Xunit;
 public class RoutingTests
 {
     static readonly Assembly App = typeof(frmProgress).Assembly;
-    readonly string dir = Path.Combine(Path.GetTempPath(), "NORRARIO.RoutingTests");
+    readonly string dir = Path.Combine(Path.GetTempPath(), "NORRARIO.RoutingTests." + Guid.NewGuid().ToString("N"));
 
     public RoutingTests() { Directory.CreateDirectory(dir); }
 
