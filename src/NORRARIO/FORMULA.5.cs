@@ -1110,7 +1110,7 @@ namespace NORRARIO
             // variable.
             Func<int, int, int> gcd = null; 
             gcd = (first, second) =>  second == 0 ? first : gcd.Invoke(second, first % second) ;
-            // Aggregate throws on an empty array. gcd(0,n) gives n, and all zeros gives 0.
+            // gcd(0,n) gives n, and all zeros gives 0.
             return numbers.Aggregate(gcd);
         }
 

@@ -660,7 +660,7 @@ namespace NORRARIO
             {
                 sign_temp = -1;
             }
-            // -1 is returned unchanged; the general rule below would map it to -3.
+            // -1 is returned unchanged.
             if (number + 1 == 0)
             {
                 return number;
