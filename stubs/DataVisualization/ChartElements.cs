@@ -283,7 +283,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         bool enabled = true, isDockedInsideChartArea = true;
         Docking docking = Docking.Right;
         StringAlignment alignment;
-        LegendStyle legendStyle;
+        LegendStyle legendStyle = LegendStyle.Table;
         LegendTableStyle tableStyle;
         LegendItemOrder legendItemOrder;
 

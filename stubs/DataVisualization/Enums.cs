@@ -43,7 +43,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public enum LegendSeparatorStyle { None, Line, ThickLine, DoubleLine, DashLine, DotLine, GradientLine, ThickGradientLine }
 
-    public enum LegendStyle { Table, Row, Column }
+    public enum LegendStyle { Column, Row, Table }
 
     public enum LegendTableStyle { Auto, Wide, Tall }
 

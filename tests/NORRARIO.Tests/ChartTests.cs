@@ -220,6 +220,7 @@ public class ChartTests : IDisposable
 
             Field<ComboBox>(settings, "LengedDocking").SelectedItem = "Bottom";
             Assert.Equal(Docking.Bottom, legend.Docking);
+            Assert.Equal(LegendStyle.Table, legend.LegendStyle);
 
             Assert.Equal(Color.Green, legend.BackSecondaryColor);
             Field<CheckBox>(settings, "LegendStrikeoutCheck").Checked = true;
