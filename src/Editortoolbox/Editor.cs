@@ -777,6 +777,9 @@ namespace Editortoolbox {
         /// </summary>
         /// <param name="path">Path of the file being opened.</param>
         public void LoadFile(string path) {
+            // Marked modified while loading, so the load's own text change raises no
+            // OnModifiedChanged.
+            this.modified=true;
             this.editBox.LoadFile(path);
             this.filename=path;
             // The newly loaded text counts as unmodified; OnModifiedChanged is not raised here.

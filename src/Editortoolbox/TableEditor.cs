@@ -101,8 +101,6 @@ namespace Editortoolbox
             this.mainTab.TabPages.Add(newTab);
             this.mainTab.SelectedTab = newTab;
             ed.LoadFile(path);
-            // LoadFile clears Modified without raising OnModifiedChanged again.
-            TableEDITOR.HandleTabTitle(newTab, ed.Modified);
             this.UpdateStatus();
         }
 

@@ -93,10 +93,11 @@ public class EditorTests : IDisposable
 
         editor.LoadFile(path);
         Assert.False(editor.Modified);
+        Assert.Equal(0, modifiedChanged);
         Assert.Equal("name = 'Zoë'\nprint(name)\n", editor.Text);
         editor.Save();
         Assert.Equal(original, File.ReadAllBytes(path));
-        modifiedChanged = textChanged = 0;
+        textChanged = 0;
 
         editor.SetCaretLocation(1, 11);
         Type("!");
