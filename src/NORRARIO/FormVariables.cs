@@ -91,8 +91,6 @@ namespace NORRARIO
 
         private void AddVariables(string type, IDictionary table)
         {
-            if (table == null)
-                return;
             foreach (DictionaryEntry entry in table)
                 listVars.Items.Add(new ListViewItem(new[] { entry.Key.ToString(), type, Convert.ToString(entry.Value) }));
         }

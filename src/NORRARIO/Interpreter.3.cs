@@ -529,7 +529,7 @@ namespace NORRARIO
                             if (checkforarg.Pop() | tok_.Modality == TokenType.Directive)
                             {
                                 TokenInfo pop = operatorStack.Pop();
-                                // [raster] ROUND(x, digits): with a digit count ROUND runs as a
+                                // ROUND(x, digits): with a digit count ROUND runs as a
                                 // binary function.
                                 if (tok_.Token == Token.Round && arg_count.Peek() == 2)
                                     tok_.Modality = pop.Modality = TokenType.Binary;

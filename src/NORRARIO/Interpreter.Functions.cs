@@ -233,7 +233,7 @@ namespace NORRARIO
 
                 }
 
-                // [raster] MIN and MAX of two operands with a map run cell by cell, as linecalc's
+                // MIN and MAX of two operands with a map run cell by cell, as linecalc's
                 // MIN and MAX rows do.
                 if ((funcoprate == "MIN" || funcoprate == "MAX") && anyarguments.Count == 2 && (IsRaster(anyarguments[0].value) || IsRaster(anyarguments[1].value)))
                     return PrepareforApply(funcoprate, anyarguments[0], anyarguments[1], CurLine, CurCol);

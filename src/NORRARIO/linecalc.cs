@@ -605,7 +605,7 @@ namespace NORRARIO
                             ResultArray[index] = (double)cells1[index];
                     });
                     break;
-                // [raster] SETNULL(condition, map): missing where the condition cell is 1 (true),
+                // SETNULL(condition, map): missing where the condition cell is 1 (true),
                 // else the second map's cell, as Numberical does for numbers.
                 case ("SETNULL"):
                     Parallel.For(st, end, index => { if (cells1[index] != 1) ResultArray[index] = cells2[index]; });
@@ -1432,7 +1432,7 @@ namespace NORRARIO
                             ResultArray[index] = (double)cells1[index];
                     });
                     break;
-                // [raster] LOG(cell, base), ROOT(cell, degree), ROUND(cell, digits) and
+                // LOG(cell, base), ROOT(cell, degree), ROUND(cell, digits) and
                 // SETNULL(condition, value), as Numberical computes them for numbers.
                 case ("LOG"):
                     Parallel.For(st, end, index => { if (cells1[index] != null) ResultArray[index] = PostProcess(Math.Log((double)cells1[index], value1), precision); });

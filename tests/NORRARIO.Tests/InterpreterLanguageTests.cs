@@ -26,8 +26,17 @@ public class InterpreterLanguageTests
         return result;
     }
 
-    // One line of each kind: strings, vectors, aggregates, constants, the bool table, directives.
+    // One line of each kind: signs, operator spellings and Numberical's scalar rules, strings, vectors,
+    // aggregates, constants, the bool table, directives.
     [Theory]
+    [InlineData("2 * -3", "-6", Interpreter.TYPE.Double)]
+    [InlineData("ROUND(2.5)", "3", Interpreter.TYPE.Double)]
+    [InlineData("1 <> 2", "1", Interpreter.TYPE.Bool)]
+    [InlineData("2 AND 1", "0", Interpreter.TYPE.Bool)]
+    [InlineData("7 // 2", "3", Interpreter.TYPE.Double)]
+    [InlineData("LOG(8, 2)", "3", Interpreter.TYPE.Double)]
+    [InlineData("IF(0, 2, 3)", "3", Interpreter.TYPE.Double)]
+    [InlineData("4!", "24", Interpreter.TYPE.Double)]
     [InlineData("'ab' + \"cd\"", "abcd", Interpreter.TYPE.String)]
     [InlineData("{1,2,3} * 2", "2\t4\t6", Interpreter.TYPE.Vector)]
     [InlineData("MEAN({1,2,3}, 6)", "4", Interpreter.TYPE.Double)]
@@ -72,6 +81,7 @@ public class InterpreterLanguageTests
     [InlineData("THROW ERROR \"bad\"", "bad")]
     [InlineData("x = y", "[y] is undefined!")]
     [InlineData("MAX(1, 2", "1 expected )")]
+    [InlineData("SLOPE(4)", "not supported")]
     public void FaultyLinesThrow(string line, string message)
     {
         Assert.Contains(message, Assert.Throws<Exception>(() => Run(NewCalc(), line)).Message);

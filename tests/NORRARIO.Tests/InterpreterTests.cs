@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using NORRARIO;
 using Xunit;
@@ -21,27 +20,5 @@ public class InterpreterTests
         Assert.Equal(("1", Interpreter.TYPE.Bool), (cmp.value, cmp.type));
         var unit = Eval("5 mm");
         Assert.Equal(("5", "mm"), (unit.value, unit.Unit));
-    }
-
-    // Signs, operator spellings and the scalar rules of Numberical.
-    [Theory]
-    [InlineData("2 * -3", "-6", Interpreter.TYPE.Double)]
-    [InlineData("ROUND(2.5)", "3", Interpreter.TYPE.Double)]
-    [InlineData("1 <> 2", "1", Interpreter.TYPE.Bool)]
-    [InlineData("2 AND 1", "0", Interpreter.TYPE.Bool)]
-    [InlineData("7 // 2", "3", Interpreter.TYPE.Double)]
-    [InlineData("LOG(8, 2)", "3", Interpreter.TYPE.Double)]
-    [InlineData("IF(0, 2, 3)", "3", Interpreter.TYPE.Double)]
-    [InlineData("4!", "24", Interpreter.TYPE.Double)]
-    public void ScalarRules(string line, string value, Interpreter.TYPE type)
-    {
-        var r = Eval(line);
-        Assert.Equal((value, type), (r.value, r.type));
-    }
-
-    [Fact]
-    public void MapOperationOnANumberIsRefused()
-    {
-        Assert.Contains("not supported", Assert.Throws<Exception>(() => Eval("SLOPE(4)")).Message);
     }
 }

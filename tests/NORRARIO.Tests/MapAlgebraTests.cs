@@ -10,7 +10,7 @@ using Xunit;
 //   a = 0 2 3 / 4 -9999 6      b = 10 20 30 / 40 50 -9999      a 4 x 4 dem (cellsize 10).
 public class MapAlgebraTests : IDisposable
 {
-    static readonly string Dir = Path.Combine(Path.GetTempPath(), "NORRARIO.MapAlgebraTests");
+    static readonly string Dir = Path.Combine(Path.GetTempPath(), "NORRARIO.MapAlgebraTests." + Guid.NewGuid().ToString("N"));
     readonly Interpreter calc = new Interpreter();
     readonly Timer closer = new Timer { Interval = 20 };
     readonly List<string> boxes = new List<string>();
