@@ -12,6 +12,7 @@ using System.Xml.Linq;
 using Cursor = System.Windows.Forms.Cursor;
 using NORRARIO;
 using Xunit;
+using static FormsTestHelpers;
 
 public class ChartTests : IDisposable
 {
@@ -21,8 +22,7 @@ public class ChartTests : IDisposable
     public ChartTests()
     {
         Directory.CreateDirectory(dir);
-        // Mono's file dialog starts on the desktop folder and stops on a message box where it is missing.
-        Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+        EnsureDesktop();
         Cursor.Position = new Point(5, 5);
         plotter.Show();
     }
@@ -32,11 +32,6 @@ public class ChartTests : IDisposable
         foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             form.Dispose();
         Directory.Delete(dir, true);
-    }
-
-    static T Field<T>(object owner, string name)
-    {
-        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
     }
 
     static void Raise(Control control, string method, EventArgs e)
@@ -49,17 +44,6 @@ public class ChartTests : IDisposable
         Raise(control, method, new MouseEventArgs(button, 1, at.X, at.Y, 0));
     }
 
-    static Control Find(Control parent, Func<Control, bool> match)
-    {
-        if (match(parent)) return parent;
-        foreach (Control child in parent.Controls)
-        {
-            Control found = Find(child, match);
-            if (found != null) return found;
-        }
-        return null;
-    }
-
     // Answers the next file dialog with the given path, as a user typing it and pressing Save/Open.
     static void Answer(string path)
     {
@@ -68,11 +52,9 @@ public class ChartTests : IDisposable
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
-                ComboBox name = (ComboBox)Find(form, c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown);
-                if (name == null) continue;
+                if (Find(form, c => c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) == null) continue;
                 timer.Dispose();
-                name.Text = path;
-                ((Button)form.AcceptButton).PerformClick();
+                ChooseFile(form, path);
                 return;
             }
         };

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using norrario;
 using NORRARIO;
 using Xunit;
+using static FormsTestHelpers;
 
 public class TablesTests : IDisposable
 {
@@ -15,26 +16,9 @@ public class TablesTests : IDisposable
     public TablesTests()
     {
         Directory.CreateDirectory(dir);
-        // Mono's file dialog starts on the desktop folder and stops on a message box where it is missing.
-        Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+        EnsureDesktop();
     }
     public void Dispose() { Directory.Delete(dir, true); }
-
-    static T Field<T>(object o, string name)
-    {
-        return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
-    static Control Find(Control c, Func<Control, bool> match)
-    {
-        foreach (Control k in c.Controls)
-        {
-            if (match(k)) return k;
-            Control r = Find(k, match);
-            if (r != null) return r;
-        }
-        return null;
-    }
 
     // Answers the modal windows a test opens (dialogs, message boxes): every 100 ms each open
     // modal form is handed to answer. Message boxes not otherwise answered are closed.
@@ -51,13 +35,6 @@ public class TablesTests : IDisposable
         };
         t.Start();
         return t;
-    }
-
-    // Fills a file dialog's name box with path and presses its Open/Save button.
-    static void ChooseFile(Form dialog, string path)
-    {
-        Find(dialog, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-        ((Button)Find(dialog, c => c is Button && (c.Text == "Save" || c.Text == "Open"))).PerformClick();
     }
 
     static DataViewer Sheet(params string[][] rows)
