@@ -57,7 +57,7 @@ namespace NORRARIO
             #region Tokenising / Breaking Expression into Tokens
             // A '#' outside quotes ends tokenising: the pending operand is flushed and the loop
             // breaks. GetNextchar also returns '#' as its end-of-text marker.
-            while (i <= inputexpress.Length)
+            while (i < inputexpress.Length - 1)
             {
                 #region "Increament and prepare"
                 i++;
@@ -728,20 +728,20 @@ namespace NORRARIO
             // two '[' and one ']' report 1.
             if (open_bracket > close_brackt)
             {
-                ThrowError((open_bracket - close_brackt) + " expected [", "Error during gramarey check", CurLine, CurLine);
+                ThrowError((open_bracket - close_brackt) + " expected ]", "Error during gramarey check", CurLine, CurLine);
             }
             if (open_bracket < close_brackt)
             {
-                ThrowError((close_brackt - open_bracket) + " expected ]", "Error during gramarey check", CurLine, CurLine);
+                ThrowError((close_brackt - open_bracket) + " expected [", "Error during gramarey check", CurLine, CurLine);
             }
 
             if (open_brace > close_brace)
             {
-                ThrowError((open_brace - close_brace) + " expected {", "Error during gramarey check", CurLine, CurLine);
+                ThrowError((open_brace - close_brace) + " expected }", "Error during gramarey check", CurLine, CurLine);
             }
             if (open_brace < close_brace)
             {
-                ThrowError((close_brace - open_brace) + " expected }", "Error during gramarey check", CurLine, CurLine);
+                ThrowError((close_brace - open_brace) + " expected {", "Error during gramarey check", CurLine, CurLine);
             }
             if (current_parant < close_paranth)
             {

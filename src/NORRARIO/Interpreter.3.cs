@@ -1039,10 +1039,9 @@ namespace NORRARIO
             if ((inputOperand.Isnubberic) && (inputOperand.type != TYPE.Vector))
             {
                 inputOperand2 = inputOperand.value;
-                inputOperand.type = TYPE.Double;
                 returnvalue = Numberical.Math1Result(funcoprate, inputOperand2, integers["PRECISION"]);
             }
-            else if ((inputOperand.Isnubberic) && (inputOperand.type == TYPE.Vector))
+            else if (inputOperand.type == TYPE.Vector)
             {
                 inputOperand2 = inputOperand.value;
                 inputOperand.type = TYPE.Vector;

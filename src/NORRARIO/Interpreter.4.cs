@@ -94,7 +94,9 @@ applyResult.Isstring = true;
 }
 else if (applyResult.type == TYPE.Vector)
 {
-applyResult = VectorsMath.ApplyVector(funcoprate, leftSide, rightSide, CurLine, CurCol, integers["PRECISION"]);
+// A compound assignment computes as its base operator, as in Numberical; the save below stores it.
+string vectoroperator = funcoprate.Length == 2 && funcoprate[1] == '=' && "+-*/%^|".IndexOf(funcoprate[0]) >= 0 ? funcoprate.Substring(0, 1) : funcoprate;
+applyResult = VectorsMath.ApplyVector(vectoroperator, leftSide, rightSide, CurLine, CurCol, integers["PRECISION"]);
 }
 else if (applyResult.type == TYPE.Raster)
 {
@@ -858,14 +860,14 @@ public bool Contains(string InputText, string SearchTerm)
        return InputText.Contains(SearchTerm);
    }
 
-public bool StartsWith(string InputText)
+public bool StartsWith(string InputText, string SearchTerm)
 {
-return InputText.StartsWith(InputText);
+return InputText.StartsWith(SearchTerm);
 }
 
-public bool EndsWith(string InputText)
+public bool EndsWith(string InputText, string SearchTerm)
 {
-return InputText.EndsWith(InputText);
+return InputText.EndsWith(SearchTerm);
 }
 
 

@@ -431,8 +431,8 @@ namespace NORRARIO
         }
 
         /// <summary>
-        /// Constants report as Double here, but GetVariable returns them as TYPE.Constant. Any
-        /// index suffix is stripped before lookup.
+        /// Constants report as TYPE.Constant, as in GetVariable, so SaveVariable refuses to change
+        /// them. Any index suffix is stripped before lookup.
         /// </summary>
         public TYPE GetVariableType(string name)
         {
@@ -450,7 +450,7 @@ namespace NORRARIO
             if (doubles.ContainsKey(name))
                 return TYPE.Double;
             if (constants.ContainsKey(name))
-                return TYPE.Double;
+                return TYPE.Constant;
             if (strings.ContainsKey(name))
                 return TYPE.String;
             if (integers.ContainsKey(name))

@@ -72,6 +72,15 @@ public class InterpreterLanguageTests
     [InlineData("z = 10\nz /= 2 + 3\nz", "2")]
     [InlineData("Len => \"mm\"\n5 Len", "5")]
     [InlineData("a = 1", "1")]
+    [InlineData("7 ~= 7", "0")]
+    [InlineData("7 ~= 8", "1")]
+    [InlineData("SQRT({4, 9})", "2\t3")]
+    [InlineData("ABS({-1, 2})", "1\t2")]
+    [InlineData("v = {9, 5, 6}\nSQRT(v * v)", "9\t5\t6")]
+    [InlineData("v = {9, 5, 6}\nv += 1\nv", "10\t6\t7")]
+    [InlineData("v = {9, 5, 6}\nv -= 1\nv", "8\t4\t5")]
+    [InlineData("v = {9, 5, 6}\nv *= 2\nv", "18\t10\t12")]
+    [InlineData("v = {9, 5, 6}\nv /= 2\nv", "4.5\t2.5\t3")]
     public void MendedSlips(string lines, string value)
     {
         Assert.Equal(value, Run(NewCalc(), lines).value);
@@ -82,9 +91,36 @@ public class InterpreterLanguageTests
     [InlineData("x = y", "[y] is undefined!")]
     [InlineData("MAX(1, 2", "1 expected )")]
     [InlineData("SLOPE(4)", "not supported")]
+    [InlineData("{1, 2", "1 expected }")]
+    [InlineData("[1", "1 expected ]")]
+    [InlineData("x = \"abc", "\" expected. Text is not well-formated.")]
+    [InlineData("EULER = 3", "EULER")]
     public void FaultyLinesThrow(string line, string message)
     {
-        Assert.Contains(message, Assert.Throws<Exception>(() => Run(NewCalc(), line)).Message);
+        var calc = NewCalc();
+        Assert.Contains(message, Assert.Throws<Exception>(() => Run(calc, line)).Message);
+        Assert.Equal("1", Run(calc, "x = 1").value);
+    }
+
+    // "~=" leaves no variable "~", a refused constant keeps its value, and k++ keeps k an Integer.
+    [Fact]
+    public void LinesKeepTheVariableTables()
+    {
+        var calc = NewCalc();
+        Run(calc, "7 ~= 7");
+        Assert.False(calc.IsVarDefined("~"));
+        Assert.Throws<Exception>(() => Run(calc, "EULER = 3"));
+        Assert.Equal("0.577215664901533", Run(calc, "EULER").value);
+        Run(calc, "k = INTEGER\nk += 3\nk++");
+        Assert.Equal((4, false), (calc.Integers["k"], calc.Doubles.ContainsKey("k")));
+    }
+
+    [Fact]
+    public void StartsAndEndsWithLookForTheTerm()
+    {
+        var calc = NewCalc();
+        Assert.Equal((true, false), (calc.StartsWith("abc", "ab"), calc.StartsWith("abc", "bc")));
+        Assert.Equal((true, false), (calc.EndsWith("abc", "bc"), calc.EndsWith("abc", "ab")));
     }
 
     [Fact]
@@ -102,7 +138,7 @@ public class InterpreterLanguageTests
         Assert.Equal(("2.5", Interpreter.TYPE.Double), (calc.GetVariable("v[1]", 0, 0).value, calc.GetVariable("v[1]", 0, 0).type));
         Assert.Equal(("7\t2.5", Interpreter.TYPE.Vector), (calc.GetVariable("v", 0, 0).value, calc.GetVariable("v", 0, 0).type));
         Assert.False(calc.Doubles.ContainsKey("pi"));
-        Assert.Equal(Interpreter.TYPE.Double, calc.GetVariableType("PI"));
+        Assert.Equal(Interpreter.TYPE.Constant, calc.GetVariableType("PI"));
         Assert.Equal(Interpreter.TYPE.Constant, calc.GetVariable("PI", 0, 0).type);
         Assert.Contains("can not save variable [EULER]", Assert.Throws<Exception>(() => calc.SaveVariable("EULER", "1", Interpreter.TYPE.Constant, 0, 0)).Message);
         Assert.Contains("is undefined", Assert.Throws<Exception>(() => calc.GetVariable("nothing", 0, 0)).Message);
