@@ -792,15 +792,15 @@ namespace NORRARIO
                 element = numbers[indx];
                 if (element == null) continue;
 
-                // Each element is the first argument of Math.Atan2, and y_num is the second.
-                Data[indx] = Math.Atan2((double)element, (double)y_num);
+                // Each element is x_num, as in ATAN2(double, double), so y_num comes first.
+                Data[indx] = Math.Atan2((double)y_num, (double)element);
             }// endfor
             return  Data;
         }// end ATAN2
         /// <summary>
-        /// The last element is the shared second argument for Math.Atan2. The result has one fewer
-        /// element than the input. Example: (1, 0, 1) gives atan2(1, 1) and atan2(0, 1), that is ≈
-        /// 0.785 and 0.
+        /// The last element is the shared y_num, and each other element is an x_num. The result has one
+        /// fewer element than the input. Example: (1, 0, 1) gives ATAN2(1, 1) and ATAN2(0, 1), that is
+        /// ≈ 0.785 and 1.571.
         /// </summary>
         public static double?[] ATAN2(params double?[] numbers)
         {
@@ -814,12 +814,12 @@ namespace NORRARIO
             {
                 element = numbers[indx];
                 if (element == null) continue;
-                Data[indx] = Math.Atan2((double)element, (double)dblTmp);
+                Data[indx] = Math.Atan2((double)dblTmp, (double)element);
             }
             return (double?[])Data;
         }// end ATAN2
         /// <summary>
-        /// The last argument is the shared second argument for Math.Atan2, as in ATAN2(double?[]).
+        /// The last argument is the shared y_num, as in ATAN2(double?[]).
         /// Each value that is not null or empty gives one double in the returned object array.
         /// </summary>
         public static object ATAN2(params object[] numbers)
@@ -850,7 +850,7 @@ namespace NORRARIO
                 item = obj.ToString();
                 if (item == "") continue;
 
-                Data[indx] = Math.Atan2(ObjToDouble(obj), dblTmp);
+                Data[indx] = Math.Atan2(dblTmp, ObjToDouble(obj));
             }
             // Null or empty values leave a null slot.
             return Data;

@@ -443,12 +443,12 @@ namespace NORRARIO
         /// <returns></returns>
         public static string FIXED(double number, int decimals = 2, bool no_commas = true)
         {
-            // This branch rounds half away from zero and prints with the current culture and no
-            // group separators: 1234.565 with 2 decimals gives "1234.57".
+            // This branch rounds half away from zero and prints the decimals asked for with the
+            // current culture and no group separators: 1234.5 with 2 decimals gives "1234.50".
             if (no_commas)
             {
                 var d = Math.Round(number, decimals, MidpointRounding.AwayFromZero);
-                return d.ToString();
+                return d.ToString("F" + decimals);
             }
             else
             {
@@ -483,7 +483,7 @@ namespace NORRARIO
             if (no_commas)
             {
                 var d = Math.Round(n, decimals, MidpointRounding.AwayFromZero);
-                return d.ToString();
+                return d.ToString("F" + decimals);
             }
             else
             {

@@ -107,11 +107,11 @@ public class FormulaTests
         Assert.Equal(0.0, FORMULA.ATAN2(1.0, 0.0), 9);
         Assert.Equal(0.0, (double)FORMULA.ATAN2((object)1.0, (object)0.0), 9);
         Assert.Equal(Math.PI / 2, (double)FORMULA.ATAN2((object)0.0, (object)1.0), 9);
-        // Series and arrays: each element against the shared last value.
-        Assert.Equal(new double?[] { Math.Atan2(1, 2), 0 }, FORMULA.ATAN2((SERIS)new double?[] { 1, 0 }, (double?)2.0).Data);
-        Assert.Equal(new double?[] { Math.Atan2(1, 1), 0 }, (double?[])FORMULA.ATAN2(new object[] { new double[] { 1, 0, 1 } }));
-        Assert.Equal(new double?[] { Math.Atan2(1, 1), 0 }, (double?[])FORMULA.ATAN2(new object[] { new int[] { 1, 0, 1 } }));
-        Assert.Equal(new object[] { Math.Atan2(1, 1), 0.0 }, (object[])FORMULA.ATAN2((object)1.0, (object)0.0, (object)1.0));
+        // Series and arrays: each element is an x, the shared last value the y, as in the scalar form.
+        Assert.Equal(new double?[] { FORMULA.ATAN2(1.0, 2.0), FORMULA.ATAN2(0.0, 2.0) }, FORMULA.ATAN2((SERIS)new double?[] { 1, 0 }, (double?)2.0).Data);
+        Assert.Equal(new double?[] { FORMULA.ATAN2(1.0, 1.0), FORMULA.ATAN2(0.0, 1.0) }, (double?[])FORMULA.ATAN2(new object[] { new double[] { 1, 0, 1 } }));
+        Assert.Equal(new double?[] { FORMULA.ATAN2(1.0, 1.0), FORMULA.ATAN2(0.0, 1.0) }, (double?[])FORMULA.ATAN2(new object[] { new int[] { 1, 0, 1 } }));
+        Assert.Equal(new object[] { FORMULA.ATAN2(1.0, 1.0), FORMULA.ATAN2(0.0, 1.0) }, (object[])FORMULA.ATAN2((object)1.0, (object)0.0, (object)1.0));
     }
 
     [Fact]
@@ -187,9 +187,9 @@ public class FormulaTests
         Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
         try
         {
-            Assert.Equal("1234.57", FORMULA.FIXED(1234.567, 2, true));
+            Assert.Equal("1234.50", FORMULA.FIXED(1234.5, 2, true));
             Assert.Equal("1,234.57", FORMULA.FIXED(1234.567, 2, false));
-            Assert.Equal("1234.57", FORMULA.FIXED((object)1234.567, 2, true));
+            Assert.Equal("2.000", FORMULA.FIXED((object)2, 3, true));
             Assert.Equal("1,234.57", FORMULA.FIXED((object)1234.567, 2, false));
         }
         finally { Thread.CurrentThread.CurrentCulture = culture; }

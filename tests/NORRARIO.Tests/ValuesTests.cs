@@ -183,7 +183,8 @@ public class ValuesTests
             Assert.Equal("km²", text.Text);
 
             using (Answer("butCancel"))
-                Assert.Equal("m²", new UnitPicker().ShowDialog("m²"));
+                Find<Button>(tool, "butUnit").PerformClick();
+            Assert.Equal("km²", text.Text);
         }
     }
 }

@@ -94,9 +94,8 @@ namespace NORRARIO.Tools
         {
             UnitPicker units = new UnitPicker();
 
-            // Whatever string the picker dialog returns replaces the unit text, including the text
-            // shown when the field is first created.
-            textUnit.Text = units.ShowDialog("aa");
+            // The picker returns the unit chosen, or the current unit text when it is cancelled.
+            textUnit.Text = units.ShowDialog(textUnit.Text);
         }
 
         internal void butHelp(object sender, EventArgs e)
