@@ -1190,7 +1190,7 @@ namespace norrario
                                 // While NoData holds the default -9999, the grid's own
                                 // NODATA_value is what unmatched cells receive.
                                 if (line.Split(' ').Length > 1 && NoData == -9999)
-                                    nodatavalue = (NoData = Convert.ToDouble(line.Split(' ')[1])).ToString();
+                                    nodatavalue = (NoData = Convert.ToDouble(line.ToUpper().Replace("NODATA_VALUE", "").Trim())).ToString();
                                 file.WriteLine(newline);
 
                              
@@ -1320,7 +1320,7 @@ namespace norrario
 
                                 // As in the overload above, the grid's NODATA_value is used.
                                 if (line.Split(' ').Length > 1 && NoData ==-9999 )
-                                    nodatavalue = (NoData= Convert.ToDouble(line.Split(' ')[1])).ToString();
+                                    nodatavalue = (NoData= Convert.ToDouble(line.ToUpper().Replace("NODATA_VALUE", "").Trim())).ToString();
                                 file.WriteLine(newline);
                                 
                             }

@@ -454,20 +454,20 @@ namespace NORRARIO
                             break;
                         }
                         // The fold runs before the current cell is read, so each step combines the
-                        // value read on the previous step. A value read just before the loop ends
-                        // is never folded.
+                        // value read on the previous step; the value read last is folded after the
+                        // loop.
                         Finalresult = Cal2CellExpr(ref curCellDir, ref row1, ref col1, ref RoutOperator, ref curvalup, ref prevvalup, ref Finalresult);
                         prevval = curCellDir;
 
                         // Each step re-reads and decodes the whole row from the mapped file.
                         byte[] buffer = new byte[LinInfo1.LenghtOfByts[row1]];
                         reader1.ReadArray<byte>(LinInfo1.StartOfLineIndex[row1], buffer, 0, LinInfo1.LenghtOfByts[row1]);
-                        curline = System.Text.Encoding.UTF8.GetString(buffer, 0, LinInfo1.LenghtOfByts[row1]).Split(new char[] { ' ' })[col1];
+                        curline = System.Text.Encoding.UTF8.GetString(buffer, 0, LinInfo1.LenghtOfByts[row1]).Trim().Split(new char[] { ' ' })[col1];
                         curCellDir = Convert2Dbl(curline, novalues);
 
                         byte[] buffer2 = new byte[LinInfo2.LenghtOfByts[row1]];
                         reader2.ReadArray<byte>(LinInfo2.StartOfLineIndex[row1], buffer2, 0, LinInfo2.LenghtOfByts[row1]);
-                        curval = System.Text.Encoding.UTF8.GetString(buffer2, 0, LinInfo2.LenghtOfByts[row1]).Split(new char[] { ' ' })[col1];
+                        curval = System.Text.Encoding.UTF8.GetString(buffer2, 0, LinInfo2.LenghtOfByts[row1]).Trim().Split(new char[] { ' ' })[col1];
                         prevvalup = curvalup;
                         curvalup = Convert2Dbl(curval, novalues);
 
@@ -484,6 +484,7 @@ namespace NORRARIO
                             break;
                         }
                     }
+                    Finalresult = Cal2CellExpr(ref curCellDir, ref row1, ref col1, ref RoutOperator, ref curvalup, ref prevvalup, ref Finalresult);
                 }
 
                 reader1.Dispose();

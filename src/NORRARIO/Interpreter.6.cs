@@ -246,6 +246,8 @@ namespace NORRARIO {
                                 } else {
                                     total = linecalc.lineMapAggregate(data, this.operation, total, Precision, this.NODATA1, this.NoData, quality);
                                 }
+                            } else if (processline == skiplines && data.ToUpper().StartsWith("NODATA_VALUE")) {
+                                NODATA1 = System.Convert.ToDouble(data.ToUpper().Replace("NODATA_VALUE", "").Trim());
                             }
 
                             // The position is that of the underlying stream, which the reader has

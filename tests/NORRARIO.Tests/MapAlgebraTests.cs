@@ -99,6 +99,17 @@ public class MapAlgebraTests : IDisposable
         Assert.Equal("5", Eval("COUNT(a)").value);
     }
 
+    // n = 1 -1 3 / 4 5 6 with NODATA_value -1: the -1 cell is missing.
+    [Theory]
+    [InlineData("MEAN(n)", "3.8")]
+    [InlineData("COUNT(n)", "5")]
+    [InlineData("MIN(n)", "1")]
+    public void AggregatesSkipTheCellsOfTheGridsNoDataValue(string line, string value)
+    {
+        Grid("n", "-1", "1 -1 3", "4 5 6");
+        Assert.Equal(value, Eval(line).value);
+    }
+
     [Fact]
     public void AssignedMapIsWrittenBesideTheInputs()
     {

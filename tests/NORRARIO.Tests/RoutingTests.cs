@@ -21,11 +21,11 @@ public class RoutingTests
     }
 
     // As macro.Routing calls it; returns the data rows of the written grid.
-    string[] Route(string flow, string op, string output)
+    string[] Route(string flow, string op, string output, string values = null, string acc = null)
     {
         object ro = Activator.CreateInstance(App.GetType("NORRARIO.DoRouting"));
         ro.GetType().GetMethod("Routing").Invoke(ro, new object[] {
-            flow, Grid("values.asc", "12 3 5", "17 2 13", "19 7 11"), Grid("acc.asc", "1 1 0", "0 6 0", "0 8 0"), output, op, -9999.0 });
+            flow, values ?? Grid("values.asc", "12 3 5", "17 2 13", "19 7 11"), acc ?? Grid("acc.asc", "1 1 0", "0 6 0", "0 8 0"), output, op, -9999.0 });
         string[] lines = File.ReadAllLines(output + ".asc");
         Assert.Equal(9, lines.Length);
         return lines.Skip(6).ToArray();
@@ -34,18 +34,40 @@ public class RoutingTests
     [Fact]
     public void RoutesEachCellDownstreamWithSumAndProduct()
     {
-        // Paths end at the outlet (2,1), whose own value is not folded into the result.
+        // Paths end at the outlet (2,1), whose own value is folded into the result too.
         string flow = Grid("flow.asc", "2 4 16", "64 4 8", "128 0 32");
-        Assert.Equal(new[] { "14 5 10", "31 2 13", "21 0 13" }, Route(flow, "+", Path.Combine(dir, "sum")));
-        Assert.Equal(new[] { "24 6 30", "408 2 13", "38 1 22" }, Route(flow, "*", Path.Combine(dir, "product")));
+        Assert.Equal(new[] { "21 12 17", "38 9 20", "28 7 20" }, Route(flow, "+", Path.Combine(dir, "sum")));
+        Assert.Equal(new[] { "168 42 210", "2856 14 91", "266 7 154" }, Route(flow, "*", Path.Combine(dir, "product")));
+    }
+
+    // Every cell drains to the outlet (3,2); each walk folds the outlet's own value, 8.
+    string[] ToTheOutlet(string op, string pad)
+    {
+        return Route(Grid("oflow.asc", pad + "2 4 8", pad + "2 4 8", pad + "1 0 16"), op, Path.Combine(dir, "outlet"),
+            Grid("ovalues.asc", pad + "1 2 3", pad + "4 5 6", pad + "7 8 9"), Grid("oacc.asc", "1 1 -9999", "1 1 1", "1 1 1"));
+    }
+
+    [Theory]
+    [InlineData("+", "14 15 -9999", "12 13 14", "15 8 17")]
+    [InlineData("*", "40 80 -9999", "32 40 48", "56 8 72")]
+    public void WalksFoldEveryCellTheyReadTheOutletIncluded(string op, string row1, string row2, string row3)
+    {
+        Assert.Equal(new[] { row1, row2, row3 }, ToTheOutlet(op, ""));
+    }
+
+    [Fact]
+    public void RowsBeginningWithASpaceRouteAsWithout()
+    {
+        // As the window operations (FLOWDIR, SLOPE, ...) write their rows.
+        Assert.Equal(new[] { "14 15 -9999", "12 13 14", "15 8 17" }, ToTheOutlet("+", " "));
     }
 
     [Fact]
     public void TopRowDrainingNorthStopsAtTheMapEdge()
     {
-        // Walks leave the map past the top row, whose value is the last read and is not folded.
+        // Walks leave the map past the top row, whose value is the last read and is folded too.
         string flow = Grid("north.asc", "64 64 64", "64 64 64", "64 64 64");
-        Assert.Equal(new[] { "0 0 0", "17 2 13", "36 9 24" }, Route(flow, "+", Path.Combine(dir, "northout")));
+        Assert.Equal(new[] { "12 3 5", "29 5 18", "48 12 29" }, Route(flow, "+", Path.Combine(dir, "northout")));
     }
 
     // Writes est.txt and obs.txt into dir, made so that OptimizeIt finds a1=2, b1=0.5, a2=3, b2=0.8, a3=1.5, b3=0.3.

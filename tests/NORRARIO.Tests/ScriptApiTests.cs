@@ -84,7 +84,7 @@ say(macro.calc.IsRaster('a'))
         Assert.Equal(new[] { "11 22 34", "43 -9999 66" }, Rows(Path.Combine(dir, "total.asc")));
         Assert.Equal(new[] { "100 200 -9999", "300 -9999 -9999" }, Rows(Path.Combine(dir, "lu.asc")));
         Assert.Equal(new[] { "1 2 2", "2 -9999 3" }, Rows(Path.Combine(dir, "cl.asc")));
-        Assert.Equal(new[] { "14 5 10", "31 2 13", "21 0 13" }, Rows(Path.Combine(dir, "routed.asc")));
+        Assert.Equal(new[] { "21 12 17", "38 9 20", "28 7 20" }, Rows(Path.Combine(dir, "routed.asc")));
         Assert.True(File.Exists(Path.Combine(dir, "Calibration.txt")));
     }
 

@@ -209,6 +209,22 @@ public class TablesTests : IDisposable
     }
 
     [Fact]
+    public void LookupmapReadsAHeaderAlignedWithSeveralSpaces()
+    {
+        string asc = Path.Combine(dir, "wide.asc"), table = Path.Combine(dir, "codes.csv");
+        File.WriteAllText(asc, "ncols         3\nnrows         1\nxllcorner     0\nyllcorner     0\ncellsize      1\nNODATA_value  -9999\n1 2 3\n");
+        File.WriteAllText(table, "code,val\n1,10\n2,20\n");
+        using (Answer(f => { }))
+        using (DataViewer dv = Sheet(new[] { "1", "10" }, new[] { "2", "20" }))
+        {
+            dv.lookupmap(asc, Path.Combine(dir, "wide1.asc"), 1, 2);
+            dv.lookupmap(asc, Path.Combine(dir, "wide2.asc"), table, 1, 2);
+        }
+        foreach (string output in new[] { "wide1.asc", "wide2.asc" })
+            Assert.Equal(new[] { "10 20 -9999" }, File.ReadAllLines(Path.Combine(dir, output)).Skip(6));
+    }
+
+    [Fact]
     public void Try2FixErrorsChecksAndFixesAFaultyGrid()
     {
         string asc = Path.Combine(dir, "bad.asc");
