@@ -52,6 +52,7 @@ namespace norrario
         }
         public void Cut()
         {
+            Sheet.EndEdit();
             Copy();
             // Cells are cleared only after Copy has put their contents on the clipboard; clearing
             // first would copy blanks.
@@ -111,6 +112,7 @@ namespace norrario
                 return;
             }
             clsValues = ClipBoardValues(Clipboard.GetText());
+            Sheet.EndEdit();
 
             int iRow = startCell.RowIndex;
             int rowTot = clsValues.Count;

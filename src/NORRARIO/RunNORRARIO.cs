@@ -94,7 +94,7 @@ namespace NORRARIO
             this.Opacity = 0.5;
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Tag = "789123654";
             this.Text = "Loading...";
             this.TopMost = true;
@@ -139,7 +139,7 @@ namespace NORRARIO
             string py_file_path = System.IO.Path.Combine(pythondir, textfile + ".py");
             if (!System.IO.File.Exists(py_file_path))
             {
-                MessageBox.Show("Missing '" + pythondir + "' file!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Missing '" + py_file_path + "' file!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 Application.Exit();
                 return;
             }

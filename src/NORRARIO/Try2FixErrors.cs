@@ -17,7 +17,7 @@ namespace NORRARIO
         }
         //#####################################################################
 //#####################################################################
-        void ProcessByWin(string operation)
+        bool ProcessByWin(string operation)
         {
             // Runs a 3x3 moving window over the grid. Each output row is computed from the row
             // above, the row itself and the row below.
@@ -33,11 +33,11 @@ namespace NORRARIO
             //Validate Input
             //##################################
             if (string.IsNullOrEmpty(inFilename))
-            { System.Windows.Forms.MessageBox.Show("Please select a file"); return; }
+            { System.Windows.Forms.MessageBox.Show("Please select a file"); return false; }
             if (!System.IO.File.Exists(inFilename))
-            { System.Windows.Forms.MessageBox.Show("The specified file '" + inFilename + "' is invalid or does not exist"); return; }
+            { System.Windows.Forms.MessageBox.Show("The specified file '" + inFilename + "' is invalid or does not exist"); return false; }
             if (Calcfor.SelectedIndex < 0)
-            { System.Windows.Forms.MessageBox.Show("select kind of calculation"); return; }
+            { System.Windows.Forms.MessageBox.Show("select kind of calculation"); return false; }
 
             //Disable controls
             //###########################################
@@ -184,6 +184,7 @@ namespace NORRARIO
             this.button3.Visible = false;
             this.button4.Visible = true;
             this.progressBar1.Visible = false;
+            return true;
         }//end of  ProcessByWin
 
         /// <summary>
@@ -295,7 +296,7 @@ namespace NORRARIO
 //#####################################################################
 //#####################################################################
 //#####################################################################
-      void ProcessByLine(string operation)
+      bool ProcessByLine(string operation)
       {
             string inFilename = this.AsciiFile1.Text;
             double novalues = -9999; double cellsiz = 0;
@@ -308,11 +309,11 @@ namespace NORRARIO
         //Validate Input
         //##################################
             if (string.IsNullOrEmpty(inFilename))
-            { System.Windows.Forms.MessageBox.Show("Please select a file"); return; }
+            { System.Windows.Forms.MessageBox.Show("Please select a file"); return false; }
             if (!System.IO.File.Exists(inFilename))
-            { System.Windows.Forms.MessageBox.Show("The specified file '" + inFilename + "' is invalid or does not exist"); return; }
+            { System.Windows.Forms.MessageBox.Show("The specified file '" + inFilename + "' is invalid or does not exist"); return false; }
             if (Calcfor.SelectedIndex < 0)
-            { System.Windows.Forms.MessageBox.Show("select kind of calculation"); return; }
+            { System.Windows.Forms.MessageBox.Show("select kind of calculation"); return false; }
 
         //Disable controls
         //###########################################
@@ -461,6 +462,7 @@ namespace NORRARIO
             this.button3.Visible = false;
             this.button4.Visible = true;
             this.progressBar1.Visible = false;
+            return true;
         }//end of  ProcessByLine
         /// <summary>
         /// Works on one line. In Check mode it returns "" when the line passes, or a message for
@@ -582,38 +584,32 @@ namespace NORRARIO
             switch(this.Calcfor.SelectedItem.ToString())
             {
                 case "aspect":
-                    this.ProcessByWin(this.Calcfor.SelectedItem.ToString());
-                    Done();
+                    if (this.ProcessByWin(this.Calcfor.SelectedItem.ToString())) Done();
                     break;
                 case "slope":
                     this.ProcessByWin(this.Calcfor.SelectedItem.ToString());
                     break;
                 case "flowdirection":
-                    this.ProcessByWin(this.Calcfor.SelectedItem.ToString());
-                    Done();
+                    if (this.ProcessByWin(this.Calcfor.SelectedItem.ToString())) Done();
                     break;
                 case "hillshade":
                     this.ProcessByWin(this.Calcfor.SelectedItem.ToString());
                     break;
 //#####################################################
                 case "TrimStart":
-                    this.ProcessByLine(this.Calcfor.SelectedItem.ToString());
-                    Done();
+                    if (this.ProcessByLine(this.Calcfor.SelectedItem.ToString())) Done();
                     break;
                 case "TrimEnd":
                     this.ProcessByLine(this.Calcfor.SelectedItem.ToString());
                     break;
                 case "Trim":
-                    this.ProcessByLine(this.Calcfor.SelectedItem.ToString());
-                    Done();
+                    if (this.ProcessByLine(this.Calcfor.SelectedItem.ToString())) Done();
                     break;
                 case "Check":
-                    this.ProcessByLine(this.Calcfor.SelectedItem.ToString());
-                    Done();
+                    if (this.ProcessByLine(this.Calcfor.SelectedItem.ToString())) Done();
                     break;
                 case "TryToFix":
-                    this.ProcessByLine(this.Calcfor.SelectedItem.ToString());
-                    Done();
+                    if (this.ProcessByLine(this.Calcfor.SelectedItem.ToString())) Done();
                     break;
                 default:
                     System.Windows.Forms.MessageBox.Show("'"+this.Calcfor.SelectedItem.ToString() + "' is not supported");

@@ -63,7 +63,7 @@ namespace NotificationWindow
             if (TitleFont != null) title.Font = TitleFont;
             title.Text = TitleText;
             content.Text = ContentText;
-            content.SelectionStart = content.TextLength;
+            content.SelectionStart = 0;
             content.ScrollToCaret();
             close.Visible = ShowCloseButton;
             Rectangle area = Screen.PrimaryScreen.WorkingArea;

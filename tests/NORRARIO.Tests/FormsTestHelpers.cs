@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -26,6 +28,28 @@ static class FormsTestHelpers
             if (found != null) return found;
         }
         return null;
+    }
+
+    // Answers the modal windows a test opens (dialogs, message boxes): every 100 ms each open
+    // modal form is handed to answer. Message boxes not otherwise answered are closed, their text
+    // noted in said when given.
+    internal static Timer Answer(Action<Form> answer, List<string> said = null)
+    {
+        Timer t = new Timer() { Interval = 100 };
+        t.Tick += delegate
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+            {
+                if (f.GetType().Name == "MessageBoxForm")
+                {
+                    said?.Add(Field<string>(f, "msgbox_text"));
+                    f.Close();
+                }
+                else answer(f);
+            }
+        };
+        t.Start();
+        return t;
     }
 
     // Fills a file dialog's name box with path and presses its Open/Save button, as a user would.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -19,23 +20,6 @@ public class TablesTests : IDisposable
         EnsureDesktop();
     }
     public void Dispose() { Directory.Delete(dir, true); }
-
-    // Answers the modal windows a test opens (dialogs, message boxes): every 100 ms each open
-    // modal form is handed to answer. Message boxes not otherwise answered are closed.
-    static Timer Answer(Action<Form> answer)
-    {
-        Timer t = new Timer() { Interval = 100 };
-        t.Tick += delegate
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-            {
-                if (f.GetType().Name == "MessageBoxForm") f.Close();
-                else answer(f);
-            }
-        };
-        t.Start();
-        return t;
-    }
 
     static DataViewer Sheet(params string[][] rows)
     {
@@ -132,6 +116,28 @@ public class TablesTests : IDisposable
             dv.Paste();
             Assert.Equal(4, dv.Sheet.Rows.Count);
             Assert.Equal("c", dv.Cell(4, 1));
+        }
+    }
+
+    [Theory]
+    [InlineData("menuPaste", "B\tA")]
+    [InlineData("menuCut", "B\t")]
+    public void PasteAndCutIntoACellOpenForEditStayAndAreSaved(string item, string row)
+    {
+        string tbl = Path.Combine(dir, "land.tbl");
+        File.WriteAllText(tbl, "Name\tValue\nA\t1\nB\t2\n");
+        using (TableEDITOR ed = new TableEDITOR())
+        {
+            typeof(TableEDITOR).GetMethod("loadfile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ed, new object[] { tbl });
+            ed.Show();
+            DataViewer dv = (DataViewer)Field<TabControl>(ed, "mainTab").SelectedTab.Controls[0];
+            dv.Sheet.CurrentCell = dv.Sheet[1, 1];
+            Assert.True(dv.Sheet.IsCurrentCellInEditMode);
+            Clipboard.SetText("A");
+            Field<MenuItem>(ed, item).PerformClick();
+            dv.Sheet.CurrentCell = dv.Sheet[0, 0];
+            Field<MenuItem>(ed, "saveMenuItem").PerformClick();
+            Assert.Equal("Name\tValue\nA\t1\n" + row + "\n", File.ReadAllText(tbl).Replace("\r", ""));
         }
     }
 
@@ -238,5 +244,25 @@ public class TablesTests : IDisposable
             Assert.Equal("NODATA_value -9999", lines[5]);
             Assert.Equal(new[] { "1 2 -9999 ", "4 5 6 " }, lines.Skip(6));
         }
+    }
+
+    [Theory]
+    [InlineData("", "Check", "Please select a file")]
+    [InlineData("none.asc", "TryToFix", "The specified file '{0}' is invalid or does not exist")]
+    [InlineData("good.asc", "Check", "Done!")]
+    public void Try2FixErrorsSaysDoneOnlyAfterARunOnAFile(string name, string task, string message)
+    {
+        string asc = name == "" ? "" : Path.Combine(dir, name);
+        File.WriteAllText(Path.Combine(dir, "good.asc"), "ncols 1\nnrows 1\nxllcorner 0\nyllcorner 0\ncellsize 1\nNODATA_value -9999\n1\n");
+        var said = new List<string>();
+        using (Try2FixErrors frm = new Try2FixErrors())
+        {
+            frm.Show();
+            Field<TextBox>(frm, "AsciiFile1").Text = asc;
+            Field<ComboBox>(frm, "Calcfor").SelectedItem = task;
+            using (Answer(f => { }, said))
+                Field<Button>(frm, "button2").PerformClick();
+        }
+        Assert.Equal(new[] { string.Format(message, asc) }, said);
     }
 }
