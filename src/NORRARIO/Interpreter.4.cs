@@ -94,9 +94,7 @@ applyResult.Isstring = true;
 }
 else if (applyResult.type == TYPE.Vector)
 {
-// A compound assignment computes as its base operator, as in Numberical; the save below stores it.
-string vectoroperator = funcoprate.Length == 2 && funcoprate[1] == '=' && "+-*/%^|".IndexOf(funcoprate[0]) >= 0 ? funcoprate.Substring(0, 1) : funcoprate;
-applyResult = VectorsMath.ApplyVector(vectoroperator, leftSide, rightSide, CurLine, CurCol, integers["PRECISION"]);
+applyResult = VectorsMath.ApplyVector(Numberical.BaseOperator(funcoprate), leftSide, rightSide, CurLine, CurCol, integers["PRECISION"]);
 }
 else if (applyResult.type == TYPE.Raster)
 {

@@ -53,18 +53,25 @@ namespace NORRARIO
                 return Result(r, opration == "ISNULL");
             }
 
+            /// <summary>
+            /// A compound assignment computes as its base operator; the caller stores it.
+            /// </summary>
+            public static string BaseOperator(string opration)
+            {
+                switch (opration)
+                {
+                    case "+=": case "-=": case "*=": case "/=": case "%=": case "^=": case "|=":
+                        return opration.Substring(0, 1);
+                }
+                return opration;
+            }
+
             public static VAR Math2Result(string opration, string value1, string value2, int precision)
             {
                 double? a = Cell(value1);
                 double? b = Cell(value2);
                 double? r = null;
-                // A compound assignment computes as its base operator; the caller stores it.
-                switch (opration)
-                {
-                    case "+=": case "-=": case "*=": case "/=": case "%=": case "^=": case "|=":
-                        opration = opration.Substring(0, 1);
-                        break;
-                }
+                opration = BaseOperator(opration);
                 bool known = a != null && b != null;
                 switch (opration)
                 {
