@@ -150,7 +150,9 @@ namespace NORRARIO
             "TrimStart",
             "TrimEnd",
             "Trim",
-            "Check"});
+            "Check",
+            "slope",
+            "aspect"});
             this.Calcfor.Location = new System.Drawing.Point(81, 87);
             this.Calcfor.Name = "Calcfor";
             this.Calcfor.Size = new System.Drawing.Size(121, 21);

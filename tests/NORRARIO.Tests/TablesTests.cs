@@ -281,4 +281,26 @@ public class TablesTests : IDisposable
         }
         Assert.Equal(new[] { string.Format(message, asc) }, said);
     }
+
+    [Theory]
+    [InlineData("slope", "50")]
+    [InlineData("aspect", "270")]
+    public void Try2FixErrorsRunsItsWindowTasks(string task, string inner)
+    {
+        string asc = Path.Combine(dir, "dem.asc");
+        string[] header = { "ncols 4", "nrows 4", "xllcorner 0", "yllcorner 0", "cellsize 10", "NODATA_value -9999" };
+        File.WriteAllLines(asc, header.Concat(Enumerable.Repeat("0 0 10 10", 4)));
+        using (Try2FixErrors frm = new Try2FixErrors())
+        {
+            frm.Show();
+            Field<TextBox>(frm, "AsciiFile1").Text = asc;
+            Field<TextBox>(frm, "OutputFile").Text = task;
+            Field<ComboBox>(frm, "Calcfor").SelectedItem = task;
+            Assert.Equal(task, Field<ComboBox>(frm, "Calcfor").SelectedItem);
+            using (Answer(f => { }))
+                Field<Button>(frm, "button2").PerformClick();
+        }
+        string edge = "-9999 -9999 -9999 -9999", middle = "-9999 " + inner + " " + inner + " -9999";
+        Assert.Equal(header.Concat(new[] { edge, middle, middle, edge }), File.ReadAllLines(Path.Combine(dir, task + ".asc")));
+    }
 }
