@@ -30,7 +30,7 @@ namespace Editortoolbox
 		{
 			this.ResolveEncoding (filePath);
 			
-			StreamReader sr = new StreamReader (filePath, this.encoding);
+			StreamReader sr = new StreamReader (new FileStream (filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite), this.encoding);
 
 			lines.Clear ();
 			string tmp = string.Empty;
@@ -47,7 +47,7 @@ namespace Editortoolbox
 		/// </summary>
 		private void ResolveEncoding(string filePath)
 		{
-			FileStream fs = new FileStream (filePath, FileMode.Open);
+			FileStream fs = new FileStream (filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			byte[] Unicode = new byte[3];
 			
 			int ret = fs.Read (Unicode, 0, 3);
