@@ -428,7 +428,7 @@ namespace NORRARIO
         }
         /// <summary>
         /// Returns the fixed index for a code, from 1 for AFN up to 112 for ZWD, following the
-        /// alphabetical order of the codes. Unknown codes, lowercase codes and null all return 0,
+        /// alphabetical order of the codes, then 113 for KPW. Unknown codes, lowercase codes and null all return 0,
         /// so callers can treat 0 as "not supported". The numbers are positional. Inserting a code
         /// in the middle of the run would shift every later value, so any new code should get 113
         /// or higher if indices already stored elsewhere must keep their meaning.
@@ -437,7 +437,7 @@ namespace NORRARIO
         {
             switch (SCUR)
             {
-                // The case order here is the same alphabetical order as the returned numbers.
+                // The case order here follows the returned numbers, alphabetical up to ZWD.
                 // Keeping it sorted makes gaps or duplicated numbers easy to spot. A duplicated
                 // case label will not compile, but a duplicated return value will, and would make
                 // two codes indistinguishable.
