@@ -1294,12 +1294,12 @@ namespace NORRARIO
 
         /// <summary>
         /// Midpoints round away from zero, as spreadsheets do, so 2.5 gives 3 and -2.5 gives -3,
-        /// unlike the default banker's rounding used in MROUND. num_digits must be 0..15, or
-        /// Math.Round throws.
+        /// unlike the default banker's rounding used in MROUND. num_digits must be at most 15, or
+        /// Math.Round throws. A negative num_digits rounds to tens, hundreds and so on.
         /// </summary>
         public static double ROUND(double number, int num_digits)
         {
-            return Math.Round(number, num_digits, MidpointRounding.AwayFromZero);
+            return num_digits < 0 ? Math.Round(number / Math.Pow(10, -num_digits), MidpointRounding.AwayFromZero) * Math.Pow(10, -num_digits) : Math.Round(number, num_digits, MidpointRounding.AwayFromZero);
         }
 
         public static SERIS ROUND(SERIS numbers, int num_digits)
@@ -1328,7 +1328,7 @@ namespace NORRARIO
                 double_temp = numbers[i];
                 if (double_temp != null)
                 {
-                    total_temp[i] = (double)Math.Round((double)double_temp, num_digits, MidpointRounding.AwayFromZero);
+                    total_temp[i] = ROUND((double)double_temp, num_digits);
                 }
             }
             return (SERIS)total_temp;

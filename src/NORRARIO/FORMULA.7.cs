@@ -66,9 +66,9 @@ namespace NORRARIO
                     {
                         // AwayFromZero sends midpoints outward: 2.5 gives 3 and -2.5 gives -3,
                         // where the default banker's rounding would give 2 and -2. Math.Round
-                        // accepts only 0..15 digits and throws ArgumentOutOfRangeException outside
-                        // that range.
-                        tmp_arr_Double[i] = Math.Round(ObjToDouble(tmp_double), num_digits, MidpointRounding.AwayFromZero);
+                        // accepts at most 15 digits and throws ArgumentOutOfRangeException above
+                        // that. A negative num_digits rounds to tens, hundreds and so on.
+                        tmp_arr_Double[i] = ROUND(ObjToDouble(tmp_double), num_digits);
                     }
                 }
             }
@@ -77,6 +77,7 @@ namespace NORRARIO
 
         public static double ROUNDDOWN(double number, int num_digits = 0)
         {
+            if (Math.Round(number * Math.Pow(10, num_digits)) / Math.Pow(10, num_digits) == number) return number;
             if (number < 0)
             {
                 // For negatives, Ceiling moves toward zero. With 1 digit, -2.57 becomes
@@ -186,6 +187,7 @@ namespace NORRARIO
 
         public static double ROUNDUP(double number, int num_digits = 0)
         {
+            if (Math.Round(number * Math.Pow(10, num_digits)) / Math.Pow(10, num_digits) == number) return number;
             if (number > 0)
             {
                 // For positives, Ceiling moves away from zero. With 1 digit, 2.51 becomes 2.6.
