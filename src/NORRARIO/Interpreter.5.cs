@@ -23,8 +23,9 @@ namespace NORRARIO
                     // returns only when the classification has finished, failed or been cancelled.
                     Classifymap map1 = new Classifymap(InputMap, OutputMap, classes, NoDatas);
                     // The output is registered as a raster variable under its file name without
-                    // extension, even when the dialog reported a cancel or an error.
-                    SaveVariable(Path.GetFileNameWithoutExtension(OutputMap), OutputMap, TYPE.Raster, 0, 0);
+                    // extension, only when the dialog reported neither a cancel nor an error.
+                    if (!map1.iscanceled && !map1.goterror)
+                        SaveVariable(Path.GetFileNameWithoutExtension(OutputMap), OutputMap, TYPE.Raster, 0, 0);
                 }
                 catch (Exception ex)
                 {
@@ -149,14 +150,16 @@ System.ComponentModel.DoWorkEventArgs e)//
                 {
 
                     string filename = Path.GetFileName(_outputmap);
+                    // Stays set until the output has been written in full.
+                    goterror = true;
 
                     // A cell that matches no class is written as the no-data value in its default
                     // string form, for example "-9999".
                     string newval = _NoData.ToString();
                     string cval = newval;
 
-                    // The first six lines of the grid are header lines; line 6 is expected to hold
-                    // NODATA_value, and data starts at line 7.
+                    // The first five lines of the grid are header lines; line 6 is a header line
+                    // when it holds NODATA_value, and a data row otherwise.
                     int pscanline = 6, curprogress = 0;
                     List<double> minvalue = new List<double>();
                     List<double> maxvalue = new List<double>();
@@ -251,7 +254,7 @@ System.ComponentModel.DoWorkEventArgs e)//
                                 string newmapline = "";
 
                                 j++;
-                                if (j > pscanline)//data
+                                if (j > pscanline || (j == pscanline && !line.ToUpper().StartsWith("NODATA_VALUE")))//data
                                 {
                                     newmapline = "";
                                     foreach (var item in line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))//handling extra more than one space
@@ -321,6 +324,7 @@ System.ComponentModel.DoWorkEventArgs e)//
                         }
 
                         sender.SetProgress(100, " classify  " + 100 + " / 100 '" + filename);
+                        goterror = false;
 
                         // The short pause lets the 100% message show before the dialog is
                         // disposed.
@@ -330,6 +334,7 @@ System.ComponentModel.DoWorkEventArgs e)//
 
                     catch (Exception ex)
                     {
+                        goterror = true;
                         MessageBox.Show("Error occurred while Classify processing '" + filename + "' :\n" + ex.Message);
                     }
 
