@@ -90,7 +90,7 @@ namespace NORRARIO
                 z = Math.Abs(z);
                 z = Math.PI / (z * Stirling(q));
 
-                return -z;
+                return (Math.Floor(q) % 2.0 == 0.0) ? -z : z;
             }
             else
             {
@@ -285,10 +285,9 @@ namespace NORRARIO
                         }
                         break;
                     case "FOREACH":
-                        if (anyarguments.Count == 1)
+                        if (anyarguments.Count == 2)
                         {
-                            // With a single argument this reads index 1, which is out of range and
-                            // throws ArgumentOutOfRangeException.
+                            // Two arguments use the two-operand form.
                             v = PrepareforApply(funcoprate, anyarguments[0], anyarguments[1], CurLine, CurCol);
                         }
                         else if (anyarguments.Count == 3)
