@@ -265,7 +265,8 @@ namespace NORRARIO
             Parameters.ReferencedAssemblies.Add("NORRARIO.dll");
             // Overrides the constructor setting, so warnings alone do not fail the compile.
             Parameters.TreatWarningsAsErrors = false;
-            Parameters.GenerateInMemory = true;
+            Parameters.GenerateInMemory = false;
+            Parameters.OutputAssembly = outputFilename;
             en = Assemblies.GetEnumerator();
             while (en.MoveNext())
             {
@@ -279,9 +280,8 @@ namespace NORRARIO
                 RESULT = RESULT + lin + "\r\n";
 
             }
-            // Errors also contains warnings. A warning on its own therefore shows this dialog and
-            // skips the run step.
-            if (results.Errors.Count > 0)
+            // Errors also contains warnings. Only real errors show this dialog and skip the run step.
+            if (results.Errors.HasErrors)
             {
                 string errormsg = "Compile failed; see the compiler error details for '" + results.PathToAssembly + "' \r\n";
   
@@ -296,8 +296,7 @@ namespace NORRARIO
             else
             {
 
-                // Nothing in this method writes outputFilename. It runs only if a file already
-                // exists at that path.
+                // The compiler writes outputFilename. It runs only if a file exists at that path.
                 if (runAfter)
                 {
                     try
