@@ -85,6 +85,7 @@ namespace NORRARIO
         /// </summary>
         internal static void SaveVariable(this VALUE number, double? VALUE, byte? _VALUEType, ref Object thisLock)
         {
+            lock (DOUBLE_VALUE)
             if (VALUE.HasValue)
             {
                 if (DOUBLE_VALUE.ContainsKey(number) & VALUE.HasValue)
@@ -102,6 +103,7 @@ namespace NORRARIO
         /// </summary>
         internal static void SaveVariable(this System.IDisposable number, string TEXT, byte? _VALUEType, ref Object thisLock)
         {
+            lock (TEXT_VALUE)
             if (TEXT != null)
                 VARIBLES.TEXT_VALUE[number] = TEXT;
         }
