@@ -483,6 +483,8 @@ namespace NORRARIO
             // 4, 8, 16, 32, 64, 128. The returned code is the steepest drop from the centre.
             double aMaxVal = Cellno5; // inStreamCell;
             string strdir = "";
+            if (Cellno5 == novalue)
+                return novalue.ToString();
 
             // The centre is raised to at least the lowest neighbour. A one-cell pit then has a
             // zero drop toward its lowest neighbour instead of no way out.
@@ -583,7 +585,7 @@ namespace NORRARIO
         {
             double minval = 0;
             // If all nine values are no-data, the list is empty and Min, Max and Average throw
-            // InvalidOperationException. Sum returns 0.
+            // InvalidOperationException. Sum and mincel return 0.
             List<double> nn = new List<double>();
             if (Cellno1 != novalue) nn.Add(Cellno1);
             if (Cellno2 != novalue) nn.Add(Cellno2);
@@ -606,6 +608,8 @@ namespace NORRARIO
                 case "mean":
                     return nn.Average();
                 case "mincel":
+                    if (nn.Count == 0)
+                        return 0;
                     minval = nn.Min();
                     if (Cellno1 != novalue && Cellno1 == minval)
                     {
@@ -752,6 +756,10 @@ namespace NORRARIO
 
                             line2 = templineheader;
                         }
+                        else if (linno < datastartline)
+                        {
+                            textReader.ReadLine();
+                        }
                         continue;
                     }
                     // The end of the file was reached. If the requested row is the last one, a
@@ -877,20 +885,12 @@ namespace NORRARIO
             fYn = ((cell7 + 2 * cell8 + cell9) - (cell1 + 2 * cell2 + cell3)) / (8 * cellsize);
             fSlope = Math.Atan(zfactor * Math.Sqrt(fXe * fXe + fYn * fYn));
 
-            // The aspect is converted to radians, in the same way as the degree branches of ASPECT
-            // in mapcalc.
+            // The aspect is kept as a math angle in radians, counter-clockwise from east, to match
+            // the light direction above.
             fAspect = Math.Atan2(fYn, -fXe);
             if (fAspect < 0.0)
             {
                 fAspect = 6.28318530718 + fAspect;
-            }
-            else if (fAspect > 1.570796327)
-            {
-                fAspect = 4.71238898 - fAspect;
-            }
-            else
-            {
-                fAspect = 1.570796327 - fAspect;
             }
 
             //Calc the hillshade value
