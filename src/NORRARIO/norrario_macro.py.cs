@@ -172,9 +172,8 @@ namespace norrario
             } else if (ObserveFile.Trim().Length < 1) {
                 MessageBox.Show("Observe file could not be empty.");
             } else {
-                // The calibration file name is appended directly to the working directory, so
-                // workingdir must end with a path separator.
-                calibrationTable = regression.ReadCalibdata(EstmateFile, ObserveFile, strPath + CalibrationFile, RoundTo);
+                // The calibration file name is combined with the working directory.
+                calibrationTable = regression.ReadCalibdata(EstmateFile, ObserveFile, Path.Combine(strPath ?? "", CalibrationFile), RoundTo);
             }
 
             List<String> lstCalib = new List<String>();
@@ -275,7 +274,8 @@ namespace norrario
         // set working directory
         public static void workingdir(string path)
         {
-            calc.workingdir = path;
+            // Map names are appended to it, so it ends with a path separator.
+            calc.workingdir = path.EndsWith(Path.DirectorySeparatorChar.ToString()) ? path : path + Path.DirectorySeparatorChar;
 
         }
         // set result map name
