@@ -299,9 +299,9 @@ namespace NORRARIO
                         }
                     }
 
-                    // Finds the row that holds the chosen pivot value. The scan starts at row 0
+                    // Finds the row that holds the chosen pivot value. The scan starts at row j
                     // and stops at the first exact match.
-                    for (int ppr = 0; ppr <= MatrixA.GetUpperBound(0); ppr++)
+                    for (int ppr = j; ppr <= MatrixA.GetUpperBound(0); ppr++)
                     {
                         if (pivot == MatrixA[ppr, j])
                         {
