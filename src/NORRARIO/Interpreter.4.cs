@@ -1075,7 +1075,8 @@ public void maplookup(string InputMap, string OutputMap, string LookupTableFile,
 	
       lookupmap lmap= new lookupmap(InputMap, OutputMap, LookupTableFile, NameColno, ValKeyColNo, TableSeparator, NoDatas, IgnorFirstRow);
       // The output is registered under its file name without extension, for example
-      // "C:\\x\\lu.asc" becomes "lu".
+      // "C:\\x\\lu.asc" becomes "lu", only when the dialog reported neither a cancel nor an error.
+      if (!lmap.iscanceled && !lmap.goterror)
       SaveVariable(Path.GetFileNameWithoutExtension(OutputMap), OutputMap, TYPE.Raster, 0, 0);
 }
 catch(Exception e)

@@ -111,12 +111,14 @@ namespace NORRARIO
 
             /// <summary>
             /// This is the worker. It first loads the whole table into a dictionary, then streams
-            /// the grid: the first six lines are treated as the header, and every later line has
-            /// each cell replaced by its mapped value.
+            /// the grid: the first five lines and a NODATA_value sixth line are treated as the
+            /// header, and every other line has each cell replaced by its mapped value.
             /// </summary>
             public void createlookupmap(frmProgress sender, System.ComponentModel.DoWorkEventArgs e)
             {
                 string outputmapfilename = System.IO.Path.GetFileName(_outputmap);
+                // Stays set until the output has been written in full.
+                goterror = true;
                 double outputmapnodatavalue = _NoData;
                 double namevalue = _NoData;
                 double keyvalue;
@@ -160,7 +162,7 @@ namespace NORRARIO
                                 using (StreamReader sr = new StreamReader(bs))
                                 {
                                     // An empty table file ends the job at once. No output map is
-                                    // created and goterror is not set.
+                                    // created and goterror stays set.
                                     if (sr.Peek() == -1)
                                     {
                                         MessageBox.Show("'' file is Empty!!");
@@ -242,7 +244,7 @@ namespace NORRARIO
                                         line = sr.ReadLine().TrimEnd().TrimStart();
                                         string outline = "";
                                         count++;//progreessing lines
-                                        if (count > stepsize)
+                                        if (count > stepsize || (count == stepsize && !line.ToUpper().StartsWith("NODATA_VALUE")))
                                         {
                                             outline = "";
 
@@ -353,6 +355,7 @@ namespace NORRARIO
                     #endregion
 
                     sender.SetProgress(100, "Lookup progressing " + 100 + " / 100 '" + outputmapfilename);
+                    goterror = false;
                     System.Threading.Thread.Sleep(80);
                     // The form is disposed only on success. If the catch below runs, the form is
                     // left open.
@@ -364,6 +367,7 @@ namespace NORRARIO
 
                 catch (Exception ex)
                 {
+                    goterror = true;
                     MessageBox.Show("Error occurred while lookup processing '" + outputmapfilename + "' :\n" + ex.Message);
                 }
 
