@@ -1162,9 +1162,9 @@ namespace norrario
                             count = count + 1;
                             // The first six lines of an ASCII grid are treated as the header and
                             // the rest as cell rows. Header lines 1 to 5 are copied unchanged;
-                            // line 6 is copied only when it begins with NODATA_VALUE, so a grid
-                            // whose sixth line is a data row loses that row.
-                            if (count > 6)
+                            // line 6 is copied when it begins with NODATA_VALUE and is a cell row
+                            // otherwise.
+                            if (count > 6 || (count == 6 && !line.ToUpper().StartsWith("NODATA_VALUE")))
                             {
                                 newline = "";
                                 // Each space-separated token is looked up as a key in the table;
@@ -1299,7 +1299,7 @@ namespace norrario
                             string line = sr.ReadLine().TrimEnd().TrimStart();
                             String newline = "";
                             count = count + 1;
-                            if (count > 6)
+                            if (count > 6 || (count == 6 && !line.ToUpper().StartsWith("NODATA_VALUE")))
                             {
                                 newline = "";
                                 foreach (var s in line.Split(' '))

@@ -233,7 +233,7 @@ namespace NORRARIO {
                             }
 
                             processline++;
-                            if (processline > skiplines) {
+                            if (processline > skiplines || (processline == skiplines && !data.ToUpper().StartsWith("NODATA_VALUE"))) {
                                 if (this.operation == "MEAN") {
                                     // For MEAN the non-NoData cell count and the running sum are
                                     // kept apart; the count must be updated for every line because
