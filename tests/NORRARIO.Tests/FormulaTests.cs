@@ -83,6 +83,16 @@ public class FormulaTests
     }
 
     [Fact]
+    public void RoundingFamilyKeepsExactDigitsAndRoundsToTens()
+    {
+        // 0.29 * 100 and 0.07 * 100 are not whole numbers in binary.
+        Assert.Equal(0.29, FORMULA.ROUNDDOWN(0.29, 2));
+        Assert.Equal(0.07, FORMULA.ROUNDUP(0.07, 2));
+        Assert.Equal(1230.0, FORMULA.ROUND(1234.0, -1));
+        Assert.Equal(new double?[] { 1300 }, FORMULA.ROUND(new object[] { 1250.0 }, -2).Data);
+    }
+
+    [Fact]
     public void CeilingRoundsUpToTheMultipleAndKeepsExactMultiples()
     {
         Assert.Equal(2.5, FORMULA.CEILING(2.5, 0.5));

@@ -24,6 +24,7 @@ public class MapAlgebraTests : IDisposable
         Grid("a", "-9999", "0 2 3", "4 -9999 6");
         Grid("b", "-9999", "10 20 30", "40 50 -9999");
         Grid("dem", "-9999", "10 12 14 16", "11 14 17 20", "12 16 20 24", "13 18 23 28");
+        Grid("fall", "-9999", "16 14 12 10", "20 17 14 11", "24 20 16 12", "28 23 18 13");
         // Message boxes are noted and closed; with cancelJobs the progress dialog is cancelled.
         closer.Tick += (s, e) =>
         {
@@ -83,10 +84,20 @@ public class MapAlgebraTests : IDisposable
     [Theory]
     [InlineData("SLOPE(dem)", "-9999 36.0555127546 42.4264068712 -9999", "-9999 44.72135955 50 -9999")]
     [InlineData("HILLSHADE(dem)", "-9999 230 236 -9999", "-9999 234 241 -9999")]
+    // fall is dem mirrored, so it falls to the east: its aspects lie between east and north.
+    [InlineData("HILLSHADE(fall)", "-9999 166 157 -9999", "-9999 150 141 -9999")]
     public void WindowOperationsUseTheThreeByThreeNeighbourhood(string line, string row2, string row3)
     {
         Eval(line);
         Assert.Equal(new[] { "-9999 -9999 -9999 -9999", row2, row3, "-9999 -9999 -9999 -9999" }, Rows("ResultMap").Select(r => r.Trim()));
+    }
+
+    [Fact]
+    public void FlowDirectionGivesNoneForANoDataCell()
+    {
+        Grid("pit", "-9999", "10 12 14 16", "11 -9999 17 20", "12 16 20 24", "13 18 23 28");
+        Eval("FLOWDIR(pit)");
+        Assert.Equal(new[] { "4 16 16 16", "64 -9999 32 32", "64 16 16 32", "64 16 16 32" }, Rows("ResultMap").Select(r => r.Trim()));
     }
 
     [Fact]
@@ -138,6 +149,20 @@ public class MapAlgebraTests : IDisposable
     }
 
     [Fact]
+    public void GridWithoutNoDataLineKeepsItsSixthLineAsData()
+    {
+        string path = Path.Combine(Dir, "h5.asc"), table = Path.Combine(Dir, "codes.csv");
+        File.WriteAllLines(path, new[] { "ncols 2", "nrows 2", "xllcorner 0", "yllcorner 0", "cellsize 10", "0 4", "2 6" });
+        File.WriteAllLines(table, new[] { "code,value", "0,5", "2,200", "4,400" });
+        calc.SaveVariable("h5", path, Interpreter.TYPE.Raster, 0, 0);
+        calc.maplookup("h5", Path.Combine(Dir, "h5lu.asc"), table, 1, 2, ",");
+        calc.mapclassify("h5", Path.Combine(Dir, "h5cl.asc"), "0:2=1;2:5=2;5:9=3");
+        Assert.Equal(new[] { "5 400", "200 -9999" }, File.ReadAllLines(Path.Combine(Dir, "h5lu.asc")).Skip(5));
+        Assert.Equal(new[] { "1 2", "2 3" }, File.ReadAllLines(Path.Combine(Dir, "h5cl.asc")).Skip(5));
+        Assert.Equal("12", Eval("SUM(h5)").value);
+    }
+
+    [Fact]
     public void MissingCellsTakeTheInputsNoDataValue()
     {
         Grid("n", "-1", "1 -1", "3 4");
@@ -172,5 +197,9 @@ public class MapAlgebraTests : IDisposable
         cancelJobs = true;
         Assert.Equal("Calculation Cancel!", Assert.Throws<Exception>(() => Eval("big + 1")).Message);
         Assert.Equal("Operation has been cancelled", Assert.Single(boxes));
+        calc.mapclassify("big", Path.Combine(Dir, "bigcl.asc"), "0:2=1");
+        File.WriteAllLines(Path.Combine(Dir, "one.csv"), new[] { "code,value", "1,5" });
+        calc.maplookup("big", Path.Combine(Dir, "biglu.asc"), Path.Combine(Dir, "one.csv"), 1, 2, ",");
+        Assert.False(calc.IsRaster("bigcl") || calc.IsRaster("biglu"));
     }
 }

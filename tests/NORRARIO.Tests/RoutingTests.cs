@@ -103,6 +103,20 @@ public class RoutingTests
         Assert.Contains("b3 coefficient:\t0.3", lines);
         // The calibrated column equals the observed one, so the Nash-Sutcliffe efficiency is 1.
         Assert.Contains("Nash–Sutcliffe model efficiency coefficient:1", lines);
+
+        // A working folder given without a closing separator still holds the report.
+        File.Delete(report);
+        norrario.macro.workingdir(dir);
+        Assert.Equal("2,0.5,3,0.8,1.5,0.3", string.Join(",", norrario.macro.Optimize(Path.Combine(dir, "est.txt"), Path.Combine(dir, "obs.txt"), 4)));
+        Assert.True(File.Exists(report));
+    }
+
+    [Fact]
+    public void InverseMatrixKeepsFinishedPivotRows()
+    {
+        // After the first column, row 0 holds 2 in column 1, the same as the pivot chosen there.
+        object[] args = { new double[,] { { 1, 2 }, { 0, 2 } }, false };
+        Assert.Equal(new double[,] { { 1, -1 }, { 0, 0.5 } }, App.GetType("NORRARIO.regression").GetMethod("InverseMatrix").Invoke(null, args));
     }
 
     static string R(double v) => v.ToString("R", CultureInfo.InvariantCulture);
