@@ -19,7 +19,7 @@ namespace NORRARIO
             String str_temp = "";
             // numbers.Length is read before the null check below, so a null argument array throws
             // here and never reaches that check.
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double? double_temp = null;
             double?[] total_temp = new double?[length_temp];
 
@@ -91,7 +91,7 @@ namespace NORRARIO
         /// </summary>
         public static SERIS INT(params double?[] numbers)
         {
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double?[] total_temp = new double?[length_temp];
             double? double_temp = null;
             if (numbers == null || numbers.Length == 0)
@@ -118,7 +118,7 @@ namespace NORRARIO
         public static SERIS INT(params object[] numbers)
         {
             String str_temp = "";
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double? double_temp = null;
             double?[] total_temp = new double?[length_temp];
 
@@ -213,7 +213,7 @@ namespace NORRARIO
         public static SERIS LCM(params object[] numbers)
         {
             String str_temp = "";
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double? double_temp = null;
             double?[] total_temp = new double?[length_temp];
 
@@ -268,7 +268,7 @@ namespace NORRARIO
         /// </summary>
         public static double? LN(double number)
         {
-            return (double)Math.Log(number);
+            return Math.Log(number);
         }
 
         public static SERIS LN(SERIS numbers)
@@ -282,7 +282,7 @@ namespace NORRARIO
 
         public static SERIS LN(params double?[] numbers)
         {
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double?[] total_temp = new double?[length_temp];
             double? double_temp = null;
             if (numbers == null || numbers.Length == 0)
@@ -294,7 +294,7 @@ namespace NORRARIO
                 double_temp = numbers[i];
                 if (double_temp != null)
                 {
-                    total_temp[i] = (double)Math.Log((double)double_temp);
+                    total_temp[i] = Math.Log((double)double_temp);
                 }
             }
             return (SERIS)total_temp;
@@ -307,7 +307,7 @@ namespace NORRARIO
         public static SERIS LN(params object[] numbers)
         {
             String str_temp = "";
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double? double_temp = null;
             double?[] total_temp = new double?[length_temp];
 
@@ -347,7 +347,7 @@ namespace NORRARIO
                     str_temp = double_temp.ToString();
                     if (str_temp != "")
                     {
-                        total_temp[i] = (double)Math.Log(ObjToDouble(double_temp));
+                        total_temp[i] = Math.Log(ObjToDouble(double_temp));
                     }
                 }
             }
@@ -363,7 +363,7 @@ namespace NORRARIO
         {
             if (number != null)
             {
-                return (double)Math.Log10((double)number);
+                return Math.Log10((double)number);
             }
             return null;
         }
@@ -379,7 +379,7 @@ namespace NORRARIO
 
         public static SERIS LOG(params double?[] numbers)
         {
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double?[] total_temp = new double?[length_temp];
             double? double_temp = null;
             if (numbers == null || numbers.Length == 0)
@@ -391,7 +391,7 @@ namespace NORRARIO
                 double_temp = numbers[i];
                 if (double_temp != null)
                 {
-                    total_temp[i] = (double)Math.Log10((double)double_temp);
+                    total_temp[i] = Math.Log10((double)double_temp);
                 }
             }
             return (SERIS)total_temp;
@@ -400,7 +400,7 @@ namespace NORRARIO
         public static SERIS LOG(params object[] numbers)
         {
             String str_temp = "";
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double? double_temp = null;
             double?[] total_temp = new double?[length_temp];
 
@@ -440,7 +440,7 @@ namespace NORRARIO
                     str_temp = double_temp.ToString();
                     if (str_temp != "")
                     {
-                        total_temp[i] = (double)Math.Log10(ObjToDouble(double_temp));
+                        total_temp[i] = Math.Log10(ObjToDouble(double_temp));
                     }
                 }
             }
@@ -454,12 +454,12 @@ namespace NORRARIO
         /// </summary>
         public static double LOG(double number, double Base)
         {
-            return (double)Math.Log(number, Base);
+            return Math.Log(number, Base);
         }
         public static object LOG(object number, object Base)
         {
             double Base_temp = ObjToDouble(Base);
-            return (double)Math.Log(ObjToDouble(number), Base_temp);
+            return Math.Log(ObjToDouble(number), Base_temp);
         }
 
         public static SERIS LOG(SERIS numbers, double? Base)
@@ -477,7 +477,7 @@ namespace NORRARIO
         /// </summary>
         public static SERIS LOG(double?[] numbers, double? Base)
         {
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double?[] total_temp = new double?[length_temp];
             double? double_temp = null;
 
@@ -491,7 +491,7 @@ namespace NORRARIO
                 double_temp = numbers[i];
                 if (double_temp != null)
                 {
-                    total_temp[i] = (double)Math.Log(ObjToDouble(double_temp), Base_temp);
+                    total_temp[i] = Math.Log(ObjToDouble(double_temp), Base_temp);
                 }
             }
             return (SERIS)total_temp;
@@ -504,7 +504,7 @@ namespace NORRARIO
         public static SERIS LOG(object[] numbers, double? Base)
         {
             String str_temp = "";
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double? double_temp = null;
             double?[] total_temp = new double?[length_temp];
             
@@ -546,7 +546,7 @@ namespace NORRARIO
                     str_temp = double_temp.ToString();
                     if (str_temp != "")
                     {
-                        total_temp[i] = (double)Math.Log((double)double_temp, Base_temp);
+                        total_temp[i] = Math.Log((double)double_temp, Base_temp);
                     }
                 }
             }
@@ -559,7 +559,7 @@ namespace NORRARIO
         /// </summary>
         public static double? LOG10(double number)
         {
-            return (double)Math.Log10(number);
+            return Math.Log10(number);
         }
 
         public static SERIS LOG10(SERIS numbers)
@@ -573,7 +573,7 @@ namespace NORRARIO
 
         public static SERIS LOG10(params double?[] numbers)
         {
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double?[] total_temp = new double?[length_temp];
             double? double_temp = null;
             if (numbers == null || numbers.Length == 0)
@@ -585,7 +585,7 @@ namespace NORRARIO
                 double_temp = numbers[i];
                 if (double_temp != null)
                 {
-                    total_temp[i] = (double)Math.Log10((double)double_temp);
+                    total_temp[i] = Math.Log10((double)double_temp);
                 }
             }
             return (SERIS)total_temp;
@@ -598,7 +598,7 @@ namespace NORRARIO
         public static SERIS LOG10(params object[] numbers)
         {
             String str_temp = "";
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double? double_temp = null;
             double?[] total_temp = new double?[length_temp];
 
@@ -638,7 +638,7 @@ namespace NORRARIO
                     str_temp = double_temp.ToString();
                     if (str_temp != "")
                     {
-                        total_temp[i] = (double)Math.Log10(ObjToDouble(double_temp));
+                        total_temp[i] = Math.Log10(ObjToDouble(double_temp));
                     }
                 }
             }
@@ -686,7 +686,7 @@ namespace NORRARIO
 
         public static SERIS ODD(params double?[] numbers)
         {
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double?[] total_temp = new double?[length_temp];
             double? double_temp = null;
             if (numbers == null || numbers.Length == 0)
@@ -707,7 +707,7 @@ namespace NORRARIO
         public static SERIS ODD(params object[] numbers)
         {
             String str_temp = "";
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double? double_temp = null;
             double?[] total_temp = new double?[length_temp];
 
@@ -795,7 +795,7 @@ namespace NORRARIO
         /// </summary>
         public static SERIS POWER(double?[] numbers, double power)
         {
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double?[] total_temp = new double?[length_temp];
             double? double_temp = null;
             if (numbers == null || numbers.Length == 0)
@@ -807,7 +807,7 @@ namespace NORRARIO
                 double_temp = numbers[i];
                 if (double_temp != null)
                 {
-                    total_temp[i] = (double)Math.Pow((double)double_temp, power);
+                    total_temp[i] = Math.Pow((double)double_temp, power);
                 }
             }
             return (SERIS)total_temp;
@@ -820,7 +820,7 @@ namespace NORRARIO
         public static SERIS POWER(object[] numbers, double power)
         {
             String str_temp = "";
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double? double_temp = null;
             double?[] total_temp = new double?[length_temp];
 
@@ -860,7 +860,7 @@ namespace NORRARIO
                     str_temp = double_temp.ToString();
                     if (str_temp != "")
                     {
-                        total_temp[i] = (double)Math.Pow(ObjToDouble(double_temp), power);
+                        total_temp[i] = Math.Pow(ObjToDouble(double_temp), power);
                     }
                 }
             }
@@ -905,7 +905,7 @@ namespace NORRARIO
             double total_temp = 0;
             double total2_temp = 1;
             double? double_temp = null;
-            int length = (int)numbers.Length;
+            int length = numbers.Length;
 
             if (numbers == null || numbers.Length == 0)
             {
@@ -1030,7 +1030,7 @@ namespace NORRARIO
 
         public static SERIS RADIANS(params double?[] numbers)
         {
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double?[] total_temp = new double?[length_temp];
             double? double_temp = null;
             if (numbers == null || numbers.Length == 0)
@@ -1051,7 +1051,7 @@ namespace NORRARIO
         public static SERIS RADIANS(params object[] numbers)
         {
             String str_temp = "";
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double? double_temp = null;
             double?[] total_temp = new double?[length_temp];
 
@@ -1316,7 +1316,7 @@ namespace NORRARIO
         /// </summary>
         public static SERIS ROUND(double?[] numbers, int num_digits)
         {
-            int length_temp = (int)numbers.Length;
+            int length_temp = numbers.Length;
             double?[] total_temp = new double?[length_temp];
             double? double_temp = null;
             if (numbers == null || numbers.Length == 0)

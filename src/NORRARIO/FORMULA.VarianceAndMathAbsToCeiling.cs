@@ -160,7 +160,7 @@ namespace NORRARIO
         {
             // A null or empty array gives the default SERIS.
             if (numbers == null || numbers.Length == 0) return default(SERIS);
-            int count = (int)numbers.Length;
+            int count = numbers.Length;
             var Data = new double?[count];
             double? element = null;
             for (int indx = 0; indx < count; indx++)
@@ -229,7 +229,7 @@ namespace NORRARIO
         public  static SERIS ACOS(params double?[] numbers)
         {
             if (numbers == null || numbers.Length == 0) return default(SERIS);
-            int count = (int)numbers.Length;
+            int count = numbers.Length;
             var Data = new double?[count];
             double? element = null;
             for (int indx = 0; indx < count; indx++)
@@ -292,7 +292,7 @@ namespace NORRARIO
         public static SERIS ACOSH(params double?[] numbers)
         {
             if (numbers == null || numbers.Length == 0) return default(SERIS);
-            int count = (int)numbers.Length;
+            int count = numbers.Length;
             var Data = new double?[count];
             double? element = null;
             for (int indx = 0; indx < count; indx++)
@@ -356,7 +356,7 @@ namespace NORRARIO
             // This is the same π/2 constant as in the scalar overload. If it is changed, change it
             // in all three ACOTAN overloads.
             double? constPi = (double?)1.570796327;
-            int count = (int)numbers.Length;
+            int count = numbers.Length;
             var Data = new double?[count];
             double? element = null;
             for (int indx = 0; indx < count; indx++)
@@ -416,7 +416,7 @@ namespace NORRARIO
         public static SERIS ACOTANH(params double?[] numbers)
         {
             if (numbers == null || numbers.Length == 0) return default(SERIS);
-            int count = (int)numbers.Length;
+            int count = numbers.Length;
             var Data = new double?[count];
             double? element = null;
             for (int indx = 0; indx < count; indx++)
@@ -475,7 +475,7 @@ namespace NORRARIO
         public  static SERIS ASIN(params double?[] numbers)
         {
             if (numbers == null || numbers.Length == 0) return default(SERIS);
-            int count = (int)numbers.Length;
+            int count = numbers.Length;
             var Data = new double?[count];
             double? element = null;
             for (int indx = 0; indx < count; indx++)
@@ -536,7 +536,7 @@ namespace NORRARIO
         public static SERIS ASINH(params double?[] numbers)
         {
             if (numbers == null || numbers.Length == 0) return default(SERIS);
-            int count = (int)numbers.Length;
+            int count = numbers.Length;
             var Data = new double?[count];
             double? element = null;
             for (int indx = 0; indx < count; indx++)
@@ -612,7 +612,7 @@ namespace NORRARIO
         public  static SERIS ATAN(params double?[] numbers)
         {
             if (numbers == null || numbers.Length == 0) return default(SERIS);
-            int count = (int)numbers.Length;
+            int count = numbers.Length;
             var Data = new double?[count];
             double? element = null;
             for (int indx = 0; indx < count; indx++)
@@ -699,7 +699,7 @@ namespace NORRARIO
         public  static SERIS ATANH(params double?[] numbers)
         {
             if (numbers == null || numbers.Length == 0) return default(SERIS);
-            int count = (int)numbers.Length;
+            int count = numbers.Length;
             var Data = new double?[count];
             double? element = null;
             for (int indx = 0; indx < count; indx++)
@@ -784,7 +784,7 @@ namespace NORRARIO
         {
             // A null or empty array gives the default SERIS, cast to an array.
             if (numbers == null || numbers.Length == 0) return (double?[])default(SERIS);
-            int count = (int)numbers.Length;
+            int count = numbers.Length;
             var Data = new double?[count];
             double? element = null;
             for (int indx = 0; indx < count; indx++)
@@ -804,7 +804,7 @@ namespace NORRARIO
         /// </summary>
         public static double?[] ATAN2(params double?[] numbers)
         {
-            int count = (int)numbers.Length - 1;
+            int count = numbers.Length - 1;
             var Data = new double?[count];
             double? element = null;
             // If the shared last argument is null, the whole result is null.
@@ -877,7 +877,7 @@ namespace NORRARIO
         public static SERIS CEILING(params double?[] numbers)
         {
             if (numbers == null || numbers.Length == 0) return default(SERIS);
-            int count = (int)numbers.Length;
+            int count = numbers.Length;
             var Data = new double?[count];
             double? element = null;
             for (int indx = 0; indx < count; indx++)
