@@ -2818,12 +2818,15 @@ namespace Editortoolbox
 		
         /// <summary>
         /// Saves a full copy of all lines plus the caret, dropping the oldest entry beyond
-        /// undoStackSize (100). The memory cost grows with document size times stack depth.
+        /// undoStackSize (100). The memory cost grows with document size times stack depth. A new
+        /// edit also drops the redo steps; Redo passes false to keep them.
         /// </summary>
-        internal void PrepareUndo()
+        internal void PrepareUndo(bool newEdit = true)
         {
             try
             {
+                if (newEdit)
+                    redoStack.Clear();
                 Caret undoCaret = new Caret();
                 undoCaret.Line   = caret.Line;
                 undoCaret.Column = caret.Column;
@@ -2879,7 +2882,7 @@ namespace Editortoolbox
                 // the two strings swapped on undo/redo instead of a line snapshot.
                 if (undoInfo.Caret.Line != -1000)
                 {
-                    undoStack.Add(undoInfo);
+                    this.PrepareUndo(false);
                 
                     if (undoStack.Count > undoStackSize)
                     {
@@ -2897,8 +2900,8 @@ namespace Editortoolbox
                     if (my != null)
                         my(this, new EventArgs());
                     
-                    // The entry is removed only after it was applied and pushed onto the undo
-                    // stack.
+                    // The entry is removed only after it was applied; the state it replaced is on
+                    // the undo stack.
                     redoStack.RemoveAt(redoStack.Count - 1);
                 }
                 else if (undoInfo.Caret.Line == -1000)
@@ -2913,6 +2916,7 @@ namespace Editortoolbox
                     {
                         undoStack.RemoveAt(0);
                     }
+                    redoStack.RemoveAt(redoStack.Count - 1);
                     LoadLines();
                     Invalidate();
                 }
@@ -2958,6 +2962,7 @@ namespace Editortoolbox
                     {
                         redoStack.RemoveAt(0);
                     }
+                    undoStack.RemoveAt(undoStack.Count-1);
                     LoadLines();
                     Invalidate();
                 }

@@ -118,6 +118,18 @@ public class EditorTests : IDisposable
         Assert.False(editor.Modified);
         Assert.Equal(2, modifiedChanged);
         Assert.Equal(Encoding.UTF8.GetBytes("name = 'Chloé'\r\nprint(name)\r\n"), File.ReadAllBytes(path));
+
+        // Undo after a redo steps back again; a new edit after an undo drops the redo step.
+        string saved = editor.Text;
+        Type("!");
+        editor.Undo();
+        editor.Redo();
+        editor.Undo();
+        Assert.Equal(saved, editor.Text);
+        Type("?");
+        string typed = editor.Text;
+        editor.Redo();
+        Assert.Equal(typed, editor.Text);
     }
 
     [Fact]
