@@ -87,10 +87,14 @@ namespace NORRARIO
 			end_day = end_date.Day;
 
 			// A day of 31 is moved back one day to the 30th. The month and year are read after
-			// this adjustment.
+			// this adjustment. In the US method the last day of a shorter month counts as the 30th.
 			if (start_day > 30) // ->  adjusted start_date
 			{
 				start_adjusted = start_date.AddDays(-1);
+			}
+			else if (!method && start_date.AddDays(1).Day == 1)
+			{
+				start_day = 30;
 			}
 
 			if (method && end_day > 30) // European method
@@ -106,7 +110,7 @@ namespace NORRARIO
 				end_adjusted = end_date.AddDays(-1);
 			}
 
-			start_day = start_adjusted.Day;
+			start_day = Math.Min(start_day, 30);
 			end_day = end_adjusted.Day;
 			// Month and year are taken from the adjusted dates, so a shift made above that crosses
 			// a month boundary changes the result.
@@ -667,7 +671,7 @@ namespace NORRARIO
 				{
 					// The lowered text lets "TRUE" and "true" parse the same way. Numbers are
 					// tried first, so "1" counts as 1 and not as a boolean.
-					tmp_s = o.ToString().ToLower();
+					tmp_s = Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture).ToLower();
 					if (o.ToString() != "")
 					{
 						if (double.TryParse(tmp_s, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.InvariantInfo, out number))
@@ -776,7 +780,7 @@ namespace NORRARIO
 				double number = 0;
 				if (o != null)
 				{
-					tmp_s = o.ToString().ToLower();
+					tmp_s = Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture).ToLower();
 					if (tmp_s != "")
 					{
 						if (double.TryParse(tmp_s, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.InvariantInfo, out number))
@@ -826,7 +830,7 @@ namespace NORRARIO
 				if (o == null) count++;
 				else
 				{
-					tmp_s = o.ToString().ToLower();
+					tmp_s = Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture).ToLower();
 					if (tmp_s == "")
 					{
 						count++;
@@ -1030,7 +1034,7 @@ namespace NORRARIO
 				double number = 0;
 				if (o != null)
 				{
-					tmp_s = o.ToString().ToLower();
+					tmp_s = Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture).ToLower();
 					if (tmp_s != "")
 					{
 						if (double.TryParse(tmp_s, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.InvariantInfo, out number))
@@ -1183,7 +1187,7 @@ namespace NORRARIO
 				double number = 0;
 				if (o != null)
 				{
-					tmp_s = o.ToString().ToLower();
+					tmp_s = Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture).ToLower();
 					// Text that is neither numeric nor boolean is skipped here rather than giving
 					// #VALUE!.
 					if (o.ToString() != "")
@@ -1326,7 +1330,7 @@ namespace NORRARIO
 				double number = 0;
 				if (o != null)
 				{
-					tmp_s = o.ToString().ToLower();
+					tmp_s = Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture).ToLower();
 					if (o.ToString() != "")
 					{
 						if (double.TryParse(tmp_s, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.InvariantInfo, out number))

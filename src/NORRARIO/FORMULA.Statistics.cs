@@ -37,10 +37,11 @@ namespace NORRARIO
                 double val = 0;
                 if (number != null)
                 {
-                    // Every argument goes through ToString and invariant-culture parsing, so
-                    // numbers formatted with a comma decimal separator fail and "#VALUE!" is
-                    // returned. Null and empty-text arguments are skipped, not counted.
-                    test = number.ToString().ToLower();
+                    // Every argument goes through its invariant-culture text and parsing, so a boxed
+                    // number reads the same whatever the machine's locale. Text that is neither a
+                    // number nor a boolean returns "#VALUE!". Null and empty-text arguments are
+                    // skipped, not counted.
+                    test = Convert.ToString(number, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out val))
@@ -168,7 +169,7 @@ namespace NORRARIO
                 double val = 0;
                 if (number != null)
                 {
-                    test = number.ToString().ToLower();
+                    test = Convert.ToString(number, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out val))
@@ -281,7 +282,7 @@ namespace NORRARIO
                 double val = 0;
                 if (number != null)
                 {
-                    test = number.ToString().ToLower();
+                    test = Convert.ToString(number, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out val))
@@ -374,7 +375,7 @@ namespace NORRARIO
                 double val = 0;
                 if (number != null)
                 {
-                    test = number.ToString().ToLower();
+                    test = Convert.ToString(number, CultureInfo.InvariantCulture).ToLower();
                     // Unparsable, non-boolean text is silently ignored here, unlike the other
                     // object overloads. The emptiness test uses the original string, not the
                     // lowered one.
@@ -491,7 +492,7 @@ namespace NORRARIO
                 double val = 0;
                 if (no != null)
                 {
-                    test = no.ToString().ToLower();
+                    test = Convert.ToString(no, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out val))
@@ -600,7 +601,7 @@ namespace NORRARIO
                 double number = 0;
                 if (number_elem != null)
                 {
-                    test = number_elem.ToString().ToLower();
+                    test = Convert.ToString(number_elem, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         // Unlike MEDIAN or MODE, this loop accepts no true/false text; any
@@ -736,7 +737,7 @@ namespace NORRARIO
                 double val = 0;
                 if (number != null)
                 {
-                    test = number.ToString().ToLower();
+                    test = Convert.ToString(number, CultureInfo.InvariantCulture).ToLower();
                     if (number.ToString() != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out val))
@@ -889,7 +890,7 @@ namespace NORRARIO
                 double number = 0;
                 if (number_elem != null)
                 {
-                    test = number_elem.ToString().ToLower();
+                    test = Convert.ToString(number_elem, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out number))
@@ -991,7 +992,7 @@ namespace NORRARIO
                 double number = 0;
                 if (number_elem != null)
                 {
-                    test = number_elem.ToString().ToLower();
+                    test = Convert.ToString(number_elem, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out number))
@@ -1059,7 +1060,7 @@ namespace NORRARIO
                 double number = 0;
                 if (number_elem != null)
                 {
-                    test = number_elem.ToString().ToLower();
+                    test = Convert.ToString(number_elem, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out number))
@@ -1168,7 +1169,7 @@ namespace NORRARIO
                 double number = 0;
                 if (number_elem != null)
                 {
-                    test = number_elem.ToString().ToLower();
+                    test = Convert.ToString(number_elem, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out number))
@@ -1231,7 +1232,7 @@ namespace NORRARIO
                 double number = 0;
                 if (number_elem != null)
                 {
-                    test = number_elem.ToString().ToLower();
+                    test = Convert.ToString(number_elem, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out number))
@@ -1340,7 +1341,7 @@ namespace NORRARIO
                 double number = 0;
                 if (number_elem != null)
                 {
-                    test = number_elem.ToString().ToLower();
+                    test = Convert.ToString(number_elem, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out number))
@@ -1405,7 +1406,7 @@ namespace NORRARIO
                 double number = 0;
                 if (number_elem != null)
                 {
-                    test = number_elem.ToString().ToLower();
+                    test = Convert.ToString(number_elem, CultureInfo.InvariantCulture).ToLower();
                     if (test != "")
                     {
                         if (Double.TryParse(test, NumberStyles.Number, NumberFormatInfo.InvariantInfo, out number))

@@ -37,7 +37,7 @@ namespace NORRARIO
                     continue;
                 // Each value goes through its text form, so a number and a string holding the same
                 // digits are treated alike.
-                _item = numbr.ToString().ToLower();
+                _item = Convert.ToString(numbr, System.Globalization.CultureInfo.InvariantCulture).ToLower();
                 // Null values and empty strings are gaps. They are skipped and do not count toward
                 // n.
                 if (_item == "")
@@ -99,7 +99,7 @@ namespace NORRARIO
                 bool Buul;
                 if (numbr == null)
                     continue;
-                _item = numbr.ToString().ToLower();
+                _item = Convert.ToString(numbr, System.Globalization.CultureInfo.InvariantCulture).ToLower();
                 if (_item == "")
                     continue;
                 // The number test runs first. The text has already been lower-cased, so

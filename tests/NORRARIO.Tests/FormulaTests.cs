@@ -29,6 +29,8 @@ public class FormulaTests
         Assert.Equal(60.0, FORMULA.DAYS360(new DateTime(2024, 1, 31), new DateTime(2024, 3, 31)));
         // European method: 31 March becomes 30 March, 60 + 15 = 75.
         Assert.Equal(75.0, FORMULA.DAYS360(new DateTime(2024, 1, 15), new DateTime(2024, 3, 31), true));
+        // Start on the last day of February: it counts as the 30th, and 31 March as 30 March.
+        Assert.Equal(30.0, FORMULA.DAYS360(new DateTime(2023, 2, 28), new DateTime(2023, 3, 31)));
     }
 
     [Fact]
@@ -42,6 +44,15 @@ public class FormulaTests
         Assert.Equal(Math.Sqrt(2), FORMULA.STDEV(2.0, 4.0), 9);
         Assert.Equal(15.0, FORMULA.SUMIF(new double[] { 1, 5, 10 }, 2, 10));
         Assert.Equal(2.0, FORMULA.QUARTILE(new double[] { 5, 1, 4, 2, 3 }, 1));
+        var culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(2.0, FORMULA.MEDIAN((object)1.5, 2.5));
+            Assert.Equal(0.25, (double)FORMULA.VARP((object)1.5, 2.5), 9);
+            Assert.Equal(2.0, FORMULA.AVERAGEA(1.5, 2.5));
+        }
+        finally { Thread.CurrentThread.CurrentCulture = culture; }
     }
 
     [Fact]
