@@ -793,7 +793,7 @@ try
   
    case "IF":
     if(str.ToLower()=="true" || 
-    Convert.ToDouble(str)==1.0)
+    (str.ToLower()!="false" && Convert.ToDouble(str)==1.0))
     {
     str3 = str1;
     }

@@ -402,7 +402,7 @@ namespace NORRARIO {
                     case "+":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 result[i] = PostProcess(myVal1 + inputValue, precision);
@@ -413,7 +413,7 @@ namespace NORRARIO {
                     case "-":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 result[i] = PostProcess(myVal1 - inputValue, precision);
@@ -424,7 +424,7 @@ namespace NORRARIO {
                     case "*":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 result[i] = PostProcess(myVal1 * inputValue, precision);
@@ -435,7 +435,7 @@ namespace NORRARIO {
                     case "/":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 // Dividing by zero gives Infinity or NaN rather than an exception,
@@ -448,7 +448,7 @@ namespace NORRARIO {
                     case "%":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 // This is the C# floating remainder, which takes the sign of the
@@ -461,7 +461,7 @@ namespace NORRARIO {
                     case "==":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 if (myVal1 == inputValue && inputValue != null)
@@ -481,7 +481,7 @@ namespace NORRARIO {
                     case "!=":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 if (myVal1 == inputValue && inputValue != null)
@@ -499,7 +499,7 @@ namespace NORRARIO {
                     case "|": // A1 OR value
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
 
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
@@ -521,7 +521,7 @@ namespace NORRARIO {
                     case "&": // A1 AND value
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
 
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
@@ -543,7 +543,7 @@ namespace NORRARIO {
                     case ">":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 if (myVal1 > inputValue && inputValue != null)
@@ -561,7 +561,7 @@ namespace NORRARIO {
                     case ">=":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 if (myVal1 >= inputValue && inputValue != null)
@@ -579,7 +579,7 @@ namespace NORRARIO {
                     case "<":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 if (myVal1 < inputValue && inputValue != null)
@@ -597,7 +597,7 @@ namespace NORRARIO {
                     case "<=":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 if (myVal1 <= inputValue && inputValue != null)
@@ -615,7 +615,7 @@ namespace NORRARIO {
                     case "^":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 // Pow can return NaN for a negative base with a fractional
@@ -628,7 +628,7 @@ namespace NORRARIO {
                     case "MIN":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 // MIN and MAX are not rounded, so they keep the input's full
@@ -641,7 +641,7 @@ namespace NORRARIO {
                     case "MAX":
                         for (int row = 0; row < inputVector.Length; row++)
                         {
-                            double myVal1 = ((double)inputVector[row]);
+                            double myVal1 = inputVector[row].GetValueOrDefault();
                             if (inputVector[i].HasValue && inputValue.HasValue)
                             {
                                 result[i] = System.Math.Max(myVal1, (double)inputValue);

@@ -209,7 +209,7 @@ namespace NORRARIO
 
             // Slots left null by an operator are written out as novalues later. An operator
             // therefore only needs to fill the cells it can compute.
-            var ResultArray = new double?[end - st];
+            var ResultArray = new double?[end];
 
             switch (opration.ToString())
             {
@@ -356,7 +356,7 @@ namespace NORRARIO
             // Each value is appended with a leading space, and the first space is removed
             // afterwards. The numbers are formatted with the current culture, so the output's
             // decimal separator matches the parse side.
-            foreach (double? d1 in ResultArray)
+            foreach (double? d1 in ResultArray.Skip(st))
             {
                 if (d1 != null)
                     sb.Append(" " + d1);
@@ -420,7 +420,7 @@ namespace NORRARIO
                 return null;
             });
 
-            var ResultArray = new double?[end - st];
+            var ResultArray = new double?[end];
 
             switch (opration.ToString())
             {
@@ -622,7 +622,7 @@ namespace NORRARIO
             }
 
 
-            foreach (double? d1 in ResultArray)
+            foreach (double? d1 in ResultArray.Skip(st))
             {
                 if (d1 != null)
                     sb.Append(" " + d1);
@@ -689,7 +689,7 @@ namespace NORRARIO
                 return null;
             });
 
-            var ResultArray = new double?[end - st];
+            var ResultArray = new double?[end];
 
             switch (opration.ToString())
             {
@@ -722,7 +722,7 @@ namespace NORRARIO
             }
 
 
-            foreach (double? d1 in ResultArray)
+            foreach (double? d1 in ResultArray.Skip(st))
             {
                 if (d1 != null)
                     sb.Append(" " + d1);
@@ -780,7 +780,7 @@ namespace NORRARIO
             if (end <= st)
                 return null;
 
-            var ResultArray = new double?[end - st];
+            var ResultArray = new double?[end];
 
 
 
@@ -812,7 +812,7 @@ namespace NORRARIO
             }
 
 
-            foreach (double? d1 in ResultArray)
+            foreach (double? d1 in ResultArray.Skip(st))
             {
                 if (d1 != null)
                     sb.Append(" " + d1);
@@ -857,7 +857,7 @@ namespace NORRARIO
             if (end <= st )
                 return null;
 
-            var ResultArray = new double?[end - st];
+            var ResultArray = new double?[end];
 
 
 
@@ -888,7 +888,7 @@ namespace NORRARIO
             }
 
 
-            foreach (double? d1 in ResultArray)
+            foreach (double? d1 in ResultArray.Skip(st))
             {
                 if (d1 != null)
                     sb.Append(" " + d1);
@@ -946,7 +946,7 @@ namespace NORRARIO
             });
 
 
-            var ResultArray = new double?[end - st];
+            var ResultArray = new double?[end];
 
 
 
@@ -977,7 +977,7 @@ namespace NORRARIO
             }
 
 
-            foreach (double? d1 in ResultArray)
+            foreach (double? d1 in ResultArray.Skip(st))
             {
                 if (d1 != null)
                     sb.Append(" " + d1);
@@ -1024,7 +1024,7 @@ namespace NORRARIO
             if (end <= st)
                 return null;
 
-            var ResultArray = new double?[end - st];
+            var ResultArray = new double?[end];
 
             switch (opration.ToString())
             {
@@ -1207,7 +1207,7 @@ namespace NORRARIO
                     return null;
 
             }
-            foreach (double? d1 in ResultArray)
+            foreach (double? d1 in ResultArray.Skip(st))
             {
                 if (d1 != null)
                     sb.Append(" " + d1);
@@ -1251,7 +1251,7 @@ namespace NORRARIO
             if (end <= st)
                 return null;
 
-            var ResultArray = new double?[end - st];
+            var ResultArray = new double?[end];
 
             switch (opration.ToString())
             {
@@ -1454,7 +1454,7 @@ namespace NORRARIO
                     return null;
 
             }
-            foreach (double? d1 in ResultArray)
+            foreach (double? d1 in ResultArray.Skip(st))
             {
                 if (d1 != null)
                     sb.Append(" " + d1);

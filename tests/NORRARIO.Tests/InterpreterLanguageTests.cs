@@ -57,6 +57,7 @@ public class InterpreterLanguageTests
     [Theory]
     [InlineData("x = 3\ny = 5\nMAX(x, y)", "5")]
     [InlineData("c = 1\nIF(c, \"yes\", \"no\")", "yes")]
+    [InlineData("IF(\"False\", \"yes\", \"no\")", "no")]
     [InlineData("v = {1,2,3}\nv * 2", "2\t4\t6")]
     [InlineData("v = {1,4,9}\nSQRT(v)", "1\t2\t3")]
     [InlineData("v = {1,2,3}\nSUM(v)", "6")]

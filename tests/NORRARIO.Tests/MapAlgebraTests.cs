@@ -137,6 +137,14 @@ public class MapAlgebraTests : IDisposable
     }
 
     [Fact]
+    public void RowCalculationsFromALaterStartColumnGiveThatRange()
+    {
+        Assert.Equal("2 3", linecalc.lineMapcalc("1 4 9", 2, -9999, "SQRT", -9999, 2));
+        Assert.Equal("5 7", linecalc.lineMapMapcalc("1 2 3", "3 3 4", 2, -9999, -9999, -9999, "+", 2));
+        Assert.Equal("5 -9999", linecalc.lineMapMapMapcalc("1 1 0", "4 5 6", "7 8 -9999", 2, -9999, -9999, -9999, "IF", -9999, 2));
+    }
+
+    [Fact]
     public void LookupAndClassifyRecodeTheCells()
     {
         string table = Path.Combine(Dir, "codes.csv");
