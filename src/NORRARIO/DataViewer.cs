@@ -1128,14 +1128,13 @@ namespace norrario
          
             // The lookup table comes from the grid: column namecolno (1-based) holds the value to
             // match and keycolno (1-based) the replacement. A later row with the same match value
-            // overwrites an earlier one. A row with an empty cell in either column throws here,
-            // before the try block.
+            // overwrites an earlier one. An empty cell in either column reads as empty text.
             foreach (DataGridViewRow  k in Sheet.Rows)
             {
                 if (k.IsNewRow == false)
                 {
-                    zname = k.Cells[namecolno - 1].Value.ToString();
-                    zno = k.Cells[keycolno - 1].Value.ToString();
+                    zname = Convert.ToString(k.Cells[namecolno - 1].Value);
+                    zno = Convert.ToString(k.Cells[keycolno - 1].Value);
                     linesdict[zname] = zno;
 
                 }

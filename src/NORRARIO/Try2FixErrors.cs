@@ -580,7 +580,10 @@ namespace NORRARIO
         void button2_Click(object sender, System.EventArgs e)
         { 
             // The item text chooses the method: the first four names go through the 3x3 window,
-            // and the rest go line by line.
+            // and the rest go line by line. Grids are read and written with a '.' decimal point
+            // whatever the machine's culture; both methods catch their errors, so it is restored.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             switch(this.Calcfor.SelectedItem.ToString())
             {
                 case "aspect":
@@ -615,6 +618,7 @@ namespace NORRARIO
                     System.Windows.Forms.MessageBox.Show("'"+this.Calcfor.SelectedItem.ToString() + "' is not supported");
                     break;
             }//end of switch calcfor
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
         }//end of button2_Click
 
         void Done()

@@ -201,7 +201,7 @@ public class TablesTests : IDisposable
         string asc = Path.Combine(dir, "in.asc"), table = Path.Combine(dir, "lookup.csv");
         File.WriteAllText(asc, "ncols 3\nnrows 1\nxllcorner 0\nyllcorner 0\ncellsize 1\nNODATA_value -1\n1 2 3\n");
         File.WriteAllText(table, "1,10\n2,20\n");
-        using (DataViewer dv = Sheet(new[] { "1", "10" }, new[] { "2", "20" }))
+        using (DataViewer dv = Sheet(new[] { "1", "10" }, new[] { "2", "20" }, new[] { null, "30" }))
         {
             dv.lookupmap(asc, Path.Combine(dir, "out1.asc"), 1, 2);
             dv.lookupmap(asc, Path.Combine(dir, "out2.asc"), table, 1, 2);
@@ -302,5 +302,28 @@ public class TablesTests : IDisposable
         }
         string edge = "-9999 -9999 -9999 -9999", middle = "-9999 " + inner + " " + inner + " -9999";
         Assert.Equal(header.Concat(new[] { edge, middle, middle, edge }), File.ReadAllLines(Path.Combine(dir, task + ".asc")));
+    }
+
+    [Fact]
+    public void Try2FixErrorsReadsAndWritesADecimalPointInAnyCulture()
+    {
+        string asc = Path.Combine(dir, "plane.asc");
+        File.WriteAllLines(asc, new[] { "ncols 3", "nrows 3", "xllcorner 0", "yllcorner 0", "cellsize 0.5", "NODATA_value -9999", "0 0.5 1", "0 0.5 1", "0 0.5 1" });
+        var outputs = new List<string[]>();
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        foreach (string name in new[] { "", "de-DE" })
+            using (Try2FixErrors frm = new Try2FixErrors())
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(name);
+                frm.Show();
+                Field<TextBox>(frm, "AsciiFile1").Text = asc;
+                Field<TextBox>(frm, "OutputFile").Text = "half" + name;
+                Field<ComboBox>(frm, "Calcfor").SelectedItem = "slope";
+                using (Answer(f => { }))
+                    try { Field<Button>(frm, "button2").PerformClick(); }
+                    finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+                outputs.Add(File.ReadAllLines(Path.Combine(dir, "half" + name + ".asc")));
+            }
+        Assert.Equal(outputs[0], outputs[1]);
     }
 }
