@@ -2883,11 +2883,6 @@ namespace Editortoolbox
                 if (undoInfo.Caret.Line != -1000)
                 {
                     this.PrepareUndo(false);
-                
-                    if (undoStack.Count > undoStackSize)
-                    {
-                        undoStack.RemoveAt(0);
-                    }
                     
                     fileAgent.SetLines(undoInfo.Text);
                     LoadLines();

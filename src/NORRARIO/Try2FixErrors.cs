@@ -581,7 +581,8 @@ namespace NORRARIO
         { 
             // The item text chooses the method: the first four names go through the 3x3 window,
             // and the rest go line by line. Grids are read and written with a '.' decimal point
-            // whatever the machine's culture; both methods catch their errors, so it is restored.
+            // whatever the machine's culture; both methods catch their errors, so the culture is
+            // always restored.
             System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             switch(this.Calcfor.SelectedItem.ToString())
