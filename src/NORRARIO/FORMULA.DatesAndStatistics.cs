@@ -561,7 +561,8 @@ namespace NORRARIO
 			if (obj is double) return (double)obj;
 			if (obj is uint || obj is decimal || obj is sbyte || obj is ushort || obj is ulong || obj is short || obj is int || obj is long || obj is float || obj is byte) return Convert.ToDouble(obj);
 			if (obj is string && (obj as string) == "") return null;
-			if (obj is string) return obj as double?;
+			double number;
+			if (obj is string) return double.TryParse(obj as string, out number) ? number : (double?)null;
 			return Convert.ToDouble(obj);
 		}
 
@@ -732,7 +733,7 @@ namespace NORRARIO
 			}
 			else if (numbers.Length == 1 && numbers[0] is object[])
 			{
-				return COUNT(Array.ConvertAll<object, double>((object[])numbers[0], o => ObjToDouble(o)));
+				return COUNT((object[])numbers[0]);
 			}
 
 			foreach (object o in numbers)
@@ -747,7 +748,6 @@ namespace NORRARIO
 						{
 							count++;
 						}
-						else return "#VALUE!";
 					}
 				}
 			}
@@ -772,7 +772,7 @@ namespace NORRARIO
 			}
 			else if (numbers.Length == 1 && numbers[0] is object[])
 			{
-				return COUNT(Array.ConvertAll<object, double>((object[])numbers[0], o => ObjToDouble(o)));
+				return COUNTA((object[])numbers[0]);
 			}
 
 			foreach (object o in numbers)
@@ -789,12 +789,8 @@ namespace NORRARIO
 						}
 						else
 						{
-							bool tf;
-							if (bool.TryParse(tmp_s, out tf))
-							{
-								count++;
-							}
-							else return "#VALUE!";
+							// Text, TRUE and FALSE included, is a value as well.
+							count++;
 						}
 					}
 				}

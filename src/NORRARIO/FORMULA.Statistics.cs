@@ -217,8 +217,8 @@ namespace NORRARIO
             {
                 return 0;
             }
-            // >=4 quartile returns max value
-            if (quart >= 4)
+            // >=4 quartile returns max value, as does any quartile of a single value
+            if (quart >= 4 || array.Length == 1)
             {
                 return array[array.Length - 1];
             }
@@ -235,8 +235,7 @@ namespace NORRARIO
             }
             else
             {
-                // This branch reads array[1], so a single-element array with quart 0 throws
-                // IndexOutOfRangeException. Negative quart values also land here.
+                // Quart 0, and negative quart values, land here.
                 interV = array[1] - array[0];
                 leftV = array[0];
             }

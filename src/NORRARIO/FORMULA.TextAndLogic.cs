@@ -749,13 +749,12 @@ namespace NORRARIO
         /// <remarks></remarks>
         public static string RIGHT(string text, int num_chars)
         {
-            // In this overload a count longer than the text gives "", while the object overload
-            // returns the whole text.
+            // A count longer than the text returns the whole text, as the object overload does.
             int pos = text.Length - num_chars;
             if (num_chars <= text.Length && text.Length > 0)
                 return (text.Substring(pos, text.Length - pos));
             else
-                return "";
+                return text;
         }
 
         /// <summary>

@@ -860,10 +860,11 @@ namespace NORRARIO
         #region CEILING (number)
         /// <summary>
         /// Rounds up toward positive infinity. Example: CEILING(-1.5) = -1 and CEILING(1.2) = 2. A
-        /// null argument is cast to double before rounding.
+        /// null argument gives null.
         /// </summary>
         public static double? CEILING(double? number)
         {
+            if (number == null) return null;
             return (double?)Math.Ceiling((double)number);
         }// end CEILING
 

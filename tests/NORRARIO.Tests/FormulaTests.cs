@@ -44,6 +44,13 @@ public class FormulaTests
         Assert.Equal(Math.Sqrt(2), FORMULA.STDEV(2.0, 4.0), 9);
         Assert.Equal(15.0, FORMULA.SUMIF(new double[] { 1, 5, 10 }, 2, 10));
         Assert.Equal(2.0, FORMULA.QUARTILE(new double[] { 5, 1, 4, 2, 3 }, 1));
+        Assert.Equal(7.0, FORMULA.QUARTILE(new double[] { 7 }, 1));
+        // COUNT leaves text out; COUNTA counts it, in an argument list as in an array.
+        Assert.Equal(2, FORMULA.COUNT(1.0, "a", 2.0));
+        Assert.Equal(2, FORMULA.COUNT(new object[] { 1.0, "a", 2.0 }));
+        Assert.Equal(2, FORMULA.COUNTA(1.0, "a", ""));
+        Assert.Equal(2, FORMULA.COUNTA(new object[] { "a", 1.0 }));
+        Assert.Equal(2.5, FORMULA.ObjToNDouble("2.5"));
         var culture = Thread.CurrentThread.CurrentCulture;
         Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
         try
@@ -91,6 +98,7 @@ public class FormulaTests
         Assert.Equal(4.0, FORMULA.EVEN(2.5));
         Assert.Equal(6.0, FORMULA.FLOOR(7.3, 2.0));
         Assert.Equal(8.0, FORMULA.CEILING(7.3, 2.0));
+        Assert.Null(FORMULA.CEILING((double?)null));
     }
 
     [Fact]
@@ -193,6 +201,7 @@ public class FormulaTests
         Assert.Equal("ab1", FORMULA.CONCATENATE("a", "b", 1));
         Assert.Equal("abc", FORMULA.LEFT("abcdef", 3));
         Assert.Equal("ef", FORMULA.RIGHT("abcdef", 2));
+        Assert.Equal("ab", FORMULA.RIGHT("ab", 5));
         Assert.Equal("Hello world", FORMULA.PROPER("hELLO wORLD"));
         Assert.Equal("a b", FORMULA.TRIM("  a b "));
         Assert.Equal(1.5, FORMULA.VALUE("1.5"));
