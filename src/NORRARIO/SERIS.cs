@@ -121,9 +121,9 @@ namespace NORRARIO
 /// <returns>Returns either true or false; return false means execuation of the statment will be terminated.</returns> 
     public static implicit operator bool(SERIS value)
     {
-      // Only a first element of exactly 1 counts as true; 2, 0.5 or a missing value all give
-      // false.
-      if ((value.Data[0] == 1) && (value.Data[0].HasValue == true)) { return true; }
+      // Only a first element of exactly 1 counts as true; 2, 0.5, a missing value or a series
+      // without numbers (text, date, object) all give false.
+      if (value.Data != null && value.Data.Length > 0 && (value.Data[0] == 1) && (value.Data[0].HasValue == true)) { return true; }
       else  { return false; }
     }
 /// <summary>

@@ -265,6 +265,7 @@ namespace NORRARIO
             Row.Abbr = "Eb"; Row.Factor = 1.152921505E+18; Row.Group = 6; Row.Constant = 0; Row.IsInverse = false; DataStorage.Add(Row.Abbr, Row);
             Row.Abbr = "EB"; Row.Factor = 9.223372037E+18; Row.Group = 6; Row.Constant = 0; Row.IsInverse = false; DataStorage.Add(Row.Abbr, Row);
             Row.Abbr = ""; Row.Factor = 5830656; Row.Group = 6; Row.Constant = 0; Row.IsInverse = false; DataStorage.Add(Row.Abbr, Row);
+            AllUnits.Add("DataStorage", DataStorage);
 
             //-------------------------Density-------------------------
             Row.Abbr = "ag/l"; Row.Factor = 1E-18; Row.Group = 7; Row.Constant = 0; Row.IsInverse = false;
@@ -639,13 +640,14 @@ namespace NORRARIO
 
             //-------------------------Tension-------------------------
             Row.Abbr = "N/m"; Row.Factor = 1; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
-            Row.Abbr = "mN/m"; Row.Factor = 1000; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
-            Row.Abbr = "gf/cm"; Row.Factor = 1.019716213; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
-            Row.Abbr = "dyn/cm"; Row.Factor = 1000; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
-            Row.Abbr = "erg/cm²"; Row.Factor = 1000; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
-            Row.Abbr = "erg/mm²"; Row.Factor = 10; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
-            Row.Abbr = "pdl/in"; Row.Factor = 0.18371855; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
-            Row.Abbr = "lbf/in"; Row.Factor = 0.005710147; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
+            Row.Abbr = "mN/m"; Row.Factor = 0.001; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
+            Row.Abbr = "gf/cm"; Row.Factor = 0.980665; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
+            Row.Abbr = "dyn/cm"; Row.Factor = 0.001; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
+            Row.Abbr = "erg/cm²"; Row.Factor = 0.001; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
+            Row.Abbr = "erg/mm²"; Row.Factor = 0.1; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
+            Row.Abbr = "pdl/in"; Row.Factor = 5.443108494; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
+            Row.Abbr = "lbf/in"; Row.Factor = 175.12684; Row.Group = 31; Row.Constant = 0; Row.IsInverse = false; Tension.Add(Row.Abbr, Row);
+            AllUnits.Add("Tension", Tension);
 
             //-------------------------ThermalConductivity-------------------------
             Row.Abbr = "BTU(IT).in/(s.ft².°F)"; Row.Factor = 519.22039991052; Row.Group = 32; Row.Constant = 0; Row.IsInverse = false;
@@ -702,35 +704,37 @@ namespace NORRARIO
 
             //-------------------------KinematicViscosity-------------------------
             Row.Abbr = "m²/s"; Row.Factor = 1; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "m²/h"; Row.Factor = 3600; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "cm²/s"; Row.Factor = 10000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "mm²/s"; Row.Factor = 1000000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "ft²/s"; Row.Factor = 10.763910417; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "ft²/h"; Row.Factor = 38750.077500155; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "in²/s"; Row.Factor = 1550.003100006; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "m²/h"; Row.Factor = 0.0002777777778; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "cm²/s"; Row.Factor = 0.0001; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "mm²/s"; Row.Factor = 1E-06; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "ft²/s"; Row.Factor = 0.09290304; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "ft²/h"; Row.Factor = 2.58064E-05; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "in²/s"; Row.Factor = 0.00064516; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
 
-            Row.Abbr = "St"; Row.Factor = 10000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "ESt"; Row.Factor = 0.00000000000001; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "PSt"; Row.Factor = 0.00000000001; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "TSt"; Row.Factor = 0.00000001; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "GSt"; Row.Factor = 0.00001; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "MSt"; Row.Factor = 0.01; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "kSt"; Row.Factor = 10; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "hSt"; Row.Factor = 100; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "daSt"; Row.Factor = 1000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "dSt"; Row.Factor = 100000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "cSt"; Row.Factor = 1000000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "mSt"; Row.Factor = 10000000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "µSt"; Row.Factor = 10000000000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "nSt"; Row.Factor = 10000000000000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "pSt"; Row.Factor = 10000000000000000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "fSt"; Row.Factor = 1E+19; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
-            Row.Abbr = "aSt"; Row.Factor = 1E+22; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "St"; Row.Factor = 0.0001; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "ESt"; Row.Factor = 1E+14; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "PSt"; Row.Factor = 1E+11; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "TSt"; Row.Factor = 100000000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "GSt"; Row.Factor = 100000; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "MSt"; Row.Factor = 100; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "kSt"; Row.Factor = 0.1; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "hSt"; Row.Factor = 0.01; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "daSt"; Row.Factor = 0.001; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "dSt"; Row.Factor = 1E-05; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "cSt"; Row.Factor = 1E-06; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "mSt"; Row.Factor = 1E-07; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "µSt"; Row.Factor = 1E-10; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "nSt"; Row.Factor = 1E-13; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "pSt"; Row.Factor = 1E-16; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "fSt"; Row.Factor = 1E-19; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            Row.Abbr = "aSt"; Row.Factor = 1E-22; Row.Group = 36; Row.Constant = 0; Row.IsInverse = false; KinematicViscosity.Add(Row.Abbr, Row);
+            AllUnits.Add("KinematicViscosity", KinematicViscosity);
 
             //-------------------------Voltage-------------------------
             Row.Abbr = "V"; Row.Factor = 1; Row.Group = 37; Row.Constant = 0; Row.IsInverse = false; Voltage.Add(Row.Abbr, Row);
             Row.Abbr = "W/A"; Row.Factor = 1; Row.Group = 37; Row.Constant = 0; Row.IsInverse = false; Voltage.Add(Row.Abbr, Row);
-            Row.Abbr = "stV"; Row.Factor = 100000000; Row.Group = 37; Row.Constant = 0; Row.IsInverse = false; Voltage.Add(Row.Abbr, Row);
+            Row.Abbr = "stV"; Row.Factor = 299.792458; Row.Group = 37; Row.Constant = 0; Row.IsInverse = false; Voltage.Add(Row.Abbr, Row);
+            AllUnits.Add("Voltage", Voltage);
 
             //-------------------------Volume-------------------------
             Row.Abbr = "bbl"; Row.Factor = 117.34780; Row.Group = 38; Row.Constant = 0; Row.IsInverse = false;
@@ -820,38 +824,39 @@ namespace NORRARIO
 
             //-------------------------MassFlow-------------------------
             Row.Abbr = "kg/s"; Row.Factor = 1; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "g/s"; Row.Factor = 1000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "g/min"; Row.Factor = 60000.000000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "g/h"; Row.Factor = 3600000.0000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "g/d"; Row.Factor = 86400000.0000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "mg/min"; Row.Factor = 60000000.00000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "mg/h"; Row.Factor = 3600000000.00000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "mg/d"; Row.Factor = 86400000000.000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "kg/min"; Row.Factor = 60; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "kg/h"; Row.Factor = 3600; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "kg/d"; Row.Factor = 86400; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "kg/year"; Row.Factor = 31536000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "Eg/s"; Row.Factor = 1E-15; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "Pg/s"; Row.Factor = 0.000000000001; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "Tg/s"; Row.Factor = 0.000000001; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "Gg/s"; Row.Factor = 0.000001; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "Mg/s"; Row.Factor = 0.001; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "hg/s"; Row.Factor = 10; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "dag/s"; Row.Factor = 100; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "dg/s"; Row.Factor = 10000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "cg/s"; Row.Factor = 100000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "mg/s"; Row.Factor = 1000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "µm/s"; Row.Factor = 1000000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "ton/s"; Row.Factor = 0.001; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "ton/min"; Row.Factor = 0.06; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "ton/h"; Row.Factor = 3.6; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "ton/d"; Row.Factor = 86.4; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "ton/y"; Row.Factor = 31536; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "lb/s"; Row.Factor = 2.2046226220000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "lb/min"; Row.Factor = 132.277357311; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "lb/h"; Row.Factor = 7936.641438656; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "lb/d"; Row.Factor = 190479.394527734; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
-            Row.Abbr = "lb/y"; Row.Factor = 69524979.000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "g/s"; Row.Factor = 0.001; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "g/min"; Row.Factor = 1.666666667E-05; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "g/h"; Row.Factor = 2.777777778E-07; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "g/d"; Row.Factor = 1.157407407E-08; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "mg/min"; Row.Factor = 1.666666667E-08; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "mg/h"; Row.Factor = 2.777777778E-10; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "mg/d"; Row.Factor = 1.157407407E-11; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "kg/min"; Row.Factor = 0.01666666667; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "kg/h"; Row.Factor = 0.0002777777778; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "kg/d"; Row.Factor = 1.157407407E-05; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "kg/year"; Row.Factor = 3.170979198E-08; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "Eg/s"; Row.Factor = 1E+15; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "Pg/s"; Row.Factor = 1E+12; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "Tg/s"; Row.Factor = 1000000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "Gg/s"; Row.Factor = 1000000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "Mg/s"; Row.Factor = 1000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "hg/s"; Row.Factor = 0.1; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "dag/s"; Row.Factor = 0.01; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "dg/s"; Row.Factor = 0.0001; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "cg/s"; Row.Factor = 1E-05; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "mg/s"; Row.Factor = 1E-06; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "µm/s"; Row.Factor = 1E-09; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "ton/s"; Row.Factor = 1000; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "ton/min"; Row.Factor = 16.66666667; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "ton/h"; Row.Factor = 0.2777777778; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "ton/d"; Row.Factor = 0.01157407407; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "ton/y"; Row.Factor = 3.170979198E-05; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "lb/s"; Row.Factor = 0.45359237; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "lb/min"; Row.Factor = 0.007559872833; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "lb/h"; Row.Factor = 0.0001259978806; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "lb/d"; Row.Factor = 5.24991169E-06; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            Row.Abbr = "lb/y"; Row.Factor = 1.43833197E-08; Row.Group = 40; Row.Constant = 0; Row.IsInverse = false; MassFlow.Add(Row.Abbr, Row);
+            AllUnits.Add("MassFlow", MassFlow);
 
             //-------------------------LiquidConsumption-------------------------
             Row.Abbr = "dam/l"; Row.Factor = 10; Row.Group = 41; Row.Constant = 0; Row.IsInverse = false;

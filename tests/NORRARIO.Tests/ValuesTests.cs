@@ -78,6 +78,7 @@ public class ValuesTests
         Assert.Equal(0.0254, acc.XXXX.Value, 12);
         Assert.Equal("m/s²", acc.Unit);
         Assert.Equal(12960000.0, WithUnit(1, "m/s²")["m/h²"].XXXX.Value, 0);
+        Assert.Equal(1000.0, WithUnit(1, "N/m")["mN/m"].XXXX.Value, 9);
 
         VALUE plain = 5.0;
         Assert.Equal("UNKOWN", plain.Unit);
@@ -111,6 +112,9 @@ public class ValuesTests
         Assert.Equal("7\t?", t.ToString());
         Assert.Equal("ab", ((SERIS)"a" + (SERIS)"b").ToString());
         Assert.Throws<Exception>(() => a + (SERIS)"1,2,3");
+        // As a condition, only a first number of 1 is true; text or a date is false.
+        Assert.True((bool)(SERIS)1.0);
+        Assert.False((bool)(SERIS)"a" || (bool)(SERIS)DateTime.Today);
     }
 
     [Fact]
