@@ -1166,12 +1166,12 @@ namespace norrario
                             if (count > 6 || (count == 6 && !line.ToUpper().StartsWith("NODATA_VALUE")))
                             {
                                 newline = "";
-                                // Each space-separated token is looked up as a key in the table;
-                                // any token missing from the table, including empty tokens from
-                                // repeated spaces, is written as the NoData text. For example,
+                                // Each space-separated token (runs of spaces separate as one
+                                // space) is looked up as a key in the table; any token missing
+                                // from the table is written as the NoData text. For example,
                                 // with a table 3→12 and NoData -9999, the row "3 7" becomes "12
                                 // -9999".
-                                foreach (var s in line.Split(' '))
+                                foreach (var s in line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                                 {
                                     zvalue = nodatavalue;
                                     zvalue = linesdict.ContainsKey(s) ?  linesdict[s].ToString() : nodatavalue ;
@@ -1301,7 +1301,7 @@ namespace norrario
                             if (count > 6 || (count == 6 && !line.ToUpper().StartsWith("NODATA_VALUE")))
                             {
                                 newline = "";
-                                foreach (var s in line.Split(' '))
+                                foreach (var s in line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                                 {
                                     zvalue = nodatavalue;
                                     zvalue = linesdict.ContainsKey(s) ? linesdict[s].ToString() : nodatavalue;

@@ -249,11 +249,9 @@ namespace NORRARIO
                                             outline = "";
 
                                             // A cell becomes null when it is not a number under
-                                            // the current culture or equals _NoData. Splitting on
-                                            // a single space means double spaces produce empty
-                                            // tokens, and each of those becomes an extra no-data
-                                            // cell.
-                                            double?[] intArray = Array.ConvertAll(line.Trim().Split(' '), (str) =>
+                                            // the current culture or equals _NoData. Runs of
+                                            // spaces separate cells as one space does.
+                                            double?[] intArray = Array.ConvertAll(line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), (str) =>
                                             {
                                                 double val;
                                                 return double.TryParse(str, out val) && val != _NoData ? (double?)val : null;

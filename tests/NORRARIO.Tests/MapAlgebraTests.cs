@@ -154,6 +154,10 @@ public class MapAlgebraTests : IDisposable
         Assert.Equal(new[] { "5 200 -9999", "400 -9999 -9999" }, Rows("lu"));
         Assert.Equal(new[] { "1 2 2", "2 -9999 3" }, Rows("cl"));
         Assert.True(calc.IsRaster("lu") && calc.IsRaster("cl"));
+        // Runs of spaces separate cells as one space does.
+        Grid("sp", "-9999", "0 2", "4  0");
+        calc.maplookup("sp", Path.Combine(Dir, "splu.asc"), table, 1, 2, ",");
+        Assert.Equal(new[] { "5 200", "400 5" }, Rows("splu"));
     }
 
     [Fact]

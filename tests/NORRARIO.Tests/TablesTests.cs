@@ -215,10 +215,10 @@ public class TablesTests : IDisposable
     }
 
     [Fact]
-    public void LookupmapReadsAHeaderAlignedWithSeveralSpaces()
+    public void LookupmapReadsAGridAlignedWithSeveralSpaces()
     {
         string asc = Path.Combine(dir, "wide.asc"), table = Path.Combine(dir, "codes.csv");
-        File.WriteAllText(asc, "ncols         3\nnrows         1\nxllcorner     0\nyllcorner     0\ncellsize      1\nNODATA_value  -9999\n1 2 3\n");
+        File.WriteAllText(asc, "ncols         3\nnrows         1\nxllcorner     0\nyllcorner     0\ncellsize      1\nNODATA_value  -9999\n1  2 3\n");
         File.WriteAllText(table, "code,val\n1,10\n2,20\n");
         using (Answer(f => { }))
         using (DataViewer dv = Sheet(new[] { "1", "10" }, new[] { "2", "20" }))
