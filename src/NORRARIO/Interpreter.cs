@@ -737,8 +737,19 @@ namespace NORRARIO
                     temp = inputexpress + "#";
                 }
             VAR result = default(VAR);
-            result = Parse(
-                Shuntingyard(temp, ref TempVariables, CurrentLine), CurrentLine);
+            // Literals, variables and grids hold numbers with a '.' decimal point, so the line is
+            // worked out in the invariant culture; the caller's culture comes back afterwards.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            try
+            {
+                result = Parse(
+                    Shuntingyard(temp, ref TempVariables, CurrentLine), CurrentLine);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
             // An Error result from Parse becomes an exception here, so callers of Eval never
             // receive a VAR of type Error.
             if (result.type == TYPE.Error)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace NORRARIO
@@ -87,11 +88,9 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                // The double? is turned into text by ordinary string concatenation, which follows
-                // the current culture. For example, 2.5 gives "dem+2.5" under an invariant
-                // culture, but "dem+2,5" where the comma is the decimal separator. The expression
-                // engine receives exactly that text.
-                string res = RUN.FromText(raster.Name + "+" + secondVal);
+                // The double? is written with a '.' decimal point in any culture, so 2.5 gives
+                // "dem+2.5", which the expression engine reads as 2.5.
+                string res = RUN.FromText(raster.Name + "+" + Convert.ToString(secondVal, CultureInfo.InvariantCulture));
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -136,7 +135,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + "-" + secondVal);
+                string res = RUN.FromText(raster.Name + "-" + Convert.ToString(secondVal, CultureInfo.InvariantCulture));
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -192,7 +191,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + "*" + secondVal);
+                string res = RUN.FromText(raster.Name + "*" + Convert.ToString(secondVal, CultureInfo.InvariantCulture));
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -214,7 +213,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + "*" + raster.Name);
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + "*" + raster.Name);
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -237,7 +236,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + "-" + raster.Name);
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + "-" + raster.Name);
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -277,7 +276,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + "/" + raster.Name);
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + "/" + raster.Name);
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -299,7 +298,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + "/" + secondVal);
+                string res = RUN.FromText(raster.Name + "/" + Convert.ToString(secondVal, CultureInfo.InvariantCulture));
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -321,7 +320,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + "^" + secondVal);
+                string res = RUN.FromText(raster.Name + "^" + Convert.ToString(secondVal, CultureInfo.InvariantCulture));
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -342,7 +341,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + "^" + raster.Name);
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + "^" + raster.Name);
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -404,7 +403,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + "%" + raster.Name);
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + "%" + raster.Name);
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -424,7 +423,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + "%" + secondVal);
+                string res = RUN.FromText(raster.Name + "%" + Convert.ToString(secondVal, CultureInfo.InvariantCulture));
                 string name="";
                 if (File.Exists(res))
                 {
@@ -447,7 +446,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + "&" + secondVal);
+                string res = RUN.FromText(raster.Name + "&" + Convert.ToString(secondVal, CultureInfo.InvariantCulture));
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -467,7 +466,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + "&" + raster.Name );
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + "&" + raster.Name );
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -524,7 +523,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + "|" + raster.Name );
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + "|" + raster.Name );
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -546,7 +545,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + "|" + secondVal);
+                string res = RUN.FromText(raster.Name + "|" + Convert.ToString(secondVal, CultureInfo.InvariantCulture));
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -569,7 +568,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + "==" + raster.Name);
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + "==" + raster.Name);
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -590,7 +589,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + "==" + secondVal );
+                string res = RUN.FromText(raster.Name + "==" + Convert.ToString(secondVal, CultureInfo.InvariantCulture) );
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -650,7 +649,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + "!=" + raster.Name );
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + "!=" + raster.Name );
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -711,7 +710,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + "!=" + secondVal); 
+                string res = RUN.FromText(raster.Name + "!=" + Convert.ToString(secondVal, CultureInfo.InvariantCulture)); 
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -752,7 +751,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + ">" + raster.Name );
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + ">" + raster.Name );
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -772,7 +771,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + ">" + secondVal);
+                string res = RUN.FromText(raster.Name + ">" + Convert.ToString(secondVal, CultureInfo.InvariantCulture));
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -811,7 +810,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + ">=" + raster.Name );
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + ">=" + raster.Name );
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -831,7 +830,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + ">=" + secondVal);
+                string res = RUN.FromText(raster.Name + ">=" + Convert.ToString(secondVal, CultureInfo.InvariantCulture));
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -872,7 +871,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + "<" + raster.Name );
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + "<" + raster.Name );
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -892,7 +891,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + "<" + secondVal );
+                string res = RUN.FromText(raster.Name + "<" + Convert.ToString(secondVal, CultureInfo.InvariantCulture) );
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -930,7 +929,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && val != null)
             {
-                string res = RUN.FromText(val + "<=" + raster.Name );
+                string res = RUN.FromText(Convert.ToString(val, CultureInfo.InvariantCulture) + "<=" + raster.Name );
                 string name = "";
                 if (File.Exists(res))
                 {
@@ -951,7 +950,7 @@ namespace NORRARIO
         {
             if (raster.MapType == "ASCII" && secondVal != null)
             {
-                string res = RUN.FromText(raster.Name + "<=" + secondVal );
+                string res = RUN.FromText(raster.Name + "<=" + Convert.ToString(secondVal, CultureInfo.InvariantCulture) );
                 string name = "";
                 if (File.Exists(res))
                 {

@@ -10,8 +10,8 @@ namespace NORRARIO
         /// <summary>
         /// Parses one cell token and returns null when it does not parse or equals the no-data
         /// marker exactly. An empty token, such as one produced by two adjacent spaces, also
-        /// becomes null. TryParse follows the current culture, so the decimal separator depends on
-        /// the machine.
+        /// becomes null. TryParse follows the current culture, which Interpreter.Eval sets to the
+        /// invariant one.
         /// </summary>
         public static double? Str2Double(string StrVal, double NoData)
         {

@@ -413,8 +413,7 @@ namespace NORRARIO
 
         /// <summary>
         /// AwayFromZero rounds 2.5 to 3 and -2.5 to -3, unlike the default banker's rounding.
-        /// ToString() uses the current culture, so the decimal separator follows the machine
-        /// settings.
+        /// ToString() uses the current culture, which Interpreter.Eval sets to the invariant one.
         /// </summary>
         private static string PostProcess(double val, int Precision)
         {

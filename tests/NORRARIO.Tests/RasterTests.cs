@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -62,6 +63,21 @@ public class RasterTests
         Assert.Equal("-1 -4 -9 | -16 -9999 -2", Cells(-r1));
         // A result is itself a registered grid that the next operation can use.
         Assert.Equal("3 9 19 | 33 -9999 5", Cells(sum + r1 - (double?)1));
+    }
+
+    [Fact]
+    public void MapsAndNumbersKeepTheirDecimalPointInAnyCulture()
+    {
+        var r = Grid("rd", "1.5 2 3\n4 5 6\n", Header.Replace("cellsize 1", "cellsize 0.5"));
+        var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal("4 4.5 5.5 | 6.5 7.5 8.5", Cells(r + (double?)2.5));
+            Assert.Equal("1.5 2 3 | 4 5 6", Cells(new RASTER("rdif", RUN.FromText("IF(rd > 2, rd, rd)"))));
+            Assert.Equal("de-DE", System.Threading.Thread.CurrentThread.CurrentCulture.Name);
+        }
+        finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
     }
 
     [Fact]
