@@ -1850,7 +1850,7 @@ namespace Editortoolbox
         /// <summary>
         /// Ctrl+Right. The first pass leaves the current word (then, on later lines, the
         /// whitespace), and the second pass finds the next non-whitespace character. When nothing
-        /// is found, newCaret stays at its default position.
+        /// is found, the caret goes to the end of the text.
         /// </summary>
         private void NextWord(bool shiftDown)
         {
@@ -1858,6 +1858,8 @@ namespace Editortoolbox
             {
                 Rectangle updateRectangle=this.Bounds;
                 Caret newCaret=new Caret();
+                newCaret.Line=lines.Length-1;
+                newCaret.Column=lines[lines.Length-1].Length;
                 int caretLine=caret.Line;
                 int lineStart=caret.Column;
                 bool found=false;
@@ -3230,6 +3232,7 @@ namespace Editortoolbox
             {
                 defaultFont=value;
                 AnalyzeFonts();
+                characterWidth=CalculateCharacterWidth();
                 CalculateLineHeight();
                 numberOfVisibleLines=Height/lineHeight+1;
                 // Only visible lines are reparsed after a font change. The others keep widths

@@ -237,8 +237,7 @@ namespace NORRARIO
                     ResizingBorders = true;
             }
 
-            // Every press arms panning. Only a left-button release in CHART_MouseUp disarms it, so
-            // a right click for the context menu leaves it armed.
+            // Every press arms panning, and any release in CHART_MouseUp disarms it.
             ActivPaning = true;
 
             // Check if user clicked on the series point
@@ -540,8 +539,6 @@ namespace NORRARIO
                 CHART.Invalidate();
                 CHART.Cursor = Cursors.Default;
             }
-            if (!(e.Button == System.Windows.Forms.MouseButtons.Left))
-                return;
             this.ActivPaning = false;
         }
 

@@ -245,8 +245,16 @@ namespace NORRARIO
 
                 // Each global becomes a field plus a public property prefixed with "PropertyFunc".
                 // For example, DeclareGlobal("rain", typeof(double)) emits "System.Double rain;"
-                // and the property "PropertyFuncrain".
-                StrCode.AppendLine("" + TypeVar + " " + strVarName + ";");
+                // and the property "PropertyFuncrain". A default given to DeclareGlobal becomes
+                // the field's initial value, e.g. "System.Double rain = 2.5;".
+                string strDefault = "";
+                if (GlobalVarsDefaults.ContainsKey(strVarName))
+                {
+                    StringWriter literal = new StringWriter();
+                    provider.GenerateCodeFromExpression(new CodePrimitiveExpression(GlobalVarsDefaults[strVarName]), literal, null);
+                    strDefault = " = " + literal;
+                }
+                StrCode.AppendLine("" + TypeVar + " " + strVarName + strDefault + ";");
                 StrCode.AppendLine("public " + TypeVar.ToString() + "  PropertyFunc" + strVarName);
                 StrCode.AppendLine("{");
                 StrCode.AppendLine("    get { return " + strVarName + "; }");

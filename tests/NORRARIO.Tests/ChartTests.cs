@@ -186,6 +186,12 @@ public class ChartTests : IDisposable
         Assert.Equal(1, x.ScaleView.Position, 1);
         Assert.Equal(1, x.ScaleView.Size, 1);
 
+        // After a right click, moving the mouse with no button down does not pan the view.
+        Mouse(Chart, "OnMouseDown", MouseButtons.Right, new Point(PixelOf(x, 1.5), y));
+        Mouse(Chart, "OnMouseUp", MouseButtons.Right, new Point(PixelOf(x, 1.5), y));
+        Mouse(Chart, "OnMouseMove", MouseButtons.None, new Point(PixelOf(x, 1.8), y));
+        Assert.Equal(1, x.ScaleView.Position, 1);
+
         Menu("resetZoomToolStripMenuItem");
         Assert.False(x.ScaleView.IsZoomed);
     }

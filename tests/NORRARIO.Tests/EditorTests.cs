@@ -198,6 +198,12 @@ public class EditorTests : IDisposable
         Call(box, "OnDoubleClick", EventArgs.Empty);
         Assert.Equal("foo", editor.SelectedText);
 
+        // Ctrl+Right in the last word goes to the end of the text.
+        editor.Text = "ab\ncd";
+        editor.SetCaretLocation(1, 1);
+        Key(Keys.Control | Keys.Shift | Keys.Right);
+        Assert.Equal("d", editor.SelectedText);
+
         // The last word is found whole with the caret at the end of the line.
         editor.Text = "x = foo";
         editor.SetCaretLocation(0, 7);
@@ -218,6 +224,14 @@ public class EditorTests : IDisposable
         Assert.Equal("\ta\n\tb\n", editor.Text);
         Key(Keys.Shift | Keys.Tab);
         Assert.Equal("a\nb\n", editor.Text);
+
+        // Without highlighting, a new monospaced font's characters are measured with that font.
+        Func<float> width = () => (float)box.GetType().GetMethod("CalculateStringWidth", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { "mmmm", editor.Font });
+        editor.SetHighlightStyle(Styles.NONE);
+        editor.Font = new Font(FontFamily.GenericMonospace, 10);
+        float narrow = width();
+        editor.Font = new Font(FontFamily.GenericMonospace, 20);
+        Assert.True(width() > 1.5 * narrow);
     }
 
     [Fact]
