@@ -777,21 +777,13 @@ namespace NORRARIO
 
 			foreach (object o in numbers)
 			{
-				double number = 0;
 				if (o != null)
 				{
 					tmp_s = Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture).ToLower();
+					// Every value that is not empty counts: numbers, text, TRUE and FALSE.
 					if (tmp_s != "")
 					{
-						if (double.TryParse(tmp_s, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.InvariantInfo, out number))
-						{
-							count++;
-						}
-						else
-						{
-							// Text, TRUE and FALSE included, is a value as well.
-							count++;
-						}
+						count++;
 					}
 				}
 			}
