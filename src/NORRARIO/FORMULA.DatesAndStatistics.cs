@@ -461,25 +461,19 @@ namespace NORRARIO
 		}
 		public static object ADDTIME(TimeSpan time, int value, string what = "hours")
 		{
-			DateTime rDate;
 			TimeSpan normalized_Sum;
 			string whatLower = what.Trim().ToLower();
 
-			// The TimeSpan text, for example "05:30:00", parses as that time on the current date.
-			// Only its hour, minute and second are used below.
-			if (!DateTime.TryParse(time.ToString(), out rDate))
-				throw new Exception("Invalid date or time suplied into DATEVALUE function");
-
-			// Everything is turned into seconds before adding. 05:30:00 plus 2 hours gives 3600*2
-			// + 0 + 60*30 + 3600*5 = 27000 s, which is 07:30:00.
+			// Everything is turned into seconds before adding, whole days included. 05:30:00 plus
+			// 2 hours gives 3600*2 + 19800 = 27000 s, which is 07:30:00.
 			if (whatLower.StartsWith("h"))
-				normalized_Sum = TimeSpan.FromSeconds(3600 * value + rDate.Second + 60 * rDate.Minute + 3600 * rDate.Hour);
+				normalized_Sum = TimeSpan.FromSeconds(3600 * value + time.TotalSeconds);
 			else if (whatLower.StartsWith("m"))
-				normalized_Sum = TimeSpan.FromSeconds(60 * value + rDate.Second + 60 * rDate.Minute + 3600 * rDate.Hour);
+				normalized_Sum = TimeSpan.FromSeconds(60 * value + time.TotalSeconds);
 			else if (whatLower.StartsWith("s"))
-				normalized_Sum = TimeSpan.FromSeconds(value + rDate.Second + 60 * rDate.Minute + 3600 * rDate.Hour);
+				normalized_Sum = TimeSpan.FromSeconds(value + time.TotalSeconds);
 			else
-				normalized_Sum = TimeSpan.FromSeconds(rDate.Second + 60 * rDate.Minute + 3600 * rDate.Hour);
+				normalized_Sum = TimeSpan.FromSeconds(time.TotalSeconds);
 
 
 			// Ticks below one whole second are removed, which leaves a whole number of seconds.
@@ -597,8 +591,8 @@ namespace NORRARIO
 			int count = 0;
 			string tmp_s = "";
 
-			// A single array argument is routed to a typed overload. Object arrays go through
-			// ObjToDouble, which throws on null or empty text instead of skipping it.
+			// A single array argument is routed to a typed overload. An object array is averaged
+			// as the separate values, so its null and empty cells are skipped.
 			if (numbers.Length == 1 && numbers[0] is double[])
 			{
 				return AVERAGE((double[])numbers[0]);
@@ -609,7 +603,7 @@ namespace NORRARIO
 			}
 			else if (numbers.Length == 1 && numbers[0] is object[])
 			{
-				return AVERAGE(Array.ConvertAll<object, double>((object[])numbers[0], o => ObjToDouble(o)));
+				return AVERAGE((object[])numbers[0]);
 			}
 
 			// Null and empty entries are skipped without counting. Any other text that is not an
@@ -662,7 +656,7 @@ namespace NORRARIO
 			}
 			else if (numbers.Length == 1 && numbers[0] is object[])
 			{
-				return AVERAGEA(Array.ConvertAll<object, double>((object[])numbers[0], o => ObjToDouble(o)));
+				return AVERAGEA((object[])numbers[0]);
 			}
 
 			foreach (object o in numbers)
@@ -813,26 +807,15 @@ namespace NORRARIO
 
 			foreach (object o in numbers)
 			{
-				double number = 0;
 				tmp_s = "";
 				if (o == null) count++;
 				else
 				{
+					// Only null and the empty string count as blank; text, numbers and booleans do not.
 					tmp_s = Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture).ToLower();
 					if (tmp_s == "")
 					{
 						count++;
-					}
-					else
-					{
-						bool tf;
-						// Non-empty text that is neither numeric nor boolean also counts as blank
-						// here, along with null and the empty string.
-						if (!double.TryParse(tmp_s, System.Globalization.NumberStyles.Number, System.Globalization.NumberFormatInfo.InvariantInfo, out number) &&
-							 !bool.TryParse(tmp_s, out tf))
-						{
-							count++;
-						}
 					}
 				}
 			}
@@ -870,9 +853,9 @@ namespace NORRARIO
 				foreach (object o in numbers)
 				{
 					// The last element is the criterion and is never counted against itself (ind <
-					// num_ele). An element matches when its text starts with the criterion's text.
+					// num_ele). An element matches when its text equals the criterion's text.
 					// A null criterion matches nothing.
-					if (num_ele > ind && o != null && o.ToString().StartsWith(test_s) && test != null)
+					if (num_ele > ind && o != null && o.ToString() == test_s && test != null)
 					{
 						count++;
 					}

@@ -221,10 +221,9 @@ namespace NORRARIO
                 return FORMULA.COS(Array.ConvertAll<double, double?>((double[])numbers[0], o => o));
             if (numbers.Length == 1 && numbers[0] is double?[])
                 return FORMULA.COS((double?[])numbers[0]);
-            // A SERIS with null Data is passed on as null to the double?[] overload, which throws
-            // on reading its length.
+            // A SERIS goes to the SERIS overload, which gives an empty series when Data is null.
             if (numbers.Length == 1 && numbers[0] is SERIS)
-                return FORMULA.COS(((SERIS)numbers[0]).Data);
+                return FORMULA.COS((SERIS)numbers[0]);
             // Integers are widened to double so the double?[] overload can be reused.
             if (numbers.Length == 1 && numbers[0] is int[])
                 return FORMULA.COS(Array.ConvertAll<int, double?>((int[])numbers[0], o => Convert.ToDouble(o)));
@@ -305,7 +304,7 @@ namespace NORRARIO
             if (numbers.Length == 1 && numbers[0] is double?[])
                 return FORMULA.COSH((double?[])numbers[0]);
             if (numbers.Length == 1 && numbers[0] is SERIS)
-                return FORMULA.COSH(((SERIS)numbers[0]).Data);
+                return FORMULA.COSH((SERIS)numbers[0]);
             if (numbers.Length == 1 && numbers[0] is int[])
                 return FORMULA.COSH(Array.ConvertAll<int, double?>((int[])numbers[0], o => Convert.ToDouble(o)));
             if (numbers.Length == 1 && numbers[0] is object[])
@@ -380,7 +379,7 @@ namespace NORRARIO
             if (numbers.Length == 1 && numbers[0] is double?[])
                 return FORMULA.COTAN((double?[])numbers[0]);
             if (numbers.Length == 1 && numbers[0] is SERIS)
-                return FORMULA.COTAN(((SERIS)numbers[0]).Data);
+                return FORMULA.COTAN((SERIS)numbers[0]);
             if (numbers.Length == 1 && numbers[0] is int[])
                 return FORMULA.COTAN(Array.ConvertAll<int, double?>((int[])numbers[0], o => Convert.ToDouble(o)));
             if (numbers.Length == 1 && numbers[0] is object[])
@@ -453,7 +452,7 @@ namespace NORRARIO
             if (numbers.Length == 1 && numbers[0] is double?[])
                 return FORMULA.COTANH((double?[])numbers[0]);
             if (numbers.Length == 1 && numbers[0] is SERIS)
-                return FORMULA.COTANH(((SERIS)numbers[0]).Data);
+                return FORMULA.COTANH((SERIS)numbers[0]);
             if (numbers.Length == 1 && numbers[0] is int[])
                 return FORMULA.COTANH(Array.ConvertAll<int, double?>((int[])numbers[0], o => Convert.ToDouble(o)));
             if (numbers.Length == 1 && numbers[0] is object[])
@@ -525,7 +524,7 @@ namespace NORRARIO
             if (numbers.Length == 1 && numbers[0] is double?[])
                 return FORMULA.DEGREES((double?[])numbers[0]);
             if (numbers.Length == 1 && numbers[0] is SERIS)
-                return FORMULA.DEGREES(((SERIS)numbers[0]).Data);
+                return FORMULA.DEGREES((SERIS)numbers[0]);
             if (numbers.Length == 1 && numbers[0] is int[])
                 return FORMULA.DEGREES(Array.ConvertAll<int, double?>((int[])numbers[0], o => Convert.ToDouble(o)));
             if (numbers.Length == 1 && numbers[0] is object[])
@@ -632,7 +631,7 @@ namespace NORRARIO
             if (numbers.Length == 1 && numbers[0] is double?[])
                 return FORMULA.FACTDOUBLE((double?[])numbers[0]);
             if (numbers.Length == 1 && numbers[0] is SERIS)
-                return FORMULA.FACTDOUBLE(((SERIS)numbers[0]).Data);
+                return FORMULA.FACTDOUBLE((SERIS)numbers[0]);
             if (numbers.Length == 1 && numbers[0] is int[])
                 return FORMULA.FACTDOUBLE(Array.ConvertAll<int, double?>((int[])numbers[0], o => Convert.ToDouble(o)));
             if (numbers.Length == 1 && numbers[0] is object[])
@@ -705,7 +704,7 @@ namespace NORRARIO
             if (numbers.Length == 1 && numbers[0] is double?[])
                 return FORMULA.EXP((double?[])numbers[0]);
             if (numbers.Length == 1 && numbers[0] is SERIS)
-                return FORMULA.EXP(((SERIS)numbers[0]).Data);
+                return FORMULA.EXP((SERIS)numbers[0]);
             if (numbers.Length == 1 && numbers[0] is int[])
                 return FORMULA.EXP(Array.ConvertAll<int, double?>((int[])numbers[0], o => Convert.ToDouble(o)));
             if (numbers.Length == 1 && numbers[0] is object[])
@@ -796,7 +795,7 @@ namespace NORRARIO
             if (numbers.Length == 1 && numbers[0] is double?[])
                 return FORMULA.EVEN((double?[])numbers[0]);
             if (numbers.Length == 1 && numbers[0] is SERIS)
-                return FORMULA.EVEN(((SERIS)numbers[0]).Data);
+                return FORMULA.EVEN((SERIS)numbers[0]);
             if (numbers.Length == 1 && numbers[0] is int[])
                 return FORMULA.EVEN(Array.ConvertAll<int, double?>((int[])numbers[0], o => Convert.ToDouble(o)));
             if (numbers.Length == 1 && numbers[0] is object[])
@@ -895,7 +894,7 @@ namespace NORRARIO
             if (numbers.Length == 1 && numbers[0] is double?[])
                 return FORMULA.FACT((double?[])numbers[0]);
             if (numbers.Length == 1 && numbers[0] is SERIS)
-                return FORMULA.FACT(((SERIS)numbers[0]).Data);
+                return FORMULA.FACT((SERIS)numbers[0]);
             if (numbers.Length == 1 && numbers[0] is int[])
                 return FORMULA.FACT(Array.ConvertAll<int, double?>((int[])numbers[0], o => Convert.ToDouble(o)));
             if (numbers.Length == 1 && numbers[0] is object[])
@@ -1004,7 +1003,7 @@ namespace NORRARIO
             if (numbers.Length == 1 && numbers[0] is double?[])
                 return FORMULA.FLOOR((double?[])numbers[0]);
             if (numbers.Length == 1 && numbers[0] is SERIS)
-                return FORMULA.FLOOR(((SERIS)numbers[0]).Data);
+                return FORMULA.FLOOR((SERIS)numbers[0]);
             if (numbers.Length == 1 && numbers[0] is int[])
                 return FORMULA.FLOOR(Array.ConvertAll<int, double?>((int[])numbers[0], o => Convert.ToDouble(o)));
             if (numbers.Length == 1 && numbers[0] is object[])
@@ -1074,7 +1073,7 @@ namespace NORRARIO
             if (numbers.Length == 1 && numbers[0] is double?[])
                 return FORMULA.FLOOR((double?[])numbers[0], significance);
             if (numbers.Length == 1 && numbers[0] is SERIS)
-                return FORMULA.FLOOR(((SERIS)numbers[0]).Data, significance);
+                return FORMULA.FLOOR((SERIS)numbers[0], significance);
             if (numbers.Length == 1 && numbers[0] is int[])
                 return FORMULA.FLOOR(Array.ConvertAll<int, double?>((int[])numbers[0], o => Convert.ToDouble(o)), significance);
             if (numbers.Length == 1 && numbers[0] is object[])

@@ -137,7 +137,7 @@ namespace NORRARIO
             }
             if (numbers.Length == 1 && numbers[0] is SERIS)
             {
-                return INT(((SERIS)numbers[0]).Data);
+                return INT((SERIS)numbers[0]);
             }
 
             if (numbers.Length == 1 && numbers[0] is int[])
@@ -326,7 +326,7 @@ namespace NORRARIO
             }
             if (numbers.Length == 1 && numbers[0] is SERIS)
             {
-                return LN(((SERIS)numbers[0]).Data);
+                return LN((SERIS)numbers[0]);
             }
 
             if (numbers.Length == 1 && numbers[0] is int[])
@@ -419,7 +419,7 @@ namespace NORRARIO
             }
             if (numbers.Length == 1 && numbers[0] is SERIS)
             {
-                return LOG(((SERIS)numbers[0]).Data);
+                return LOG((SERIS)numbers[0]);
             }
 
             if (numbers.Length == 1 && numbers[0] is int[])
@@ -524,7 +524,7 @@ namespace NORRARIO
             }
             if (numbers.Length == 1 && numbers[0] is SERIS)
             {
-                return LOG(((SERIS)numbers[0]).Data, Base);
+                return LOG((SERIS)numbers[0], Base);
             }
 
             if (numbers.Length == 1 && numbers[0] is int[])
@@ -617,7 +617,7 @@ namespace NORRARIO
             }
             if (numbers.Length == 1 && numbers[0] is SERIS)
             {
-                return LOG10(((SERIS)numbers[0]).Data);
+                return LOG10((SERIS)numbers[0]);
             }
 
             if (numbers.Length == 1 && numbers[0] is int[])
@@ -726,7 +726,7 @@ namespace NORRARIO
             }
             if (numbers.Length == 1 && numbers[0] is SERIS)
             {
-                return ODD(((SERIS)numbers[0]).Data);
+                return ODD((SERIS)numbers[0]);
             }
 
             if (numbers.Length == 1 && numbers[0] is int[])
@@ -839,7 +839,7 @@ namespace NORRARIO
             }
             if (numbers.Length == 1 && numbers[0] is SERIS)
             {
-                return POWER(((SERIS)numbers[0]).Data, power);
+                return POWER((SERIS)numbers[0], power);
             }
 
             if (numbers.Length == 1 && numbers[0] is int[])
@@ -1070,7 +1070,7 @@ namespace NORRARIO
             }
             if (numbers.Length == 1 && numbers[0] is SERIS)
             {
-                return RADIANS(((SERIS)numbers[0]).Data);
+                return RADIANS((SERIS)numbers[0]);
             }
 
             if (numbers.Length == 1 && numbers[0] is int[])

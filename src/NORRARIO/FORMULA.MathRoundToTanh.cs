@@ -43,7 +43,7 @@ namespace NORRARIO
                 }
                 else if (numbers.Length == 1 && numbers[0] is SERIS)
                 {
-                    return ROUND(((SERIS)numbers[0]).Data, num_digits);
+                    return ROUND((SERIS)numbers[0], num_digits);
                 }
                 else if (numbers.Length == 1 && numbers[0] is Int32[])
                 {
@@ -158,7 +158,7 @@ namespace NORRARIO
                 }
                 else if (numbers.Length == 1 && numbers[0] is SERIS)
                 {
-                    return ROUNDDOWN(((SERIS)numbers[0]).Data, num_digits);
+                    return ROUNDDOWN((SERIS)numbers[0], num_digits);
                 }
                 else if (numbers.Length == 1 && numbers[0] is Int32[])
                 {
@@ -265,7 +265,7 @@ namespace NORRARIO
                 }
                 else if (numbers.Length == 1 && numbers[0] is SERIS)
                 {
-                    return ROUNDUP(((SERIS)numbers[0]).Data, num_digits);
+                    return ROUNDUP((SERIS)numbers[0], num_digits);
                 }
                 else if (numbers.Length == 1 && numbers[0] is Int32[])
                 {
@@ -438,7 +438,7 @@ namespace NORRARIO
                 }
                 else if (numbers.Length == 1 && numbers[0] is SERIS)
                 {
-                    return SIGN(((SERIS)numbers[0]).Data);
+                    return SIGN((SERIS)numbers[0]);
                 }
                 else if (numbers.Length == 1 && numbers[0] is Int32[])
                 {
@@ -532,7 +532,7 @@ namespace NORRARIO
                 }
                 else if (numbers.Length == 1 && numbers[0] is SERIS)
                 {
-                    return SIN(((SERIS)numbers[0]).Data);
+                    return SIN((SERIS)numbers[0]);
                 }
                 else if (numbers.Length == 1 && numbers[0] is Int32[])
                 {
@@ -627,7 +627,7 @@ namespace NORRARIO
                 }
                 else if (numbers.Length == 1 && numbers[0] is SERIS)
                 {
-                    return SINH(((SERIS)numbers[0]).Data);
+                    return SINH((SERIS)numbers[0]);
                 }
                 else if (numbers.Length == 1 && numbers[0] is Int32[])
                 {
@@ -723,7 +723,7 @@ namespace NORRARIO
                 }
                 else if (numbers.Length == 1 && numbers[0] is SERIS)
                 {
-                    return SQRT(((SERIS)numbers[0]).Data);
+                    return SQRT((SERIS)numbers[0]);
                 }
                 else if (numbers.Length == 1 && numbers[0] is Int32[])
                 {
@@ -821,7 +821,7 @@ namespace NORRARIO
                 }
                 else if (numbers.Length == 1 && numbers[0] is SERIS)
                 {
-                    return SQRTPI(((SERIS)numbers[0]).Data);
+                    return SQRTPI((SERIS)numbers[0]);
                 }
                 else if (numbers.Length == 1 && numbers[0] is Int32[])
                 {
@@ -1072,7 +1072,7 @@ namespace NORRARIO
                 }
                 else if (numbers.Length == 1 && numbers[0] is SERIS)
                 {
-                    return TAN(((SERIS)numbers[0]).Data);
+                    return TAN((SERIS)numbers[0]);
                 }
                 else if (numbers.Length == 1 && numbers[0] is Int32[])
                 {

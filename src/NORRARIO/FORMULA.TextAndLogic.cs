@@ -72,9 +72,9 @@ namespace NORRARIO
                 }
                 else if (numbers.Length == 1 && numbers[0] is SERIS)
                 {
-                    // A SERIS is reduced to its Data array and then handled like any double?[]
-                    // argument.
-                    return TANH(((SERIS)numbers[0]).Data);
+                    // A SERIS goes to the SERIS overload, which gives an empty series when Data
+                    // is null.
+                    return TANH((SERIS)numbers[0]);
                 }
                 else if (numbers.Length == 1 && numbers[0] is int[])
                 {
@@ -191,7 +191,7 @@ namespace NORRARIO
                 }
                 else if (numbers.Length == 1 && numbers[0] is SERIS)
                 {
-                    return TRUNC(((SERIS)numbers[0]).Data);
+                    return TRUNC((SERIS)numbers[0]);
                 }
                 else if (numbers.Length == 1 && numbers[0] is int[])
                 {

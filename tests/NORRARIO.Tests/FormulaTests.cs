@@ -18,6 +18,7 @@ public class FormulaTests
         Assert.Equal(2, FORMULA.WEEKNUM("2024-01-07"));
         Assert.Equal(2024, FORMULA.YEAR((object)"2024-03-15"));
         Assert.Equal(new TimeSpan(1, 2, 3), FORMULA.TIME(1, 2, 3));
+        Assert.Equal(new TimeSpan(1, 3, 0, 0), FORMULA.ADDTIME(new TimeSpan(1, 1, 0, 0), 2));
     }
 
     [Fact]
@@ -51,6 +52,9 @@ public class FormulaTests
         Assert.Equal(2, FORMULA.COUNTA(1.0, "a", ""));
         Assert.Equal(2, FORMULA.COUNTA(new object[] { "a", 1.0 }));
         Assert.Equal(2.5, FORMULA.ObjToNDouble("2.5"));
+        Assert.Equal(2, FORMULA.COUNTBLANK("a", null, "", 1.0));
+        Assert.Equal(1.0, FORMULA.COUNTIF(new object[] { 1.0, 10.0, 15.0 }, 1.0));
+        Assert.Equal(4.0, FORMULA.AVERAGE((object)new object[] { 2.0, null, "", 6.0 }));
         var culture = Thread.CurrentThread.CurrentCulture;
         Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
         try
@@ -99,6 +103,7 @@ public class FormulaTests
         Assert.Equal(6.0, FORMULA.FLOOR(7.3, 2.0));
         Assert.Equal(8.0, FORMULA.CEILING(7.3, 2.0));
         Assert.Null(FORMULA.CEILING((double?)null));
+        Assert.Null(FORMULA.COS((object)new SERIS()).Data);
     }
 
     [Fact]
