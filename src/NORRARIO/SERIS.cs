@@ -16,7 +16,8 @@ namespace NORRARIO
     /// details: This is an access object. However, you can update it by usign <c>ser.Data = new_data</c>.
     /// note: This object can only be used for the <c>DataTypes: NULL, SERIES, NUMBERS, BOLEAN, LOGICAL</c> for other types of data, you need to use either <c>assignVariable.OBJECTs = xx</c> to set the value or <c>retreivVariable = assignVariable.OBJECTs.obj;</c> to get the data in assignVariable.
     /// </summary>
-    public System.Nullable<double>[] Data;
+    public System.Nullable<double>[] Data { get { return _Data; } set { _Data = value; NoOfData = value == null ? 0 : value.Length; } }
+    private System.Nullable<double>[] _Data;
     /// <summary>
     /// Brif: Container to save the number of data.
     /// </summary>
@@ -93,10 +94,10 @@ namespace NORRARIO
     private SERIS(System.Nullable<double>[] value, OBJECT OBJECTS = null, string Datatype = "", string unit = "unkown", string description = "", bool isNull = true, bool visible = true, bool readOnly = false, bool frozen = false, int minLength = 5, int maxLength = 100, bool sortable = true, int id = int.MinValue)
     {
       // NoOfData caches the array length, and every operator loops over NoOfData rather than
-      // Data.Length, so anything that replaces Data must also update this count.
+      // Data.Length, so anything that replaces Data must also update this count; the Data setter does.
       if (value != null) { NoOfData = value.Length; } else { NoOfData = 0; }
       this.OBJECTs = OBJECTS;
-      this.Data = value;
+      this._Data = value;
       this._Description = description;
       this._Unit = unit;
       this._DataType = Datatype;
@@ -1243,7 +1244,7 @@ namespace NORRARIO
         // The default separator is a space, not a comma, so "1,2" gives one unparsable part and a
         // single missing value.
         string[] splittedBySep = text.Split(seperator);
-        System.Array.Resize(ref Data, splittedBySep.Length);
+        System.Array.Resize(ref _Data, splittedBySep.Length);
         for (int ig = 0; ig < splittedBySep.Length; ig++)
         {
             string splitData = splittedBySep[ig];
@@ -1309,7 +1310,7 @@ namespace NORRARIO
         NoOfData=value; 
         // Shrinking drops trailing values and growing pads with missing values. A negative size
         // makes Array.Resize throw.
-        System.Array.Resize(ref this.Data,value) ;
+        System.Array.Resize(ref this._Data,value) ;
     }}
 /// <summary>
 /// Brif: Determines the current object data type; it can be used to read the datatype only.
@@ -1336,7 +1337,7 @@ namespace NORRARIO
     {
       // The array grows from NoOfData, not Data.Length, so the two must agree. A null value is not
       // written, and the new slot stays missing because Resize fills with default values.
-      System.Array.Resize(ref Data, NoOfData + 1);
+      System.Array.Resize(ref _Data, NoOfData + 1);
       if (value.HasValue == true)
       {
         Data[NoOfData] = value;

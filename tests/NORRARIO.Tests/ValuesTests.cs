@@ -110,6 +110,8 @@ public class ValuesTests
         Assert.Equal("1,?,?,2", t.ToStr());
         t.FromValue(7, null);
         Assert.Equal("7\t?", t.ToString());
+        t.Data = new double?[] { 1, 2, 3 };
+        Assert.Equal("2\t4\t6", (t + t).ToString());
         Assert.Equal("ab", ((SERIS)"a" + (SERIS)"b").ToString());
         Assert.Throws<Exception>(() => a + (SERIS)"1,2,3");
         // As a condition, only a first number of 1 is true; text or a date is false.
