@@ -1316,6 +1316,9 @@ namespace Editortoolbox
         /// </summary>
         private bool Parse(bool reduced)
         {
+            // The pass reads one array of lines throughout, so an edit that replaces lines while
+            // the background pass runs cannot change the count under it.
+            string[] lines=this.lines;
             bool reparseNextLine=false;
 
             // A new array is built and assigned to segments only at the end, so paint code reading

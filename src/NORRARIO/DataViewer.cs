@@ -280,8 +280,8 @@ namespace norrario
         private void dataGridView1_KeyUp(object sender, KeyEventArgs e)
         {
             // Pressing Right on the last column appends a column, so the sheet grows to the right
-            // while being edited. It throws if no cell is current.
-            if (AllowAddCol && e.KeyCode==Keys.Right && Sheet.CurrentCell.ColumnIndex==Sheet.Columns.Count-1)
+            // while being edited. With no current cell nothing is added.
+            if (AllowAddCol && e.KeyCode==Keys.Right && Sheet.CurrentCell?.ColumnIndex==Sheet.Columns.Count-1)
             {
                 // The name uses the count before the add, plus one. For example, with 4 columns
                 // the new one is "C5". ColumnAdded then sets the same header text again.

@@ -980,9 +980,9 @@ public string[] Split(string InputText, string delimiter, int CurLine, int CurCo
        
        try
        {       
-       // The delimiter is trimmed, so a single space becomes empty and Convert.ToChar fails.
+       // The delimiter is trimmed unless it is only spaces, so a single space still splits.
        // Longer delimiters are regular expressions, so "." or "|" must be escaped.
-       delimiter = delimiter.Trim();
+       if (delimiter.Trim() != "") delimiter = delimiter.Trim();
            if (delimiter.Length == 1)
            {
                return InputText.Split(Convert.ToChar(delimiter));

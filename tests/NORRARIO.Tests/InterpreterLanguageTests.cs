@@ -117,11 +117,12 @@ public class InterpreterLanguageTests
     }
 
     [Fact]
-    public void StartsAndEndsWithLookForTheTerm()
+    public void StartsWithEndsWithAndSplitUseTheirTerms()
     {
         var calc = NewCalc();
         Assert.Equal((true, false), (calc.StartsWith("abc", "ab"), calc.StartsWith("abc", "bc")));
         Assert.Equal((true, false), (calc.EndsWith("abc", "bc"), calc.EndsWith("abc", "ab")));
+        Assert.Equal(new[] { "a", "b" }, calc.Split("a b", " ", 0, 0));
     }
 
     [Fact]

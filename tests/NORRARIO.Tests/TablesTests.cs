@@ -181,6 +181,25 @@ public class TablesTests : IDisposable
     }
 
     [Fact]
+    public void RightOnTheLastColumnAddsAColumnAndWithoutACellNothing()
+    {
+        MethodInfo keyUp = typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance);
+        using (DataViewer dv = new DataViewer() { AllowAddCol = true })
+        {
+            keyUp.Invoke(dv.Sheet, new object[] { new KeyEventArgs(Keys.Right) });
+            Assert.Empty(dv.Sheet.Columns);
+        }
+        using (DataViewer dv = Sheet(new[] { "1", "2" }))
+        {
+            dv.AllowAddCol = true;
+            dv.Show();
+            dv.Sheet.CurrentCell = dv.Sheet[1, 0];
+            keyUp.Invoke(dv.Sheet, new object[] { new KeyEventArgs(Keys.Right) });
+            Assert.Equal("C3", dv.Sheet.Columns[2].HeaderText);
+        }
+    }
+
+    [Fact]
     public void ColumnSelectorHidesAndShowsColumns()
     {
         using (DataViewer dv = Sheet(new[] { "1", "2" }))
